@@ -1,0 +1,19 @@
+public enum CharacterPropertyType
+{
+	HP,
+	MP,
+	Stamina,
+	Hunger,
+	Mood,
+	Moral,
+	Appearance,
+	MaxLoad,
+	HitChance,
+	DodgeChance,
+	ParryChance,
+	ForcePenetration,
+	ForceResistance,
+	PoZhao,
+	BaseManaCost,
+	MPCostFactor,
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ConsoleLogService : ILogService
+{
+	public void LogError(string msg)
+	{
+		Debug.LogError(msg);
+	}
+}

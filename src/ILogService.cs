@@ -1,0 +1,4 @@
+public interface ILogService
+{
+	void LogError(string msg);
+}

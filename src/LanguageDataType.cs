@@ -1,0 +1,7 @@
+/// <summary>
+/// The kinds of LanguageData; LanguageData.Type holds one of these ints.
+/// </summary>
+public static class LanguageDataType
+{
+	public const int Trigger = 13;
+}

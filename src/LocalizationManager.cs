@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+
+/// <summary>
+/// Resolves text IDs through the text table in data/Text/Texts.json and fills "{n}" placeholders.
+/// </summary>
+public class LocalizationManager
+{
+	private static readonly Regex sFormatItemRegex = new Regex(@"\{(\d+)\}");
+
+	private Dictionary<string, string> mTextMap;
+
+	public string GetText(string id)
+	{
+		if (mTextMap == null)
+			mTextMap = Singleton<DataManager>.Instance.Load<Dictionary<string, string>>("Text/Texts", DataType.Game) ?? new Dictionary<string, string>();
+		if (id != null && mTextMap.TryGetValue(id, out var text))
+			return text;
+		return id;
+	}
+
+	/// <summary>
+	/// Replaces each "{n}" with the n-th argument; other braces are left as they are.
+	/// </summary>
+	public string Format(string format, params object[] args)
+	{
+		if (string.IsNullOrEmpty(format) || args == null || args.Length == 0)
+			return format;
+		return sFormatItemRegex.Replace(format, m =>
+		{
+			int index = int.Parse(m.Groups[1].Value);
+			return index < args.Length ? args[index]?.ToString() ?? "" : m.Value;
+		});
+	}
+
+	public string FormatTextID(string id, params object[] args)
+	{
+		return Format(GetText(id), args);
+	}
+}

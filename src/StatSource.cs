@@ -1,0 +1,6 @@
+/// <summary>
+/// Where a stat's factor or constant change comes from.
+/// </summary>
+public enum StatSource
+{
+}
