@@ -4,11 +4,11 @@ using System;
 using System.IO;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
 	const float Frame = 0.1f;
 
-	static void Main()
+	public static void Main()
 	{
 		DataManager.DataPath = FindDataDir();
 		new GameObject("GlobalManager").AddComponent<GlobalManager>();
