@@ -1,0 +1,7 @@
+public enum DialogType
+{
+	Normal,
+	Criminal,
+	RandomQuest,
+	Custom,
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// Session flags shared by the UI.
+/// </summary>
+public static class GameTempValue
+{
+	/// <summary>
+	/// Set false by an input field whose edit the cancel key ended, so that key does not also
+	/// cancel the panel; UIManager sets it back each frame.
+	/// </summary>
+	public static bool CanCancel = true;
+
+	public static bool IsOverture;
+}

@@ -1,0 +1,5 @@
+public enum UIAccess
+{
+	Normal,
+	ReadOnly,
+}
