@@ -2,7 +2,10 @@
 // scene would, steps the frame loop and reads commands from standard input (see README.md).
 using System;
 using System.IO;
+using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 public static class Program
 {
@@ -57,18 +60,114 @@ public static class Program
 				Console.WriteLine("ok");
 				break;
 			case "show":
-				Console.WriteLine("no panel open");
+				Show();
 				break;
 			case "open":
+				Open(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+				break;
 			case "click":
+				Click(rest);
+				break;
 			case "type":
-				Console.WriteLine("no panel is in the build yet");
+				string[] pathAndText = rest.Split(' ', 2);
+				Type(pathAndText[0], pathAndText.Length > 1 ? pathAndText[1] : "");
 				break;
 			default:
 				Console.WriteLine("unknown command: " + command);
 				break;
 		}
 		return true;
+	}
+
+	static void Open(string[] words)
+	{
+		var args = new object[words.Length - 1];
+		for (int i = 1; i < words.Length; i++)
+			args[i - 1] = int.TryParse(words[i], out int n) ? n : bool.TryParse(words[i], out bool b) ? b : words[i];
+		var panel = UIManager.Instance.OpenUnique(Enum.Parse<PanelEnum>(words[0]), args);
+		Console.WriteLine("opened " + panel.name);
+	}
+
+	/// <summary>The existing object at that path under the top panel, or null (said so).</summary>
+	static GameObject FindUnderTop(string path)
+	{
+		var panels = UIManager.Instance.OpenPanels;
+		if (panels.Count == 0)
+		{
+			Console.WriteLine("no panel open");
+			return null;
+		}
+		var target = TransformContainer.FindExisting(panels[panels.Count - 1].transform, path);
+		if (target == null || !target.gameObject.activeInHierarchy)
+			Console.WriteLine("no such object: " + path);
+		return target == null || !target.gameObject.activeInHierarchy ? null : target.gameObject;
+	}
+
+	static void Click(string path)
+	{
+		var go = FindUnderTop(path);
+		if (go == null)
+			return;
+		if (!go.TryGetComponent(out IPointerClickHandler handler))
+		{
+			Console.WriteLine("nothing to click at " + path);
+			return;
+		}
+		handler.OnPointerClick(new PointerEventData { button = PointerEventData.InputButton.Left });
+		Console.WriteLine("clicked " + path);
+	}
+
+	static void Type(string path, string text)
+	{
+		var go = FindUnderTop(path);
+		if (go == null)
+			return;
+		if (go.TryGetComponent(out TMP_InputField tmpField))
+		{
+			tmpField.text = text;
+			tmpField.onEndEdit.Invoke(text);
+		}
+		else if (go.TryGetComponent(out InputField field))
+		{
+			field.text = text;
+			field.onEndEdit.Invoke(text);
+		}
+		else
+		{
+			Console.WriteLine("no input field at " + path);
+			return;
+		}
+		Console.WriteLine("typed " + path);
+	}
+
+	/// <summary>Prints each open panel, bottom first, then every active object under it with its text.</summary>
+	static void Show()
+	{
+		var panels = UIManager.Instance.OpenPanels;
+		if (panels.Count == 0)
+			Console.WriteLine("no panel open");
+		foreach (var panel in panels)
+		{
+			Console.WriteLine("[" + panel.name + "]");
+			ShowChildren(panel.transform, "");
+		}
+	}
+
+	static void ShowChildren(Transform parent, string prefix)
+	{
+		for (int i = 0; i < parent.childCount; i++)
+		{
+			var child = parent.GetChild(i);
+			if (!child.gameObject.activeSelf)
+				continue;
+			string path = prefix + child.name, text = null;
+			if (child.TryGetComponent(out TMP_Text label)) text = label.text;
+			else if (child.TryGetComponent(out TMP_InputField tmpField)) text = tmpField.text;
+			else if (child.TryGetComponent(out InputField field)) text = field.text;
+			else if (child.TryGetComponent(out Toggle toggle)) text = toggle.isOn ? "on" : "off";
+			Console.WriteLine("  " + path + (text == null ? "" : ": " + text));
+			ShowChildren(child, path + "/");
+		}
 	}
 
 	static string FindDataDir()
