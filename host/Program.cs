@@ -14,7 +14,7 @@ public static class Program
 	public static void Main()
 	{
 		DataManager.DataPath = FindDataDir();
-		new GameObject("GlobalManager").AddComponent<GlobalManager>();
+		_ = GlobalManager.Instance;
 		EngineLoop.Step(Frame);
 		Console.WriteLine("ready");
 		string line;

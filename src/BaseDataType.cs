@@ -362,6 +362,7 @@ public enum FunctionReturnType
     Float,
     Bool,
     Compound,
+    TriggerEvent,
 }
 
 public enum FunctionValueType

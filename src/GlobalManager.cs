@@ -18,6 +18,15 @@ public class GlobalManager : SingletonMonoBehaviour<GlobalManager>
 
 	private void Awake()
 	{
+		AddModel<FunctionModel>();
+		AddModel<TimeModel>();
+		AddModel<TriggerModel>();
+		AddModel<MapModel>();
+		AddModel<MapInteractionModel>();
+		AddModel<SchoolModel>();
+		AddModel<ItemModel>();
+		AddModel<RandomQuestModel>();
+		AddModel<QuestModel>();
 		foreach (var model in mModelList)
 			model.InitModel(mLogService);
 		foreach (var model in mModelList)
@@ -26,6 +35,7 @@ public class GlobalManager : SingletonMonoBehaviour<GlobalManager>
 			model.LoadInfo();
 		foreach (var model in mModelList)
 			model.AfterLoadGameData();
+		SingletonMonoBehaviour<TriggerModel>.Instance.AddTriggerFunction();
 		NewGame();
 	}
 

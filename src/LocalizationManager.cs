@@ -33,6 +33,20 @@ public class LocalizationManager
 		});
 	}
 
+	/// <summary>
+	/// The texts of one object, stored under Localization/&lt;type&gt;/&lt;id&gt;.
+	/// </summary>
+	public LanguageData LoadLanguageData(int type, string id, DataType dataType, ulong modID)
+	{
+		return Singleton<DataManager>.Instance.Load<LanguageData>(GameDataDirType.Localization + "/" + type + "/" + id, dataType, null, modID);
+	}
+
+	public void SaveLanguageData(int type, string id, LanguageData data, ulong modID)
+	{
+		var dataType = Custom.Distribution.ModManager.GetDataTypeByModID(modID);
+		Singleton<DataManager>.Instance.Save(GameDataDirType.Localization + "/" + type + "/" + id, data, dataType, null, modID);
+	}
+
 	public string FormatTextID(string id, params object[] args)
 	{
 		return Format(GetText(id), args);

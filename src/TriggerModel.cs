@@ -1776,7 +1776,11 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
         }
         // The trigger's own events are appended after any extra events, so extra events take the
         // lower indices. triggerID must name a loaded trigger.
-        dynamicTrigger.mEvents.AddRange(trigger.mEvents);
+        // They are copies, so the values cached on them below stay with this instance.
+        foreach (var triggerEvent in trigger.mEvents)
+        {
+            dynamicTrigger.mEvents.Add(triggerEvent.CloneObject());
+        }
 
         for (int i = 0; i < dynamicTrigger.mEvents.Count; i++)
         {

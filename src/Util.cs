@@ -35,5 +35,13 @@ namespace Custom
 				default: return a != b;
 			}
 		}
+
+		/// <summary>
+		/// The message line for a trigger condition that failed.
+		/// </summary>
+		public static string FormatTriggerFailedText(string text)
+		{
+			return "<color=#ff8080>" + text + "</color>";
+		}
 	}
 }

@@ -27,6 +27,9 @@ namespace LitJson
 	{
 		public JsonStreamWriter() { }
 		public JsonStreamWriter(TextWriter writer) : base(writer) { }
+		/// <summary>hasItems tells whether anything was written since the start; the package's writer tracks that itself.</summary>
+		public void WriteArrayEnd(bool hasItems) { WriteArrayEnd(); }
+		public void WriteObjectEnd(bool hasItems) { WriteObjectEnd(); }
 	}
 
 	public static class JsonHooks

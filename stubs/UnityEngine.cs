@@ -289,7 +289,10 @@ namespace UnityEngine
 		/// <summary>Runs frames of deltaTime until the given game time has passed.</summary>
 		public static void Run(float seconds, float deltaTime = 0.1f)
 		{
-			for (float t = 0; t < seconds - 1e-4f; t += deltaTime) Step(Math.Min(deltaTime, seconds - t));
+			int steps = (int)Math.Round(seconds / deltaTime);
+			for (int i = 0; i < steps; i++) Step(deltaTime);
+			float rest = seconds - steps * deltaTime;
+			if (rest > 1e-4f) Step(rest);
 		}
 
 		internal static void StepCoroutine(Coroutine co)

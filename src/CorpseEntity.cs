@@ -1,0 +1,17 @@
+/// <summary>
+/// A corpse on the map.
+/// </summary>
+public class CorpseEntity : MapEntityData
+{
+	public CorpseData Corpse = new CorpseData();
+
+	public CorpseEntity()
+	{
+		Type = MapEntityType.Corpse;
+	}
+
+	protected override object GetTargetObject()
+	{
+		return Corpse;
+	}
+}

@@ -1,0 +1,6 @@
+public enum CustomColor
+{
+	Normal,
+	Cyan,
+	Teal,
+}

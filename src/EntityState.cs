@@ -1,0 +1,5 @@
+public enum EntityState
+{
+	Normal,
+	TiedUp,
+}

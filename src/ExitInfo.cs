@@ -1,0 +1,11 @@
+/// <summary>
+/// A way out of a region to a region of a map; TriggerID names the trigger run on passing.
+/// </summary>
+public class ExitInfo
+{
+	public string MapID;
+
+	public string RegionID;
+
+	public string TriggerID;
+}

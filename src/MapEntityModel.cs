@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The map entities: their kinds from data/MapEntityInfo, the entities a new game starts with from
+/// data/MapEntityData, and per save the entities, the player's followers, assistants and hostage.
+/// Each new quarter destroys the entities on the destruction list and those whose time is up.
+/// </summary>
+public class MapEntityModel : ModelBase<MapEntityModel>, IModel
+{
+	public MapEntityUserData mUserData;
+
+	private Dictionary<string, MapEntityInfo> mEntityInfoMap = new Dictionary<string, MapEntityInfo>();
+
+	void IModel.InitModel(ILogService logService)
+	{
+		mName = "MapEntity";
+		EventDispatcher.AddListener("Time.UpdateQuarter", OnQuarterChanged);
+	}
+
+	void IModel.LoadInfo()
+	{
+		mEntityInfoMap = Singleton<DataManager>.Instance.Load<Dictionary<string, MapEntityInfo>>(GameDataDirType.MapEntityInfo + "/MapEntityInfos", DataType.Game) ?? mEntityInfoMap;
+	}
+
+	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
+	{
+		if (path == null)
+		{
+			mUserData = new MapEntityUserData();
+			mUserData.EntityMap = Singleton<DataManager>.Instance.Load<Dictionary<string, MapEntityData>>(GameDataDirType.MapEntityData + "/MapEntities", DataType.Game) ?? mUserData.EntityMap;
+		}
+		else
+		{
+			mUserData = Singleton<DataManager>.Instance.Load<MapEntityUserData>(mName, DataType.User, path);
+			if (mUserData == null)
+				GlobalManager.VerificationFailed = true;
+		}
+	}
+
+	void IModel.UnloadUserData()
+	{
+		mUserData = null;
+	}
+
+	void IModel.SaveGame(string path)
+	{
+		Singleton<DataManager>.Instance.Save(mName, mUserData, DataType.User, path);
+	}
+
+	public MapEntityInfo GetEntityInfo(string infoID)
+	{
+		if (infoID != null && mEntityInfoMap.TryGetValue(infoID, out var info))
+			return info;
+		return null;
+	}
+
+	public bool TryGetEntityData(string id, out MapEntityData data)
+	{
+		data = null;
+		return id != null && mUserData != null && mUserData.EntityMap.TryGetValue(id, out data);
+	}
+
+	public MapEntityData GetEntityData(string id)
+	{
+		TryGetEntityData(id, out var data);
+		return data;
+	}
+
+	/// <summary>
+	/// The entity is destroyed at the next quarter. showMsg writes its death to the log then.
+	/// </summary>
+	public void AddToDestructionList(string id, bool showMsg = true)
+	{
+		mUserData.DestructionMap[id] = showMsg;
+	}
+
+	public void SetFollower(string id, bool follow)
+	{
+		SetListed(mUserData.FollowerList, id, follow);
+	}
+
+	public bool IsFollower(string id)
+	{
+		return mUserData.FollowerList.Contains(id);
+	}
+
+	public void SetAssistant(string id, bool assist)
+	{
+		SetListed(mUserData.AssistantList, id, assist);
+	}
+
+	private static void SetListed(List<string> list, string id, bool listed)
+	{
+		list.Remove(id);
+		if (listed)
+			list.Add(id);
+	}
+
+	/// <summary>
+	/// Takes the entity out of its region, the party and the game.
+	/// </summary>
+	public void RemoveEntity(string id)
+	{
+		if (!TryGetEntityData(id, out var data))
+			return;
+		SingletonMonoBehaviour<MapModel>.Instance.RemoveEntityFromRegion(data);
+		mUserData.EntityMap.Remove(id);
+		mUserData.FollowerList.Remove(id);
+		mUserData.AssistantList.Remove(id);
+		if (mUserData.HostageID == id)
+			mUserData.HostageID = null;
+	}
+
+	private void OnQuarterChanged()
+	{
+		if (mUserData == null)
+			return;
+		int now = SingletonMonoBehaviour<TimeModel>.Instance.TotalQuarters;
+		foreach (var data in new List<MapEntityData>(mUserData.EntityMap.Values))
+			if (data.TryGetTemporaryValue(EntityTempValue.DestructTime, out int time) && time <= now)
+				AddToDestructionList(data.ID);
+		var destruction = new Dictionary<string, bool>(mUserData.DestructionMap);
+		mUserData.DestructionMap.Clear();
+		foreach (var kv in destruction)
+			GetEntityData(kv.Key)?.Die(kv.Value);
+	}
+}

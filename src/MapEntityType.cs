@@ -1,0 +1,5 @@
+public enum MapEntityType
+{
+	Character,
+	Corpse,
+}

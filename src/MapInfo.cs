@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// A map from data/Map/&lt;ID&gt;/&lt;ID&gt;.json: its regions by ID.
+/// </summary>
+public class MapInfo
+{
+	public string ID;
+
+	public string Name;
+
+	public Dictionary<string, RegionInfo> RegionDataDict = new Dictionary<string, RegionInfo>();
+}

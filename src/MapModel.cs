@@ -1,0 +1,158 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The maps: their infos from data/Map, one folder per map; per save, the maps as they are now,
+/// where the player is, and a pending teleport, done once its quarter comes.
+/// </summary>
+public class MapModel : ModelBase<MapModel>, IModel
+{
+	public MapUserData mUserData;
+
+	private Dictionary<string, MapInfo> mMapInfoMap = new Dictionary<string, MapInfo>();
+
+	void IModel.InitModel(ILogService logService)
+	{
+		mName = "Map";
+		EventDispatcher.AddListener("Time.UpdateQuarter", OnQuarterChanged);
+	}
+
+	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
+	{
+		mUserData = path == null ? new MapUserData() : Singleton<DataManager>.Instance.Load<MapUserData>(mName, DataType.User, path);
+		if (mUserData == null)
+			GlobalManager.VerificationFailed = true;
+	}
+
+	void IModel.UnloadUserData()
+	{
+		mUserData = null;
+	}
+
+	void IModel.SaveGame(string path)
+	{
+		Singleton<DataManager>.Instance.Save(mName, mUserData, DataType.User, path);
+	}
+
+	void IModel.LoadInfo()
+	{
+		var dirs = new List<string>();
+		Singleton<DataManager>.Instance.GetAllDirName(ref dirs, GameDataDirType.Map + "/", DataType.Game, -1);
+		foreach (var id in dirs)
+		{
+			var mapInfo = Singleton<DataManager>.Instance.Load<MapInfo>(GameDataDirType.Map + "/" + id + "/" + id, DataType.Game);
+			if (mapInfo != null)
+				mMapInfoMap[id] = mapInfo;
+		}
+	}
+
+	public Dictionary<string, MapInfo> GetAllMapInfos()
+	{
+		return mMapInfoMap;
+	}
+
+	public MapInfo GetMapInfo(string mapID)
+	{
+		if (mapID != null && mMapInfoMap.TryGetValue(mapID, out var mapInfo))
+			return mapInfo;
+		return null;
+	}
+
+	public RegionInfo GetRegionInfo(string mapID, string regionID)
+	{
+		var mapInfo = GetMapInfo(mapID);
+		if (mapInfo != null && regionID != null && mapInfo.RegionDataDict.TryGetValue(regionID, out var regionInfo))
+			return regionInfo;
+		return null;
+	}
+
+	public bool TryGetMapData(string mapID, out MapData mapData)
+	{
+		mapData = null;
+		return mapID != null && mUserData != null && mUserData.MapDataMap.TryGetValue(mapID, out mapData);
+	}
+
+	private MapData GetOrCreateMapData(string mapID)
+	{
+		if (TryGetMapData(mapID, out var mapData))
+			return mapData;
+		var mapInfo = GetMapInfo(mapID);
+		if (mapInfo == null)
+			return null;
+		mapData = new MapData { ID = mapID };
+		foreach (var kv in mapInfo.RegionDataDict)
+			mapData.RegionDataDict[kv.Key] = new RegionInfo { ID = kv.Key, EntityIDList = new List<string>(kv.Value.EntityIDList) };
+		mUserData.MapDataMap[mapID] = mapData;
+		return mapData;
+	}
+
+	public bool HasState(MapPlayerState state)
+	{
+		return mUserData.State == state;
+	}
+
+	/// <summary>
+	/// The player is now in the region.
+	/// </summary>
+	public void MoveTo(string mapID, string regionID)
+	{
+		if (GetRegionInfo(mapID, regionID) == null)
+			return;
+		GetOrCreateMapData(mapID);
+		mUserData.CurMapID = mapID;
+		mUserData.CurRegionID = regionID;
+	}
+
+	/// <summary>
+	/// The player is teleporting until the delay, in quarters, has passed, then is in the region.
+	/// </summary>
+	public void DelayedTeleport(string mapID, string regionID, int delay)
+	{
+		mUserData.State = MapPlayerState.Teleporting;
+		mUserData.TeleportMapID = mapID;
+		mUserData.TeleportRegionID = regionID;
+		mUserData.TeleportQuarter = SingletonMonoBehaviour<TimeModel>.Instance.TotalQuarters + delay;
+	}
+
+	private void OnQuarterChanged()
+	{
+		if (mUserData != null && mUserData.State == MapPlayerState.Teleporting && mUserData.TeleportQuarter <= SingletonMonoBehaviour<TimeModel>.Instance.TotalQuarters)
+		{
+			mUserData.State = MapPlayerState.Idle;
+			MoveTo(mUserData.TeleportMapID, mUserData.TeleportRegionID);
+		}
+	}
+
+	/// <summary>
+	/// Moves the entity from its region to this one. False when the region is unknown.
+	/// </summary>
+	public bool MoveEntity(string mapID, string regionID, MapEntityData entity)
+	{
+		if (entity == null || GetRegionInfo(mapID, regionID) == null)
+			return false;
+		RemoveEntityFromRegion(entity);
+		GetOrCreateMapData(mapID).RegionDataDict[regionID].EntityIDList.Add(entity.ID);
+		entity.MapID = mapID;
+		entity.RegionID = regionID;
+		return true;
+	}
+
+	/// <summary>
+	/// Takes the entity out of the region it stands in now.
+	/// </summary>
+	public void RemoveEntityFromRegion(MapEntityData entity)
+	{
+		var mapData = GetOrCreateMapData(entity.MapID);
+		if (mapData != null && entity.RegionID != null && mapData.RegionDataDict.TryGetValue(entity.RegionID, out var region))
+			region.EntityIDList.Remove(entity.ID);
+	}
+
+	/// <summary>
+	/// Writes the map's info under the user folder, where the start reads it first.
+	/// </summary>
+	public void SaveMapByEditor(string mapID, bool saveEntities)
+	{
+		var mapInfo = GetMapInfo(mapID);
+		if (mapInfo != null)
+			Singleton<DataManager>.Instance.Save(GameDataDirType.Map + "/" + mapID + "/" + mapID, mapInfo, DataType.Game);
+	}
+}

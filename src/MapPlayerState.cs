@@ -1,0 +1,5 @@
+public enum MapPlayerState
+{
+	Idle,
+	Teleporting,
+}

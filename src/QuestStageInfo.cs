@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class QuestStageInfo
+{
+	public List<QuestTriggerData> MessageList;
+}

@@ -1,0 +1,4 @@
+public class TimeUserData
+{
+	public int TotalMinutes;
+}

@@ -1,0 +1,6 @@
+public enum TriggerComponentType
+{
+	Event,
+	Condition,
+	Action,
+}

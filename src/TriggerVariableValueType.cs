@@ -1,0 +1,10 @@
+public enum TriggerVariableValueType
+{
+	Int,
+	Float,
+	Bool,
+	String,
+	IntList,
+	FloatList,
+	StringList,
+}
