@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Custom;
@@ -159,7 +160,7 @@ public class DefenceEffect
 		if (input.TryGetData ("ChokeTexts", out data)) {
 			result.ChokeTexts = new List<string> ();
 			if (data != null) {
-				foreach (IJsonWrapper _json in data) {
+				foreach (IJsonWrapper _json in (IEnumerable)data) {
 					result.ChokeTexts.Add (_json.GetString ());
 				}
 			}
@@ -167,7 +168,7 @@ public class DefenceEffect
 		if (input.TryGetData ("EffectMsgList", out data)) {
 			result.EffectMsgList = new List<string> ();
 			if (data != null) {
-				foreach (IJsonWrapper _json in data) {
+				foreach (IJsonWrapper _json in (IEnumerable)data) {
 					result.EffectMsgList.Add (_json.GetString ());
 				}
 			}
@@ -182,7 +183,7 @@ public class DefenceEffect
         {
             if(data != null)
             {
-                foreach(IJsonWrapper id in data)
+                foreach(IJsonWrapper id in (IEnumerable)data)
                 {
                     result.OptionalResult |= (BattleActionResult)id.GetInt();
                 }
@@ -805,8 +806,8 @@ public class DefenceEffect
 			self.RestoreHP (recoverValue);
 			break;
 		case DefenceEffectType.RecoverMPByDamage:
-			float percent = this.GetFloatEffectValue (context, config);
-			int value2 = Mathf.CeilToInt (damage * percent);
+			float percent2 = this.GetFloatEffectValue (context, config);
+			int value2 = Mathf.CeilToInt (damage * percent2);
 			if (desc.Length > 0) {
 				BattleManager.Instance.AppendBattleDesc (target, self, desc);
 			}

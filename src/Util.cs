@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace Custom
 {
@@ -34,6 +35,29 @@ namespace Custom
 				case 4: return a <= b;
 				default: return a != b;
 			}
+		}
+
+		/// <summary>
+		/// Tags such as [Custom=key]: group 1 is the kind, group 2 the argument.
+		/// </summary>
+		public static readonly Regex CustomValueRegex = new Regex(@"\[([A-Za-z]+)=*([A-Za-z0-9_-]*)\]");
+
+		/// <summary>
+		/// Fills the [Custom=key] tags of a modifier description with the modifier's custom values,
+		/// or 0 when there is no modifier. Other tags stay.
+		/// </summary>
+		public static string FormatModifierDesc(this string desc, Modifier modifier = null)
+		{
+			return CustomValueRegex.Replace(desc, m => m.Groups[1].Value != "Custom" ? m.Value
+				: modifier == null ? "0" : modifier.GetCustomValue(m.Groups[2].Value).ToString());
+		}
+
+		/// <summary>
+		/// Rich text in the colour given as "#rrggbb".
+		/// </summary>
+		public static string SetTextColor(string color, string text)
+		{
+			return "<color=" + color + ">" + text + "</color>";
 		}
 	}
 }

@@ -1,0 +1,38 @@
+/// <summary>
+/// What an attack effect does; stored as an int in the effect data.
+/// </summary>
+public enum AttackEffectType
+{
+	Combo,
+	AdditionalAttack,
+	DamageWeapon,
+	ChangeDamageFactor,
+	EnhanceDamageConstant,
+	ChangeWaigongDamageFactor,
+	ChangeNeigongDamageFactor,
+	ChangeCriticalDamage,
+	LockCriticalDamage,
+	CriticalAttack,
+	MustBeCritical,
+	IgnoreShield,
+	ChangeCritRate,
+	ReduceMP,
+	ReduceMPFactor,
+	AddModifier,
+	RemoveSelfModifier,
+	StealBuff,
+	AddSelfModifier,
+	RecoverHP,
+	RecoverMP,
+	ExtraWaigongDamage,
+	ExtraNeigongDamage,
+	ExtraSpecialDamage,
+	ExtraPoisonDamage,
+	PurgeSelfDebuff,
+	PurgeBuff,
+	RecoverMPFromDamage,
+	RecoverHPFromDamage,
+	OneHitKill,
+	IgnoreDefence,
+	HitWithoutFail,
+}

@@ -1,0 +1,7 @@
+public enum BattleActionType
+{
+	CommonAction,
+	Martial,
+	CounterAttack,
+	Kidnap,
+}

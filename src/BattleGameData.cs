@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class BattleGameData : BaseGameData
+{
+	public Dictionary<BattleTextType, BattleTextInfo> BattleTextInfoMap;
+}

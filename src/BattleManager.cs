@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The running battle: its entities and their views, the battle log, and the equipment broken in it.
+/// </summary>
+public class BattleManager : SingletonMonoBehaviour<BattleManager>
+{
+	public List<BattleEntity> EntityList = new List<BattleEntity>();
+
+	public Dictionary<int, BattleEntityView> EntityViewMap = new Dictionary<int, BattleEntityView>();
+
+	/// <summary>
+	/// The entity whose action is being worked out, or null between actions.
+	/// </summary>
+	public BattleEntity ActingEntity;
+
+	public List<string> BattleDescList = new List<string>();
+
+	/// <summary>
+	/// Log lines that follow the current hit.
+	/// </summary>
+	public List<string> AfterHitDescList = new List<string>();
+
+	public List<KeyValuePair<int, ItemData>> BrokenEquipmentList = new List<KeyValuePair<int, ItemData>>();
+
+	public bool IsEntityActing
+	{
+		get { return ActingEntity != null; }
+	}
+
+	public void AppendBattleDesc(string desc)
+	{
+		BattleDescList.Add(desc);
+	}
+
+	public void AppendBattleDesc(BattleEntity from, BattleEntity to, string desc)
+	{
+		AppendBattleDesc(FormatBattleDesc(from, to, desc));
+	}
+
+	public void AppendBattleDescAfterHit(string desc)
+	{
+		AfterHitDescList.Add(desc);
+	}
+
+	public void AppendBattleDescAfterHit(BattleEntity from, BattleEntity to, string desc)
+	{
+		AppendBattleDescAfterHit(FormatBattleDesc(from, to, desc));
+	}
+
+	/// <summary>
+	/// Puts the names in: {0} is from's, {1} is to's.
+	/// </summary>
+	public string FormatBattleDesc(BattleEntity from, BattleEntity to, string desc)
+	{
+		return Singleton<LocalizationManager>.Instance.Format(desc, from?.Chr.GetName(), to?.Chr.GetName());
+	}
+
+	public PerformModifier GetPerformModifier()
+	{
+		return new PerformModifier();
+	}
+
+	public void RecordBrokentEquipment(BattleEntity entity, ItemData item)
+	{
+		BrokenEquipmentList.Add(new KeyValuePair<int, ItemData>(entity.ID, item));
+	}
+
+	public BattleEntity GetEntityByID(int id)
+	{
+		return EntityList.Find(e => e.ID == id);
+	}
+
+	public BattleEntityView GetEntityViewByID(int id)
+	{
+		return EntityViewMap.TryGetValue(id, out var view) ? view : null;
+	}
+
+	/// <summary>
+	/// The living entities of a team other than exceptID.
+	/// </summary>
+	public int GetAliveEntityCount(int team, int exceptID)
+	{
+		return EntityList.FindAll(e => e.Team == team && e.ID != exceptID && e.IsAlive).Count;
+	}
+
+	/// <summary>
+	/// The living entity of a team, other than exceptID, with the most HP; null when there is none.
+	/// </summary>
+	public BattleEntity GetMaxHPAliveEntity(int team, int exceptID)
+	{
+		BattleEntity result = null;
+		foreach (var entity in EntityList)
+		{
+			if (entity.Team != team || entity.ID == exceptID || !entity.IsAlive)
+				continue;
+			if (result == null || entity.Chr.GetCurrentValue(CharacterPropertyType.HP) > result.Chr.GetCurrentValue(CharacterPropertyType.HP))
+				result = entity;
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Shows a visual effect on an entity's figure for duration seconds. Visual only: the stand-in
+	/// engine draws nothing.
+	/// </summary>
+	public void PlayNativeEffectOnEntity(GameObject animPlayer, NativeFX fx, BattleEffectPosition position, float duration)
+	{
+	}
+}

@@ -1,0 +1,256 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A character: its property values, modifiers, equipment and martial skills.
+/// </summary>
+public class Character
+{
+	public int ID;
+	public string Name;
+	/// <summary>
+	/// The base value of each property; for HP and MP it is the maximum.
+	/// </summary>
+	public Dictionary<CharacterPropertyType, int> BaseValueMap = new Dictionary<CharacterPropertyType, int>();
+	/// <summary>
+	/// The current value of the properties that are used up and restored (HP, MP).
+	/// </summary>
+	public Dictionary<CharacterPropertyType, int> RawValueMap = new Dictionary<CharacterPropertyType, int>();
+	/// <summary>
+	/// IDs of this character's modifiers in ModifierModel.
+	/// </summary>
+	public List<int> ModifierIDList = new List<int>();
+	/// <summary>
+	/// Equip slot (0 = weapon) to item ID.
+	/// </summary>
+	public Dictionary<int, int> EquipItemMap = new Dictionary<int, int>();
+	public Dictionary<string, MartialSkillData> MartialSkills = new Dictionary<string, MartialSkillData>();
+	/// <summary>
+	/// Skill type to the ID of the skill used for it, and of the second skill used for it.
+	/// </summary>
+	public Dictionary<int, string> MartialSkillTypeMap = new Dictionary<int, string>();
+	public Dictionary<int, string> SecondMartialSkillTypeMap = new Dictionary<int, string>();
+
+	private readonly Dictionary<CharacterPropertyType, float> mModifierValueMap = new Dictionary<CharacterPropertyType, float>();
+
+	public string GetName()
+	{
+		return Name;
+	}
+
+	/// <summary>
+	/// The base value with the modifiers' changes.
+	/// </summary>
+	public int GetMaxValue(CharacterPropertyType type)
+	{
+		BaseValueMap.TryGetValue(type, out int value);
+		mModifierValueMap.TryGetValue(type, out float change);
+		return value + Mathf.RoundToInt(change);
+	}
+
+	/// <summary>
+	/// The current value of HP, MP and the like (at most the maximum); otherwise the same as GetMaxValue.
+	/// </summary>
+	public int GetCurrentValue(CharacterPropertyType type)
+	{
+		int max = GetMaxValue(type);
+		return RawValueMap.TryGetValue(type, out int value) ? Mathf.Min(value, max) : max;
+	}
+
+	public void SetStatRawValue(CharacterPropertyType type, int value)
+	{
+		RawValueMap[type] = value;
+	}
+
+	/// <summary>
+	/// Changes the current value, kept between 0 and the maximum.
+	/// </summary>
+	public void ChangeStatRawValue(CharacterPropertyType type, int change)
+	{
+		RawValueMap[type] = Mathf.Clamp(GetCurrentValue(type) + change, 0, GetMaxValue(type));
+	}
+
+	public bool TryGetEquipItem(int slot, out ItemData item)
+	{
+		item = EquipItemMap.TryGetValue(slot, out int itemID) ? SingletonMonoBehaviour<ItemModel>.Instance.GetItemDataByID(itemID) : null;
+		return item != null;
+	}
+
+	/// <summary>
+	/// The skill used for a skill type; with useBasic, the basic skill of that type when none is set.
+	/// </summary>
+	public MartialSkillData GetMartialSkillByType(int skillType, bool useBasic)
+	{
+		if (MartialSkillTypeMap.TryGetValue(skillType, out var id) && MartialSkills.TryGetValue(id, out var data))
+			return data;
+		return useBasic ? GetBasicMartialSkillByType(skillType) : null;
+	}
+
+	public MartialSkillData GetSecondMartialSkillByType(int skillType)
+	{
+		if (SecondMartialSkillTypeMap.TryGetValue(skillType, out var id) && MartialSkills.TryGetValue(id, out var data))
+			return data;
+		return null;
+	}
+
+	public MartialSkillData GetBasicMartialSkillByType(int skillType)
+	{
+		var typeInfo = SingletonMonoBehaviour<MartialSkillModel>.Instance.GetSkillTypeInfo(skillType);
+		return typeInfo.BasicSkillID != null && MartialSkills.TryGetValue(typeInfo.BasicSkillID, out var data) ? data : null;
+	}
+
+	/// <summary>
+	/// Fills list with this character's buffs (or, with buffs false, the other modifiers).
+	/// </summary>
+	public void GetModifiers(bool buffs, List<Modifier> list)
+	{
+		var model = SingletonMonoBehaviour<ModifierModel>.Instance;
+		foreach (var id in ModifierIDList)
+		{
+			var modifier = model.GetModifier(id);
+			var info = model.GetModifierInfoByID(modifier.InfoID);
+			if (info != null && info.HasFlag(ModifierFlags.IsBuff) == buffs)
+				list.Add(modifier);
+		}
+	}
+
+	/// <summary>
+	/// Puts a modifier on for duration turns from startTurn. One already on gains the stacks (up to
+	/// MaxStack when set) and starts its duration again.
+	/// </summary>
+	public void AddModifier(int casterID, string infoID, int startTurn, int duration, int stack = 1)
+	{
+		var model = SingletonMonoBehaviour<ModifierModel>.Instance;
+		var info = model.GetModifierInfoByID(infoID);
+		if (info == null)
+			return;
+		foreach (var id in ModifierIDList)
+		{
+			var modifier = model.GetModifier(id);
+			if (modifier.InfoID == infoID)
+			{
+				modifier.Stack += stack;
+				if (info.MaxStack > 0 && modifier.Stack > info.MaxStack)
+					modifier.Stack = info.MaxStack;
+				modifier.CasterID = casterID;
+				modifier.StartTurn = startTurn;
+				modifier.Duration = duration;
+				modifier.PropertyValueMap = null;
+				UpdateModifierProperties(ModifierRefreshType.None);
+				return;
+			}
+		}
+		ModifierIDList.Add(model.CreateModifier(infoID, ID, casterID, startTurn, duration, stack).ID);
+		UpdateModifierProperties(ModifierRefreshType.None);
+	}
+
+	/// <summary>
+	/// Takes off every modifier of that info; with updateProperties the property values follow at once.
+	/// </summary>
+	public void RemoveModifier(string infoID, bool updateProperties)
+	{
+		var model = SingletonMonoBehaviour<ModifierModel>.Instance;
+		for (int i = ModifierIDList.Count - 1; i >= 0; --i)
+		{
+			if (model.GetModifier(ModifierIDList[i]).InfoID == infoID)
+				RemoveModifier(ModifierIDList[i], false);
+		}
+		if (updateProperties)
+			UpdateModifierProperties(ModifierRefreshType.None);
+	}
+
+	public void RemoveModifier(int modifierID, bool updateProperties)
+	{
+		ModifierIDList.Remove(modifierID);
+		SingletonMonoBehaviour<ModifierModel>.Instance.RemoveModifier(modifierID);
+		if (updateProperties)
+			UpdateModifierProperties(ModifierRefreshType.None);
+	}
+
+	/// <summary>
+	/// Takes off up to count buffs (or debuffs), all when count is negative. With showText the
+	/// battle log gets desc when something was taken off.
+	/// </summary>
+	public void PurgeModifier(int count, bool buffs, bool showText = false, string desc = null)
+	{
+		using (ListPool<Modifier>.Block(out var list))
+		{
+			GetModifiers(buffs, list);
+			int removed = 0;
+			for (; removed < list.Count && (count < 0 || removed < count); ++removed)
+				RemoveModifier(list[removed].ID, false);
+			if (removed == 0)
+				return;
+			UpdateModifierProperties(ModifierRefreshType.None);
+			if (showText && !string.IsNullOrEmpty(desc))
+				BattleManager.Instance.AppendBattleDesc(desc);
+		}
+	}
+
+	/// <summary>
+	/// A state counts when a modifier brings it and no modifier keeps it off.
+	/// </summary>
+	public bool IsStateEffective(ModifierState state)
+	{
+		bool contained = false;
+		var model = SingletonMonoBehaviour<ModifierModel>.Instance;
+		foreach (var id in ModifierIDList)
+		{
+			var info = model.GetModifierInfoByID(model.GetModifier(id).InfoID);
+			if (info == null)
+				continue;
+			if (info.AvoidState != 0 && info.IsStateAvoided(state))
+				return false;
+			if (info.ContainState != 0 && info.ContainStates(state))
+				contained = true;
+		}
+		return contained;
+	}
+
+	/// <summary>
+	/// Whether a modifier gives this character a shield.
+	/// </summary>
+	public bool HasShield()
+	{
+		var model = SingletonMonoBehaviour<ModifierModel>.Instance;
+		foreach (var id in ModifierIDList)
+		{
+			var info = model.GetModifierInfoByID(model.GetModifier(id).InfoID);
+			if (info != null && info.ShieldValue > 0)
+				return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Works out again the property values of the modifiers with that refresh type (None: all) and of
+	/// those never worked out, then sums every modifier's values. A value grows by StackRatio per
+	/// stack beyond the first.
+	/// </summary>
+	public void UpdateModifierProperties(ModifierRefreshType refreshType)
+	{
+		var model = SingletonMonoBehaviour<ModifierModel>.Instance;
+		mModifierValueMap.Clear();
+		foreach (var id in ModifierIDList)
+		{
+			var modifier = model.GetModifier(id);
+			var info = model.GetModifierInfoByID(modifier.InfoID);
+			if (info == null || info.Properties == null)
+				continue;
+			if (modifier.PropertyValueMap == null || info.CheckRefreshType(refreshType))
+			{
+				modifier.PropertyValueMap = new Dictionary<CharacterPropertyType, float>();
+				foreach (var property in info.Properties)
+				{
+					modifier.PropertyValueMap.TryGetValue(property.property, out float sum);
+					modifier.PropertyValueMap[property.property] = sum + property.Value.GetFloatValue(null) * (1 + (modifier.Stack - 1) * info.StackRatio);
+				}
+			}
+			foreach (var kv in modifier.PropertyValueMap)
+			{
+				mModifierValueMap.TryGetValue(kv.Key, out float sum);
+				mModifierValueMap[kv.Key] = sum + kv.Value;
+			}
+		}
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// When a defence effect fires; read from the effect data as an int. No timing is named in the code.
+/// </summary>
+public enum DefenceEffectTriggerType
+{
+}

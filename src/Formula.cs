@@ -1,0 +1,4 @@
+// The files name the namespace Formula (using Formula;) but use none of its types.
+namespace Formula
+{
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+public class MartialSkillGameData : BaseGameData
+{
+	public Dictionary<int, MartialSkillTypeInfo> SkillTypeInfoMap;
+	/// <summary>
+	/// Effect types in the order the editor lists them; a new effect takes the first.
+	/// </summary>
+	public List<AttackEffectType> SortedAttackEffectTypes;
+	public List<DefenceEffectType> SortedDefenceEffectTypes;
+	/// <summary>
+	/// AttackEffectTriggerType (as int) to its AttackEffectTriggerTypeFlag bit.
+	/// </summary>
+	public Dictionary<int, int> AttackEffectTriggerTypeFlagMap;
+	public Dictionary<AttackEffectType, AttackEffectConfig> AttackEffectConfigMap;
+	public Dictionary<DefenceEffectType, DefenceEffectConfig> DefenceEffectConfigMap;
+}

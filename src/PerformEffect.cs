@@ -1,0 +1,7 @@
+/// <summary>
+/// An effect a move plays when performed, with the trigger that runs it.
+/// </summary>
+public class PerformEffect
+{
+	public string TriggerID;
+}
