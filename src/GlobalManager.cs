@@ -21,6 +21,14 @@ public class GlobalManager : SingletonMonoBehaviour<GlobalManager>
 		AddModel<FunctionModel>();
 		AddModel<TimeModel>();
 		AddModel<TriggerModel>();
+		AddModel<ModifierModel>();
+		AddModel<MartialSkillModel>();
+		AddModel<BattleModel>();
+		AddModel<InjuryModel>();
+		AddModel<CharacterModel>();
+		AddModel<MapEntityModel>();
+		AddModel<ShopModel>();
+		AddModel<PointStoreModel>();
 		AddModel<MapModel>();
 		AddModel<MapInteractionModel>();
 		AddModel<SchoolModel>();

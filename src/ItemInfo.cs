@@ -7,7 +7,21 @@ public class ItemInfo
 {
 	public string ID;
 
+	public int SubType;
+
+	public ItemInfoAttributes Attributes;
+
+	/// <summary>
+	/// The base properties of items of this kind; Durability is the maximum.
+	/// </summary>
+	public Dictionary<ItemProperty, int> PropertyMap = new Dictionary<ItemProperty, int>();
+
 	public List<AttackEffect> AttackEffectList;
 
 	public List<DefenceEffect> DefenceEffectList;
+
+	public bool CheckAttributes(ItemInfoAttributes attributes)
+	{
+		return (Attributes & attributes) == attributes;
+	}
 }

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 /// <summary>
 /// Resolves text IDs through the text table in data/Text/Texts.json and fills "{n}" placeholders.
 /// </summary>
-public class LocalizationManager
+public class LocalizationManager : Singleton<LocalizationManager>
 {
 	private static readonly Regex sFormatItemRegex = new Regex(@"\{(\d+)\}");
 

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The characters of a save by ID.
+/// </summary>
+public class CharacterModel : ModelBase<CharacterModel>, IModel
+{
+	public CharacterUserData mUserData;
+
+	void IModel.InitModel(ILogService logService)
+	{
+		mName = "Character";
+	}
+
+	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
+	{
+		mUserData = path == null ? new CharacterUserData() : Singleton<DataManager>.Instance.Load<CharacterUserData>(mName, DataType.User, path);
+		if (mUserData == null)
+			GlobalManager.VerificationFailed = true;
+	}
+
+	void IModel.UnloadUserData()
+	{
+		mUserData = null;
+	}
+
+	void IModel.SaveGame(string path)
+	{
+		Singleton<DataManager>.Instance.Save(mName, mUserData, DataType.User, path);
+	}
+
+	public Character GetChrByID(int id)
+	{
+		if (mUserData != null && mUserData.ChrMap.TryGetValue(id, out var chr))
+			return chr;
+		return null;
+	}
+}

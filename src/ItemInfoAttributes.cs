@@ -1,0 +1,8 @@
+using System;
+
+[Flags]
+public enum ItemInfoAttributes
+{
+	None = 0,
+	NoDamaged = 1,
+}

@@ -1,0 +1,8 @@
+public enum ItemProperty
+{
+	Quality,
+	Durability,
+	Hardness,
+	Tenacity,
+	WearerID,
+}
