@@ -30,4 +30,14 @@ public class BattleActionResultData
 	public bool ForceCrit;
 	public bool IgnoreShield;
 	public bool HitWithoutFail;
+
+	/// <summary>
+	/// Back to the values of a new result.
+	/// </summary>
+	public void Reset()
+	{
+		var fresh = new BattleActionResultData();
+		foreach (var field in typeof(BattleActionResultData).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+			field.SetValue(this, field.GetValue(fresh));
+	}
 }

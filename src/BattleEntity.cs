@@ -77,11 +77,13 @@ public class BattleEntity
 	}
 
 	/// <summary>
-	/// The current action's result against a target, or null.
+	/// The current action's result against a target, made on first use.
 	/// </summary>
 	public BattleActionResultData GetResultData(int targetID)
 	{
-		return ResultMap.TryGetValue(targetID, out var data) ? data : null;
+		if (!ResultMap.TryGetValue(targetID, out var data))
+			ResultMap[targetID] = data = new BattleActionResultData();
+		return data;
 	}
 
 	public bool TryGetCurrentDamageData(out ReceivedDamageData damageData)

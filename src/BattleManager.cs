@@ -29,6 +29,46 @@ public class BattleManager : SingletonMonoBehaviour<BattleManager>
 		get { return ActingEntity != null; }
 	}
 
+	public int CurrentEntityID
+	{
+		get { return ActingEntity != null ? ActingEntity.ID : -1; }
+	}
+
+	/// <summary>
+	/// The battle set up by MapModel.SetBattle, or null when none is.
+	/// </summary>
+	public BattleSetting Setting;
+
+	/// <summary>
+	/// Sets up a battle. False while another one is set up.
+	/// </summary>
+	public bool SetBattle(BattleSetting setting)
+	{
+		if (Setting != null)
+			return false;
+		Setting = setting;
+		BattleDescList.Clear();
+		return true;
+	}
+
+	public void SetBattleNoEscape(bool noEscape)
+	{
+		Setting.NoEscape = noEscape;
+	}
+
+	public void SetBattleNoDeath(bool noDeath)
+	{
+		Setting.NoDeath = noDeath;
+	}
+
+	/// <summary>
+	/// True when the character fights in the battle set up.
+	/// </summary>
+	public bool IsBattleEntity(int chrID)
+	{
+		return Setting != null && (Setting.EnemyIDList.Contains(chrID) || Setting.AssistantIDList.Contains(chrID) || EntityList.Exists(e => e.Chr.ID == chrID));
+	}
+
 	public void AppendBattleDesc(string desc)
 	{
 		BattleDescList.Add(desc);

@@ -8,6 +8,7 @@ public class Character
 {
 	public int ID;
 	public string Name;
+	public int AllianceID;
 	/// <summary>
 	/// The base value of each property; for HP and MP it is the maximum.
 	/// </summary>
@@ -32,6 +33,14 @@ public class Character
 	public Dictionary<int, string> SecondMartialSkillTypeMap = new Dictionary<int, string>();
 
 	private readonly Dictionary<CharacterPropertyType, float> mModifierValueMap = new Dictionary<CharacterPropertyType, float>();
+
+	/// <summary>
+	/// True when the character is a member of the player's school.
+	/// </summary>
+	public bool IsJoinedSchool()
+	{
+		return SingletonMonoBehaviour<CharacterModel>.Instance.mUserData.PlayerChrIDList.Contains(ID);
+	}
 
 	public string GetName()
 	{

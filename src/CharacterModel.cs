@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The characters of a save by ID.
+/// The characters of a save by ID; a new game starts with those of data/ChrInfo/Characters.json.
 /// </summary>
 public class CharacterModel : ModelBase<CharacterModel>, IModel
 {
@@ -14,7 +14,13 @@ public class CharacterModel : ModelBase<CharacterModel>, IModel
 
 	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
 	{
-		mUserData = path == null ? new CharacterUserData() : Singleton<DataManager>.Instance.Load<CharacterUserData>(mName, DataType.User, path);
+		if (path == null)
+		{
+			mUserData = new CharacterUserData();
+			mUserData.ChrMap = Singleton<DataManager>.Instance.Load<Dictionary<int, Character>>(GameDataDirType.ChrInfo + "/Characters", DataType.Game) ?? mUserData.ChrMap;
+			return;
+		}
+		mUserData = Singleton<DataManager>.Instance.Load<CharacterUserData>(mName, DataType.User, path);
 		if (mUserData == null)
 			GlobalManager.VerificationFailed = true;
 	}

@@ -29,6 +29,7 @@ public class GlobalManager : SingletonMonoBehaviour<GlobalManager>
 		AddModel<MapEntityModel>();
 		AddModel<ShopModel>();
 		AddModel<PointStoreModel>();
+		AddModel<AllianceModel>();
 		AddModel<MapModel>();
 		AddModel<MapInteractionModel>();
 		AddModel<SchoolModel>();

@@ -147,6 +147,19 @@ public class MapModel : ModelBase<MapModel>, IModel
 	}
 
 	/// <summary>
+	/// Sets up a battle with the player: its log name, the enemies and, when allowed, the assistants.
+	/// False when a battle is already set up. Every caller passes false for flag, whose use is not
+	/// known from them; it is not used.
+	/// </summary>
+	public bool SetBattle(BattleType type, string logName, List<int> enemyIDList, List<int> assistantIDList, bool flag, bool allowAssistants)
+	{
+		var setting = new BattleSetting { Type = type, LogName = logName, EnemyIDList = new List<int>(enemyIDList) };
+		if (allowAssistants)
+			setting.AssistantIDList.AddRange(assistantIDList);
+		return SingletonMonoBehaviour<BattleManager>.Instance.SetBattle(setting);
+	}
+
+	/// <summary>
 	/// Writes the map's info under the user folder, where the start reads it first.
 	/// </summary>
 	public void SaveMapByEditor(string mapID, bool saveEntities)

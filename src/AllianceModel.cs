@@ -1,0 +1,20 @@
+/// <summary>
+/// The alliances that characters belong to.
+/// </summary>
+public class AllianceModel : ModelBase<AllianceModel>, IModel
+{
+	void IModel.InitModel(ILogService logService)
+	{
+		mName = "Alliance";
+	}
+
+	/// <summary>
+	/// The character of the entity leaves its alliance.
+	/// </summary>
+	public void EntityBetray(string entityID)
+	{
+		var chr = SingletonMonoBehaviour<MapEntityModel>.Instance.GetEntityData(entityID)?.GetTarget<Character>();
+		if (chr != null)
+			chr.AllianceID = 0;
+	}
+}
