@@ -41,4 +41,12 @@ public class CharacterModel : ModelBase<CharacterModel>, IModel
 			return chr;
 		return null;
 	}
+
+	/// <summary>
+	/// The school's leader, or null before there is one.
+	/// </summary>
+	public Character GetLeader()
+	{
+		return GetChrByID(mUserData.LeaderChrID);
+	}
 }

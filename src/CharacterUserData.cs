@@ -8,4 +8,6 @@ public class CharacterUserData
 	/// The members of the player's school.
 	/// </summary>
 	public List<int> PlayerChrIDList = new List<int>();
+
+	public int LeaderChrID;
 }

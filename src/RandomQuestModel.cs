@@ -24,4 +24,19 @@ public class RandomQuestModel : ModelBase<RandomQuestModel>, IModel
 		if (mQuestInfoMap.ContainsKey(id))
 			Singleton<DataManager>.Instance.Save(QuestInfoPath, mQuestInfoMap, DataType.Game);
 	}
+
+	/// <summary>
+	/// A dialog of a random quest was answered: the dialog ID is the quest's ID, and the button
+	/// runs the quest's trigger at its index. False when there is none.
+	/// </summary>
+	public bool TryInteraction(RandomQuestInteractionType type, MapEntityData target, string dialogID, int btnID)
+	{
+		if (dialogID == null || !mQuestInfoMap.TryGetValue(dialogID, out var info) || btnID < 0 || btnID >= info.TriggerList.Count)
+			return false;
+		var context = SingletonMonoBehaviour<ContextModel>.Instance.GetContext();
+		context.SetIntArg(ContextArgType.ClickedButtonID, btnID);
+		bool ran = SingletonMonoBehaviour<TriggerModel>.Instance.ExecuteIgnoreEvent(info.TriggerList[btnID].TriggerID, false, context);
+		SingletonMonoBehaviour<ContextModel>.Instance.Recycle(context);
+		return ran;
+	}
 }

@@ -67,5 +67,13 @@ namespace Custom
 		{
 			return "<color=" + color + ">" + text + "</color>";
 		}
+	
+		/// <summary>
+		/// Fills the tags of a text: [ENTITY] with the character's name, [PLAYER] with the leader's.
+		/// </summary>
+		public static string MatchAndFormatCommonText(string text, Character chr, Character leader)
+		{
+			return text.ReplaceParam(FormatParamType.ENTITY.ToString(), chr?.GetName()).ReplaceParam(FormatParamType.PLAYER.ToString(), leader?.GetName());
+		}
 	}
 }
