@@ -343,11 +343,11 @@ public class SocialContactModel : ModelBase<SocialContactModel>, IModel
         {
             if (selector.IndexOf(",w") == 0)
             {
-                sex = (int)Character.Gender.Female;
+                sex = (int)GenderType.Female;
             }
             else if (selector.IndexOf(",h") == 0)
             {
-                sex = (int)Character.Gender.Male;
+                sex = (int)GenderType.Male;
             }
         }
         if (sex > -1)
@@ -500,7 +500,7 @@ public class SocialContactModel : ModelBase<SocialContactModel>, IModel
             relation = AndOldLittleRegex.Replace(relation, "");
             // Any value other than Male is treated as Female, so only 0/1 ever reaches the sex
             // index used below.
-            sex = sex == (int)Character.Gender.Male ? (int)Character.Gender.Male : (int)Character.Gender.Female;
+            sex = sex == (int)GenderType.Male ? (int)GenderType.Male : (int)GenderType.Female;
             var s = Custom.Util.GetStringBuilder();
             s.Append(",").Append(sex).Append(",").Append(relation);
             var exp = s.ToString();
@@ -914,7 +914,7 @@ public class SocialContactModel : ModelBase<SocialContactModel>, IModel
         chaserScore += targetImpression / 1000 + selfChr.GetRank() * 10;
         var targetScore = targetChr.GetCurrentValue(CharacterPropertyType.Appearance);
 
-        if (selfChr.Gender == (int)Character.Gender.Female)
+        if (selfChr.Gender == (int)GenderType.Female)
         {
             chaserScore += 25;
         }
@@ -973,7 +973,7 @@ public class SocialContactModel : ModelBase<SocialContactModel>, IModel
         {
             MapEntityAIManager.Instance.mAIFlag |= AIFlag.HaveChaser;
             string content = null;
-            if (selfChr.GetGender() == (int)Character.Gender.Female)
+            if (selfChr.GetGender() == (int)GenderType.Female)
             {
                 content = LocalizationManager.Instance.FormatTextID("1055", selfChr.GetName());
             }
