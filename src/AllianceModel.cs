@@ -17,4 +17,17 @@ public class AllianceModel : ModelBase<AllianceModel>, IModel
 		if (chr != null)
 			chr.AllianceID = 0;
 	}
+
+	public AllianceGameData mGameData = new AllianceGameData();
+
+	void IModel.LoadGameData()
+	{
+		if (!SingletonMonoBehaviour<GlobalManager>.Instance.TryGetGameData(GameDataType.Alliance, out mGameData))
+			mGameData = new AllianceGameData();
+	}
+
+	public System.Collections.Generic.Dictionary<int, AllianceInfo> GetAllAllianceInfo()
+	{
+		return mGameData.AllianceInfoMap;
+	}
 }

@@ -59,11 +59,15 @@ public class Character
 
 	/// <summary>
 	/// The current value of HP, MP and the like (at most the maximum); otherwise the same as GetMaxValue.
+	/// A property with a raw value but no base value (a talent) has no maximum: its raw value with the
+	/// modifiers' changes.
 	/// </summary>
 	public int GetCurrentValue(CharacterPropertyType type)
 	{
 		int max = GetMaxValue(type);
-		return RawValueMap.TryGetValue(type, out int value) ? Mathf.Min(value, max) : max;
+		if (RawValueMap.TryGetValue(type, out int value) && !BaseValueMap.ContainsKey(type))
+			return value + max;
+		return RawValueMap.ContainsKey(type) ? Mathf.Min(value, max) : max;
 	}
 
 	public void SetStatRawValue(CharacterPropertyType type, int value)
@@ -261,5 +265,182 @@ public class Character
 				mModifierValueMap[kv.Key] = sum + kv.Value;
 			}
 		}
+	}
+
+	public string InfoID;
+	/// <summary>
+	/// A GenderType value.
+	/// </summary>
+	public int Gender;
+	/// <summary>
+	/// A ChrNature value.
+	/// </summary>
+	public int Nature;
+	public int Age;
+	public int LifeSpan;
+	public int ChrClass;
+	public string CustomTitle;
+	public PlayerCharacterData playerData;
+	public List<CharacterSettingData> characterSettings = new List<CharacterSettingData>();
+	public List<string> Characteristics = new List<string>();
+	public Dictionary<string, KnowledgeSkillData> KnowledgeSkills = new Dictionary<string, KnowledgeSkillData>();
+
+	public enum Class
+	{
+		None,
+		Student,
+	}
+
+	[NonSerializedProperty]
+	public int Alliance
+	{
+		get => AllianceID;
+		set => AllianceID = value;
+	}
+
+	public Dictionary<int, int> EquipMap => EquipItemMap;
+
+	private Dictionary<CharacterPropertyType, CharacterStat> mStatMap;
+
+	/// <summary>
+	/// A new character with a new ID, made from the template.
+	/// </summary>
+	public static Character Construct(string chrInfoID)
+	{
+		var model = SingletonMonoBehaviour<CharacterModel>.Instance;
+		var info = model.GetChrInfoByID(chrInfoID);
+		return new Character { ID = model.NewChrID(), InfoID = chrInfoID, Name = info.Name, AllianceID = info.AllianceID, ChrClass = info.ChrClass };
+	}
+
+	/// <summary>
+	/// Makes the stat of every property.
+	/// </summary>
+	public void Init()
+	{
+		foreach (var type in SingletonMonoBehaviour<CharacterModel>.Instance.mGameData.PropertyInfoMap.Keys)
+			GetStat(type);
+	}
+
+	public ICharacterStat GetStat(CharacterPropertyType type)
+	{
+		mStatMap = mStatMap ?? new Dictionary<CharacterPropertyType, CharacterStat>();
+		if (!mStatMap.TryGetValue(type, out var stat))
+			mStatMap[type] = stat = new CharacterStat(this, type);
+		return stat;
+	}
+
+	public int GetRealAge()
+	{
+		return Age;
+	}
+
+	public int GetGender()
+	{
+		return Gender;
+	}
+
+	public void SetLifeSpan()
+	{
+		LifeSpan = SingletonMonoBehaviour<CharacterModel>.Instance.mGameData.LifeSpan.GetValue();
+	}
+
+	public void AddCharacterSetting(CharacterSettingData setting)
+	{
+		characterSettings.Add(setting);
+	}
+
+	/// <summary>
+	/// Adds the backgrounds' property bonuses (rounded up) and knowledge bonuses.
+	/// </summary>
+	public void ApplyCharacterSettings()
+	{
+		var model = SingletonMonoBehaviour<CharacterModel>.Instance;
+		foreach (var data in characterSettings)
+		{
+			var setting = model.GetChrSetting(data.type, data.index);
+			if (setting.Properties != null)
+				foreach (var p in setting.Properties)
+				{
+					int add = Mathf.CeilToInt(p.Value.GetFloatValue());
+					if (BaseValueMap.ContainsKey(p.property))
+						BaseValueMap[p.property] += add;
+					else
+						RawValueMap[p.property] = (RawValueMap.TryGetValue(p.property, out int raw) ? raw : 0) + add;
+				}
+			if (setting.KnowledgeMap != null)
+				foreach (var kv in setting.KnowledgeMap)
+				{
+					if (!KnowledgeSkills.TryGetValue(kv.Key, out var knowledge))
+						KnowledgeSkills[kv.Key] = knowledge = new KnowledgeSkillData { ID = kv.Key };
+					knowledge.Lvl += kv.Value;
+				}
+		}
+	}
+
+	/// <summary>
+	/// Draws CharacteristicCount different traits afresh.
+	/// </summary>
+	public void RandomCharacteristics()
+	{
+		var gameData = SingletonMonoBehaviour<CharacterModel>.Instance.mGameData;
+		Characteristics.Clear();
+		using (ListPool<string>.Block(out var ids))
+		{
+			ids.AddRange(gameData.CharacteristicMap.Keys);
+			while (Characteristics.Count < gameData.CharacteristicCount && ids.Count > 0)
+			{
+				int index = Random.Range(0, ids.Count);
+				Characteristics.Add(ids[index]);
+				ids.RemoveAt(index);
+			}
+		}
+	}
+
+	public bool ContainCharacteristicFlag(CharacteristicFlags flag)
+	{
+		foreach (var id in Characteristics)
+			if ((SingletonMonoBehaviour<CharacterModel>.Instance.GetCharacteristic(id).Flags & flag) != 0)
+				return true;
+		return false;
+	}
+
+	public int GetKnowledgeLevel(string id)
+	{
+		return KnowledgeSkills.TryGetValue(id, out var data) ? data.Lvl : 0;
+	}
+
+	/// <summary>
+	/// A member of the school who is at the school, not sent out.
+	/// </summary>
+	public bool IsInSchool()
+	{
+		return IsJoinedSchool() && !SingletonMonoBehaviour<MapModel>.Instance.mUserData.DispatchedChrIDList.Contains(ID);
+	}
+
+	public bool IsHuman()
+	{
+		return Gender != (int)GenderType.Animal && Gender != (int)GenderType.Robot;
+	}
+
+	/// <summary>
+	/// How many of the rank levels the best martial skill level reaches.
+	/// </summary>
+	public int GetRank()
+	{
+		int best = 0, rank = 0;
+		foreach (var skill in MartialSkills.Values)
+			best = Mathf.Max(best, skill.Lvl);
+		foreach (int level in SingletonMonoBehaviour<CharacterModel>.Instance.mGameData.RankLevels)
+			if (best >= level)
+				rank++;
+		return rank;
+	}
+
+	/// <summary>
+	/// A modifier of its own for that many minutes of game time from now.
+	/// </summary>
+	public void AddModifier(string infoID, int minutes, int stack)
+	{
+		AddModifier(ID, infoID, SingletonMonoBehaviour<TimeModel>.Instance.TotalMinutes, minutes, stack);
 	}
 }

@@ -26,4 +26,9 @@ public class CharacterEntity : MapEntityData
 	{
 		return PropertySet.Contains(property);
 	}
+
+	public string GetName()
+	{
+		return GetTarget<Character>()?.GetName();
+	}
 }

@@ -39,4 +39,15 @@ public class CharacterImageItem : MonoBehaviour, IPointerClickHandler
 		mOnClick = null;
 		Destroy(this);
 	}
+
+	/// <summary>
+	/// Shows a portrait set (with the clothes' item kind, at an age) as the text of "Text".
+	/// </summary>
+	public void SetCharacterImageSet(CharacterImageSet imageSet, string equipInfoID, int age)
+	{
+		ImageSet = imageSet;
+		transform.Find("Text").GetComponent<TMPro.TextMeshProUGUI>().text = imageSet + " " + equipInfoID + " " + age;
+	}
+
+	public CharacterImageSet ImageSet;
 }

@@ -49,4 +49,98 @@ public class CharacterModel : ModelBase<CharacterModel>, IModel
 	{
 		return GetChrByID(mUserData.LeaderChrID);
 	}
+
+	public CharacterGameData mGameData = new CharacterGameData();
+
+	void IModel.LoadGameData()
+	{
+		if (!SingletonMonoBehaviour<GlobalManager>.Instance.TryGetGameData(GameDataType.Character, out mGameData))
+			mGameData = new CharacterGameData();
+	}
+
+	/// <summary>
+	/// An ID no character of the save has yet.
+	/// </summary>
+	public int NewChrID()
+	{
+		while (mUserData.ChrMap.ContainsKey(++mUserData.LastChrID))
+		{
+		}
+		return mUserData.LastChrID;
+	}
+
+	public bool IsChrExists(int id)
+	{
+		return GetChrByID(id) != null;
+	}
+
+	/// <summary>
+	/// The character joins the player's school.
+	/// </summary>
+	public void AddPlayerChr(Character chr)
+	{
+		mUserData.ChrMap[chr.ID] = chr;
+		if (!mUserData.PlayerChrIDList.Contains(chr.ID))
+			mUserData.PlayerChrIDList.Add(chr.ID);
+	}
+
+	public CharacterInfo GetChrInfoByID(string id)
+	{
+		return id != null && mGameData.ChrInfoMap.TryGetValue(id, out var info) ? info : null;
+	}
+
+	public CharacterProperty GetPropertyInfo(CharacterPropertyType type)
+	{
+		return mGameData.PropertyInfoMap[type];
+	}
+
+	public ChrSetting GetChrSetting(ChrSettingType type, string index)
+	{
+		return mGameData.ChrSettingMap[type][index];
+	}
+
+	/// <summary>
+	/// A random background of that kind that suits the gender and use.
+	/// </summary>
+	public string GetRandomChrSettingID(ChrSettingType type, int gender, ChrSettingUsage usage)
+	{
+		using (ListPool<string>.Block(out var ids))
+		{
+			foreach (var kv in mGameData.ChrSettingMap[type])
+				if (kv.Value.Usage == usage && kv.Value.SuitsGender(gender))
+					ids.Add(kv.Key);
+			return ids.GetRandomValue();
+		}
+	}
+
+	public CharacterNature GetCharacterNature(int nature)
+	{
+		return mGameData.NatureList[nature];
+	}
+
+	public GenderTypeInfo GetGenderTypeInfo(int gender)
+	{
+		return mGameData.GenderTypeInfoList[gender];
+	}
+
+	public Characteristic GetCharacteristic(string id)
+	{
+		return mGameData.CharacteristicMap[id];
+	}
+
+	/// <summary>
+	/// The sum of the appearance that each part of the portrait gives.
+	/// </summary>
+	public int GetAppearanceFromImageSet(CharacterImageSet imageSet)
+	{
+		int appearance = 0;
+		for (int i = 0; i < imageSet.Parts.Count && i < mGameData.ImagePartAppearances.Count; i++)
+			appearance += mGameData.ImagePartAppearances[i][imageSet.Parts[i]];
+		return appearance;
+	}
+
+	public void SetCustomChrImage(int chrID, CharacterImageSet imageSet)
+	{
+		mUserData.CustomChrImageMap[chrID] = imageSet;
+	}
 }

@@ -10,4 +10,14 @@ public class CharacterUserData
 	public List<int> PlayerChrIDList = new List<int>();
 
 	public int LeaderChrID;
+
+	/// <summary>
+	/// The custom portraits of characters by ID.
+	/// </summary>
+	public Dictionary<int, CharacterImageSet> CustomChrImageMap = new Dictionary<int, CharacterImageSet>();
+
+	/// <summary>
+	/// The last ID given to a new character.
+	/// </summary>
+	public int LastChrID;
 }

@@ -6,7 +6,7 @@ using LitJson;
 /// Reads and writes JSON data. Game data comes from DataPath, where an edited copy under
 /// UserPath/Game is read first; saves, mods and editor output go under UserPath.
 /// </summary>
-public class DataManager
+public class DataManager : Singleton<DataManager>
 {
 	public static string DataPath = "data";
 

@@ -36,6 +36,10 @@ public class GlobalManager : SingletonMonoBehaviour<GlobalManager>
 		AddModel<ItemModel>();
 		AddModel<RandomQuestModel>();
 		AddModel<QuestModel>();
+		AddModel<KnowledgeModel>();
+		AddModel<MapEntityAIModel>();
+		AddModel<SocialContactModel>();
+		AddModel<ArchiveModel>();
 		foreach (var model in mModelList)
 			model.InitModel(mLogService);
 		foreach (var model in mModelList)
@@ -46,6 +50,7 @@ public class GlobalManager : SingletonMonoBehaviour<GlobalManager>
 			model.AfterLoadGameData();
 		SingletonMonoBehaviour<TriggerModel>.Instance.AddTriggerFunction();
 		NewGame();
+		SingletonMonoBehaviour<UIManager>.Instance.OpenUnique(PanelEnum.CreateSchool);
 	}
 
 	private void AddModel<T>() where T : SingletonMonoBehaviour<T>, IModel
@@ -85,6 +90,14 @@ public class GlobalManager : SingletonMonoBehaviour<GlobalManager>
 	public string GetPackGameDataDir(string name)
 	{
 		return Singleton<DataManager>.Instance.GetDir(name + "/" + name + "s", DataType.Game) + ".json";
+	}
+
+	/// <summary>
+	/// Opens the screens that stay up while playing: the small map.
+	/// </summary>
+	public void OpenConstantUI()
+	{
+		SingletonMonoBehaviour<UIManager>.Instance.OpenUnique(PanelEnum.SmallMap);
 	}
 
 	public void EndGame()

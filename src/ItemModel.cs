@@ -64,4 +64,69 @@ public class ItemModel : ModelBase<ItemModel>, IModel
 		if (mItemInfoMap.ContainsKey(id))
 			Singleton<DataManager>.Instance.Save(ItemInfoPath, mItemInfoMap, DataType.Game);
 	}
+
+	/// <summary>
+	/// Makes amount items of that kind at that quality, each with a new ID, and adds them to result.
+	/// </summary>
+	public void GenerateItemDataFromInfo(string infoID, List<ItemData> result, int amount, int quality)
+	{
+		if (!TryGetItemInfo(infoID, out _))
+			return;
+		for (int i = 0; i < amount; i++)
+		{
+			int id = mUserData.ItemDataMap.Count;
+			while (mUserData.ItemDataMap.ContainsKey(id))
+				id++;
+			var item = new ItemData { ID = id, InfoID = infoID };
+			item.SetProperty(ItemProperty.Quality, quality);
+			mUserData.ItemDataMap[id] = item;
+			result.Add(item);
+		}
+	}
+
+	/// <summary>
+	/// A quality drawn by the weights of ItemGameData.QualityWeights (index: quality).
+	/// </summary>
+	public int RandomQuality()
+	{
+		var weights = mGameData.QualityWeights;
+		int total = 0;
+		foreach (int w in weights)
+			total += w;
+		int roll = UnityEngine.Random.Range(0, total);
+		for (int i = 0; i < weights.Count; i++)
+		{
+			roll -= weights[i];
+			if (roll < 0)
+				return i;
+		}
+		return 0;
+	}
+
+	public ItemGameData mGameData = new ItemGameData();
+
+	void IModel.LoadGameData()
+	{
+		if (!SingletonMonoBehaviour<GlobalManager>.Instance.TryGetGameData(GameDataType.Item, out mGameData))
+			mGameData = new ItemGameData();
+	}
+
+	public int GetMoney()
+	{
+		return mUserData.Money;
+	}
+
+	/// <summary>
+	/// Adds (or, negative, takes) money; the record tells of it.
+	/// </summary>
+	public void AddMoney(int amount, MsgShowType showType)
+	{
+		mUserData.Money += amount;
+		SingletonMonoBehaviour<RecordModel>.Instance.AddRecord(CustomColor.Normal, LocalizationManager.Instance.FormatTextID(amount >= 0 ? "GainMoney" : "LoseMoney", GetMoneyText(UnityEngine.Mathf.Abs(amount))));
+	}
+
+	public string GetMoneyText(int amount)
+	{
+		return LocalizationManager.Instance.FormatTextID("MoneyText", amount);
+	}
 }

@@ -51,4 +51,56 @@ public class LocalizationManager : Singleton<LocalizationManager>
 	{
 		return Format(GetText(id), args);
 	}
+
+	/// <summary>
+	/// The name parts in data/Text/Names.json: surnames, and personal names by gender.
+	/// </summary>
+	public class NameData
+	{
+		public List<string> Surnames = new List<string>();
+		public Dictionary<int, List<string>> PersonalNames = new Dictionary<int, List<string>>();
+	}
+
+	private NameData mNameData;
+
+	private NameData Names => mNameData = mNameData ?? Singleton<DataManager>.Instance.Load<NameData>("Text/Names", DataType.Game) ?? new NameData();
+
+	public string GenerateSurname()
+	{
+		return Names.Surnames.GetRandomValue();
+	}
+
+	public string GeneratePersonalName(int gender)
+	{
+		return Names.PersonalNames.TryGetValue(gender, out var names) ? names.GetRandomValue() : Names.PersonalNames[0].GetRandomValue();
+	}
+
+	/// <summary>
+	/// The number in Chinese numerals, such as 二十三 for 23 (below 10000).
+	/// </summary>
+	public string GetChineseNumber(int number)
+	{
+		const string digits = "零一二三四五六七八九", units = "千百十";
+		if (number < 10)
+			return digits[System.Math.Max(number, 0)].ToString();
+		var text = new System.Text.StringBuilder();
+		bool zero = false;
+		for (int i = 0, div = 1000; div > 0; i++, div /= 10)
+		{
+			int d = number / div % 10;
+			if (d == 0)
+			{
+				zero = text.Length > 0;
+				continue;
+			}
+			if (zero)
+				text.Append('零');
+			zero = false;
+			if (!(d == 1 && div == 10 && text.Length == 0))
+				text.Append(digits[d]);
+			if (div > 1)
+				text.Append(units[i]);
+		}
+		return text.ToString();
+	}
 }

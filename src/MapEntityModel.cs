@@ -124,4 +124,27 @@ public class MapEntityModel : ModelBase<MapEntityModel>, IModel
 		foreach (var kv in destruction)
 			GetEntityData(kv.Key)?.Die(kv.Value);
 	}
+
+	/// <summary>
+	/// Makes amount entities of that kind standing for the character, each with a new ID, and adds
+	/// them to result.
+	/// </summary>
+	public void CreateEntityDataWithTargetID(string entityInfoID, int amount, List<MapEntityData> result, int targetChrID)
+	{
+		var info = GetEntityInfo(entityInfoID);
+		if (info == null)
+			return;
+		for (int i = 0, n = mUserData.EntityMap.Count; i < amount; i++)
+		{
+			while (mUserData.EntityMap.ContainsKey(entityInfoID + "_" + n))
+				n++;
+			MapEntityData data = info.Type == MapEntityType.Corpse ? new CorpseEntity() : new CharacterEntity();
+			data.ID = entityInfoID + "_" + n;
+			data.InfoID = entityInfoID;
+			data.Type = info.Type;
+			data.TargetID = targetChrID;
+			mUserData.EntityMap[data.ID] = data;
+			result.Add(data);
+		}
+	}
 }

@@ -10,4 +10,9 @@ public class MapInfo
 	public string Name;
 
 	public Dictionary<string, RegionInfo> RegionDataDict = new Dictionary<string, RegionInfo>();
+
+	/// <summary>
+	/// The region one enters the map at.
+	/// </summary>
+	public string StartRegionID;
 }

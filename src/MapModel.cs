@@ -168,4 +168,19 @@ public class MapModel : ModelBase<MapModel>, IModel
 		if (mapInfo != null)
 			Singleton<DataManager>.Instance.Save(GameDataDirType.Map + "/" + mapID + "/" + mapID, mapInfo, DataType.Game);
 	}
+
+	/// <summary>
+	/// True while the player is out on the map rather than at the school.
+	/// </summary>
+	public static bool IsTraveling;
+
+	/// <summary>
+	/// The player enters the map at its start region.
+	/// </summary>
+	public void EnterMap(string mapID)
+	{
+		var mapInfo = GetMapInfo(mapID);
+		if (mapInfo != null)
+			MoveTo(mapID, mapInfo.StartRegionID);
+	}
 }

@@ -15,4 +15,9 @@ public class MapUserData
 	public int TeleportQuarter;
 
 	public Dictionary<string, MapData> MapDataMap = new Dictionary<string, MapData>();
+
+	/// <summary>
+	/// The characters out on the map with the player.
+	/// </summary>
+	public List<int> DispatchedChrIDList = new List<int>();
 }

@@ -6,4 +6,6 @@ public class MartialSkillTypeInfo
 	public int ID;
 	public bool IsAttackType;
 	public string BasicSkillID;
+
+	public MartialSkillInfo BasicSkill => SingletonMonoBehaviour<MartialSkillModel>.Instance.GetMartialSkillInfo(BasicSkillID);
 }

@@ -198,4 +198,12 @@ public class ModifierModel : ModelBase<ModifierModel>, IModel
 	{
 		SaveModifierInfo(ModifierInfoMap[id]);
 	}
+
+	/// <summary>
+	/// The modifier that a fixed game event (such as "RelativeDie") puts on.
+	/// </summary>
+	public string GetStaticModifierID(string key)
+	{
+		return mGameData.StaticModifierIDMap[key];
+	}
 }

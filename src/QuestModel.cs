@@ -24,4 +24,35 @@ public class QuestModel : ModelBase<QuestModel>, IModel
 		if (mQuestInfoMap.ContainsKey(id))
 			Singleton<DataManager>.Instance.Save(QuestInfoPath, mQuestInfoMap, DataType.Game);
 	}
+
+	/// <summary>
+	/// Per save: the stage each started quest is at.
+	/// </summary>
+	public Dictionary<string, int> mQuestStageMap;
+
+	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
+	{
+		mQuestStageMap = path == null ? new Dictionary<string, int>() : Singleton<DataManager>.Instance.Load<Dictionary<string, int>>(mName, DataType.User, path);
+		if (mQuestStageMap == null)
+			GlobalManager.VerificationFailed = true;
+	}
+
+	void IModel.UnloadUserData()
+	{
+		mQuestStageMap = null;
+	}
+
+	void IModel.SaveGame(string path)
+	{
+		Singleton<DataManager>.Instance.Save(mName, mQuestStageMap, DataType.User, path);
+	}
+
+	/// <summary>
+	/// The known quest is now at that stage.
+	/// </summary>
+	public void SetQuestStage(string questID, int stage)
+	{
+		if (mQuestInfoMap.ContainsKey(questID))
+			mQuestStageMap[questID] = stage;
+	}
 }

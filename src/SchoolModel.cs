@@ -20,4 +20,33 @@ public class SchoolModel : ModelBase<SchoolModel>, IModel
 	{
 		SingletonMonoBehaviour<GlobalManager>.Instance.SaveGameData(GameDataType.School);
 	}
+
+	public SchoolUserData mUserData;
+
+	void IModel.LoadUserData(string path, System.Collections.Generic.List<ulong> srcModList, System.Collections.Generic.List<ulong> newModList)
+	{
+		mUserData = path == null ? new SchoolUserData() : Singleton<DataManager>.Instance.Load<SchoolUserData>(mName, DataType.User, path);
+		if (mUserData == null)
+			GlobalManager.VerificationFailed = true;
+	}
+
+	void IModel.UnloadUserData()
+	{
+		mUserData = null;
+	}
+
+	void IModel.SaveGame(string path)
+	{
+		Singleton<DataManager>.Instance.Save(mName, mUserData, DataType.User, path);
+	}
+
+	/// <summary>
+	/// Loses the share pct of the prestige, at least amount, down to 0; the record tells of it.
+	/// </summary>
+	public void LostPrestigeByPercentage(float pct, int amount, MsgShowType showType, int chrID)
+	{
+		int lost = UnityEngine.Mathf.Min(mUserData.Prestige, UnityEngine.Mathf.Max(amount, UnityEngine.Mathf.CeilToInt(mUserData.Prestige * pct)));
+		mUserData.Prestige -= lost;
+		SingletonMonoBehaviour<RecordModel>.Instance.AddRecord(CustomColor.Normal, LocalizationManager.Instance.FormatTextID("LostPrestige", lost));
+	}
 }

@@ -7,4 +7,9 @@ public static class StringExtension
 	{
 		return text.Replace("[" + key + "]", value);
 	}
+
+	public static System.Text.StringBuilder ReplaceParam(this System.Text.StringBuilder text, string key, string value)
+	{
+		return text.Replace("[" + key + "]", value);
+	}
 }

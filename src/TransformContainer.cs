@@ -92,9 +92,15 @@ public class TransformContainer
 		Active = active;
 	}
 
+	/// <summary>
+	/// A tooltip of any kind is added on first use, as the ToolTip getter does.
+	/// </summary>
 	public T GetComponent<T>()
 	{
-		return transform.GetComponent<T>();
+		T component = transform.GetComponent<T>();
+		if (component == null && typeof(ToolTip).IsAssignableFrom(typeof(T)))
+			component = (T)(object)gameObject.AddComponent(typeof(T));
+		return component;
 	}
 
 	public TextMeshProUGUI TextMeshProUGUI => GetComponent<TextMeshProUGUI>();

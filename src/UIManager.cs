@@ -66,7 +66,7 @@ public class UIManager : SingletonMonoBehaviour<UIManager>
 
 	private PanelBase GetPanel(PanelEnum panelEnum, object[] args)
 	{
-		if (mPanelMap.TryGetValue(panelEnum, out var panel))
+		if (mPanelMap.TryGetValue(panelEnum, out var panel) && panel != null)
 			return panel;
 		Type type = typeof(PanelBase).Assembly.GetType("Panel" + panelEnum);
 		if (type == null || !type.IsSubclassOf(typeof(PanelBase)))

@@ -75,5 +75,53 @@ namespace Custom
 		{
 			return text.ReplaceParam(FormatParamType.ENTITY.ToString(), chr?.GetName()).ReplaceParam(FormatParamType.PLAYER.ToString(), leader?.GetName());
 		}
+	
+		/// <summary>
+		/// The text without its &lt;color&gt; tags.
+		/// </summary>
+		public static string GetColorlessText(string text)
+		{
+			return Regex.Replace(text ?? "", "</?color[^>]*>", "");
+		}
+
+		/// <summary>
+		/// Appends count numbers, each from min to max, that share out amount at random (as far as
+		/// the limits allow).
+		/// </summary>
+		public static void GetRandomNumbers(int amount, int min, int max, int count, List<int> result)
+		{
+			int start = result.Count, left = amount - min * count;
+			for (int i = 0; i < count; i++)
+				result.Add(min);
+			using (ListPool<int>.Block(out var open))
+			{
+				for (int i = 0; i < count; i++)
+					if (min < max)
+						open.Add(start + i);
+				for (; left > 0 && open.Count > 0; left--)
+				{
+					int k = UnityEngine.Random.Range(0, open.Count);
+					if (++result[open[k]] >= max)
+						open.RemoveAt(k);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Milliseconds since 1970 (UTC).
+		/// </summary>
+		public static long GetTimeStamp()
+		{
+			return System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		}
+
+		/// <summary>
+		/// Removes repeated entries, keeping the first of each.
+		/// </summary>
+		public static void Unique(List<string> list)
+		{
+			var seen = new HashSet<string>();
+			list.RemoveAll(item => !seen.Add(item));
+		}
 	}
 }

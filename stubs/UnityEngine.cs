@@ -16,6 +16,9 @@ namespace UnityEngine
 	{
 		public string name;
 		internal bool mDestroyed;
+		static int sLastInstanceID;
+		readonly int mInstanceID = ++sLastInstanceID;
+		public int GetInstanceID() { return mInstanceID; }
 
 		public static bool operator ==(Object a, Object b)
 		{

@@ -1,0 +1,5 @@
+public class CharacterNature
+{
+	public string NameID;
+	public string DescID;
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Flags]
+public enum CharacteristicFlags
+{
+	None = 0,
+	Loyal = 1,
+}

@@ -1,0 +1,5 @@
+public enum ChrPropertyCategory
+{
+	None,
+	Talent,
+}

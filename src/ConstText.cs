@@ -1,0 +1,18 @@
+/// <summary>
+/// Text IDs of fixed texts.
+/// </summary>
+public static class ConstText
+{
+	public const string You = "You";
+	public const string Self = "Self";
+	public const string Confirm = "Confirm";
+	public const string Yes = "Yes";
+	public const string No = "No";
+	public const string EntityChaseRefused = "EntityChaseRefused";
+	public const string EntityChasedRefuse = "EntityChasedRefuse";
+	public const string EntityChaseAgreed = "EntityChaseAgreed";
+	public const string EntityChasedAgree = "EntityChasedAgree";
+	public const string EntityMarryAgree = "EntityMarryAgree";
+	public const string EntitySeparate = "EntitySeparate";
+	public const string EntityDivorce = "EntityDivorce";
+}

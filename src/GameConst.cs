@@ -1,0 +1,4 @@
+public static class GameConst
+{
+	public const int OneDayMinutes = 24 * 60;
+}

@@ -1,0 +1,4 @@
+public static class GlobalUserSettingManager
+{
+	public static GlobalUserSetting Setting = new GlobalUserSetting();
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+public class KnowledgeGameData : BaseGameData
+{
+	public Dictionary<string, KnowledgeSkillInfo> KnowledgeInfoMap = new Dictionary<string, KnowledgeSkillInfo>();
+	/// <summary>
+	/// The knowledges a school teaches, in the order they are shown.
+	/// </summary>
+	public List<string> SchoolKnowledgeIDList = new List<string>();
+}

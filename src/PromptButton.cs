@@ -1,0 +1,8 @@
+using System;
+
+[Flags]
+public enum PromptButton
+{
+	Yes = 1,
+	No = 2,
+}

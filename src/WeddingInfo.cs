@@ -1,0 +1,7 @@
+/// <summary>
+/// A kind of wedding.
+/// </summary>
+public class WeddingInfo
+{
+	public string ID;
+}
