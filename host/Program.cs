@@ -66,7 +66,10 @@ public static class Program
 				Open(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries));
 				break;
 			case "click":
-				Click(rest);
+				Click(rest, PointerEventData.InputButton.Left);
+				break;
+			case "rclick":
+				Click(rest, PointerEventData.InputButton.Right);
 				break;
 			case "type":
 				string[] pathAndText = rest.Split(' ', 2);
@@ -103,17 +106,20 @@ public static class Program
 		return target == null || !target.gameObject.activeInHierarchy ? null : target.gameObject;
 	}
 
-	static void Click(string path)
+	/// <summary>Every click handler on the object gets the click, as in Unity.</summary>
+	static void Click(string path, PointerEventData.InputButton button)
 	{
 		var go = FindUnderTop(path);
 		if (go == null)
 			return;
-		if (!go.TryGetComponent(out IPointerClickHandler handler))
+		if (!go.TryGetComponent(out IPointerClickHandler _))
 		{
 			Console.WriteLine("nothing to click at " + path);
 			return;
 		}
-		handler.OnPointerClick(new PointerEventData { button = PointerEventData.InputButton.Left });
+		foreach (var handler in go.GetComponentsInChildren<IPointerClickHandler>())
+			if (((Component)handler).gameObject == go)
+				handler.OnPointerClick(new PointerEventData { button = button });
 		Console.WriteLine("clicked " + path);
 	}
 
@@ -140,7 +146,7 @@ public static class Program
 		Console.WriteLine("typed " + path);
 	}
 
-	/// <summary>Prints each open panel, bottom first, then every active object under it with its text.</summary>
+	/// <summary>Prints each open panel, bottom first, then every active object under it with its text (and a text's colour unless white).</summary>
 	static void Show()
 	{
 		var panels = UIManager.Instance.OpenPanels;
@@ -161,7 +167,7 @@ public static class Program
 			if (!child.gameObject.activeSelf)
 				continue;
 			string path = prefix + child.name, text = null;
-			if (child.TryGetComponent(out TMP_Text label)) text = label.text;
+			if (child.TryGetComponent(out TMP_Text label)) text = label.text + (label.color != Color.white ? " " + label.color : "");
 			else if (child.TryGetComponent(out TMP_InputField tmpField)) text = tmpField.text;
 			else if (child.TryGetComponent(out InputField field)) text = field.text;
 			else if (child.TryGetComponent(out Toggle toggle)) text = toggle.isOn ? "on" : "off";

@@ -60,4 +60,11 @@ public static class EventDispatcher
 	{
 		foreach (var listener in Listeners<Action<T1, T2, T3>>(eventName)) listener(arg1, arg2, arg3);
 	}
+
+	public static void AddListener(Events.EventType eventType, Action listener) { Add(eventType.ToString(), listener); }
+
+	public static void Broadcast(Events.EventType eventType)
+	{
+		Broadcast(eventType.ToString());
+	}
 }

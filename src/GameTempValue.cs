@@ -10,4 +10,9 @@ public static class GameTempValue
 	public static bool CanCancel = true;
 
 	public static bool IsOverture;
+
+	/// <summary>
+	/// True while the pointer is over a panel that uses the right mouse button itself.
+	/// </summary>
+	public static bool DisableMouse1;
 }

@@ -24,4 +24,19 @@ public class ItemInfo
 	{
 		return (Attributes & attributes) == attributes;
 	}
+
+	public int Weight;
+
+	/// <summary>
+	/// The item's texts by key, such as "Name".
+	/// </summary>
+	public Dictionary<string, string> TextMap = new Dictionary<string, string>();
+
+	/// <summary>
+	/// "" for a key that has no text.
+	/// </summary>
+	public string GetText(string key)
+	{
+		return TextMap != null && TextMap.TryGetValue(key, out var text) ? text : "";
+	}
 }

@@ -64,4 +64,110 @@ public class ItemModel : ModelBase<ItemModel>, IModel
 		if (mItemInfoMap.ContainsKey(id))
 			Singleton<DataManager>.Instance.Save(ItemInfoPath, mItemInfoMap, DataType.Game);
 	}
+
+	public ItemGameData mGameData;
+
+	private readonly Stack<ItemFilter> mItemFilterPool = new Stack<ItemFilter>();
+
+	void IModel.LoadGameData()
+	{
+		if (!SingletonMonoBehaviour<GlobalManager>.Instance.TryGetGameData(GameDataType.Item, out mGameData))
+			UnityEngine.Debug.LogError(mName + "Model 游戏数据加载失败");
+	}
+
+	/// <summary>
+	/// A new game's vault gets the items the game data lists.
+	/// </summary>
+	void IModel.AfterLoadUserData()
+	{
+		if (mUserData.Inventory != null)
+			return;
+		mUserData.Inventory = new InventoryCollection();
+		int id = 0;
+		foreach (int key in mUserData.ItemDataMap.Keys)
+			if (key > id)
+				id = key;
+		foreach (var pair in mGameData.NewGameVaultItemMap)
+			for (int i = 0; i < pair.Value; i++)
+			{
+				var item = new ItemData { ID = ++id, InfoID = pair.Key };
+				mUserData.ItemDataMap[item.ID] = item;
+				Inventory[InventoryType.Vault].AddItem(item);
+			}
+	}
+
+	public InventoryCollection Inventory => mUserData.Inventory;
+
+	public ItemTypeInfo GetItemTypeInfo(int type)
+	{
+		return mGameData.ItemTypeInfoMap.TryGetValue(type, out var info) ? info : null;
+	}
+
+	public ItemSubTypeInfo GetItemSubTypeInfo(int subType)
+	{
+		return mGameData.ItemSubTypeInfoMap.TryGetValue(subType, out var info) ? info : null;
+	}
+
+	/// <summary>
+	/// The category of that item info: the parent type of its kind, or -1 when unknown.
+	/// </summary>
+	public int GetItemType(string infoID)
+	{
+		return TryGetItemInfo(infoID, out var info) ? GetItemSubTypeInfo(info.SubType)?.ParentType ?? -1 : -1;
+	}
+
+	public ItemFilter GetItemFilter()
+	{
+		return mItemFilterPool.Count > 0 ? mItemFilterPool.Pop() : new ItemFilter();
+	}
+
+	public void RecycleItemFilter(ItemFilter filter)
+	{
+		filter.Reset();
+		mItemFilterPool.Push(filter);
+	}
+
+	/// <summary>
+	/// Packs that amount of the item for travel by default; 0 takes it off the list.
+	/// </summary>
+	public void SetDefaultTravelItem(string infoID, int amount)
+	{
+		if (amount > 0)
+			mUserData.DefaultTravelItemMap[infoID] = amount;
+		else
+			mUserData.DefaultTravelItemMap.Remove(infoID);
+	}
+
+	public bool IsDefaultTravelItem(string infoID)
+	{
+		return mUserData.DefaultTravelItemMap.ContainsKey(infoID);
+	}
+
+	public int GetDefaultTravelItemAmount(string infoID)
+	{
+		mUserData.DefaultTravelItemMap.TryGetValue(infoID, out int amount);
+		return amount;
+	}
+
+	/// <summary>
+	/// Adds the infos of the default travel items of that category (-1: all).
+	/// </summary>
+	public void GetDefaultTravelItemList(int type, List<ItemInfo> result)
+	{
+		foreach (string infoID in mUserData.DefaultTravelItemMap.Keys)
+			if (TryGetItemInfo(infoID, out var info) && (type == -1 || GetItemType(infoID) == type))
+				result.Add(info);
+	}
+
+	/// <summary>
+	/// The weight of all default travel items: each amount times the item's weight.
+	/// </summary>
+	public int GetDefaultTravelItemsWeight()
+	{
+		int weight = 0;
+		foreach (var pair in mUserData.DefaultTravelItemMap)
+			if (TryGetItemInfo(pair.Key, out var info))
+				weight += pair.Value * info.Weight;
+		return weight;
+	}
 }

@@ -51,4 +51,14 @@ public class LocalizationManager : Singleton<LocalizationManager>
 	{
 		return Format(GetText(id), args);
 	}
+
+	/// <summary>
+	/// Writes the number with the unit 万 (ten thousand) or 亿 (a hundred million) once it reaches
+	/// it: 12000 becomes "1.2万".
+	/// </summary>
+	public void FormatNumberWithChineseUnit(TMPro.TextMeshProUGUI text, int number)
+	{
+		text.text = number >= 100000000 ? (number / 100000000f).ToString("0.#") + "亿"
+			: number >= 10000 ? (number / 10000f).ToString("0.#") + "万" : number.ToString();
+	}
 }

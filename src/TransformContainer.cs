@@ -147,4 +147,12 @@ public class TransformContainer
 		for (int i = 0; i < transform.childCount; i++)
 			transform.GetChild(i).gameObject.SetActive(transform.GetChild(i).name == childName);
 	}
+
+	/// <summary>
+	/// A right click on the object runs only this action from now on.
+	/// </summary>
+	public void SetOnRightClick(Action<GameObject, UnityEngine.EventSystems.PointerEventData> onRightClick)
+	{
+		(GetComponent<UIRightClickListener>() ?? gameObject.AddComponent<UIRightClickListener>()).onRightClick = onRightClick;
+	}
 }
