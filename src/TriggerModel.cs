@@ -396,7 +396,7 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
         var triggers = this.GetAllTriggers();
         foreach (var keyPair in triggers)
         {
-            if (modID != keyPair.Value.ModID || !keyPair.Value.Catalog.Equals(catalog))
+            if (modID != keyPair.Value.ModID || !catalog.Equals(keyPair.Value.Catalog))
             {
                 continue;
             }
