@@ -3,7 +3,7 @@
 /// </summary>
 public class ExitInfo
 {
-	public string MapID;
+	public string LocationID;
 
 	public string RegionID;
 

@@ -17,7 +17,7 @@ public class MapEntityData
 
 	public EntityState State;
 
-	public string MapID;
+	public string LocationID;
 
 	public string RegionID;
 

@@ -131,7 +131,7 @@ public class MapModel : ModelBase<MapModel>, IModel
 			return false;
 		RemoveEntityFromRegion(entity);
 		GetOrCreateMapData(mapID).RegionDataDict[regionID].EntityIDList.Add(entity.ID);
-		entity.MapID = mapID;
+		entity.LocationID = mapID;
 		entity.RegionID = regionID;
 		return true;
 	}
@@ -141,7 +141,7 @@ public class MapModel : ModelBase<MapModel>, IModel
 	/// </summary>
 	public void RemoveEntityFromRegion(MapEntityData entity)
 	{
-		var mapData = GetOrCreateMapData(entity.MapID);
+		var mapData = GetOrCreateMapData(entity.LocationID);
 		if (mapData != null && entity.RegionID != null && mapData.RegionDataDict.TryGetValue(entity.RegionID, out var region))
 			region.EntityIDList.Remove(entity.ID);
 	}
