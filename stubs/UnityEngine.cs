@@ -42,7 +42,10 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Transform parent) where T : Object
 		{
 			GameObject src = original is Component c ? c.gameObject : original as GameObject;
-			GameObject copy = src.CloneTree(parent);
+			var remap = new Dictionary<Object, Object>();
+			GameObject copy = src.CloneTree(parent, remap);
+			foreach (var pair in remap)
+				if (pair.Key is Component comp) Prefab.CopyState(comp, (Component)pair.Value, remap);
 			if (original is GameObject) return copy as T;
 			return copy.GetComponent(original.GetType()) as T;
 		}
@@ -118,14 +121,16 @@ namespace UnityEngine
 			transform.mDestroyed = true;
 		}
 
-		internal GameObject CloneTree(Transform parent)
+		internal GameObject CloneTree(Transform parent, Dictionary<Object, Object> remap)
 		{
 			var copy = new GameObject(name);
 			copy.activeSelf = activeSelf;
 			copy.transform.SetParent(parent, false);
-			foreach (var child in transform.Children) child.gameObject.CloneTree(copy.transform);
+			remap[this] = copy;
+			remap[transform] = copy.transform;
+			foreach (var child in transform.Children) child.gameObject.CloneTree(copy.transform, remap);
 			foreach (var c in mComponents)
-				if (!(c is Transform)) copy.AddComponent(c.GetType());
+				if (!(c is Transform)) remap[c] = copy.AddComponent(c.GetType());
 			return copy;
 		}
 
@@ -316,6 +321,27 @@ namespace UnityEngine
 	/// <summary>Stand-in for prefabs: fills serialized fields with child objects named after them.</summary>
 	public static class Prefab
 	{
+		/// <summary>
+		/// As Instantiate copies a component's serialized state: the engine components' values, and
+		/// the game components' plain and object fields; objects inside the copied tree map to their copies.
+		/// </summary>
+		internal static void CopyState(Component src, Component dst, Dictionary<Object, Object> remap)
+		{
+			for (var t = src.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(Transform); t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					var ft = f.FieldType;
+					bool engine = IsEngineUIType(t) || t.Namespace == "UnityEngine";
+					bool serialized = f.IsPublic || f.GetCustomAttribute<SerializeField>() != null;
+					if (f.IsInitOnly || typeof(Delegate).IsAssignableFrom(ft) || ft.Namespace == "UnityEngine.Events") continue;
+					if (!engine && !(serialized && (typeof(Object).IsAssignableFrom(ft) || ft.IsPrimitive || ft.IsEnum || ft == typeof(string)))) continue;
+					var value = f.GetValue(src);
+					if (value is Object o && remap.TryGetValue(o, out var mapped)) value = mapped;
+					f.SetValue(dst, value);
+				}
+			if (dst is UI.Toggle toggle && toggle.group != null) toggle.group = toggle.group;
+		}
+
 		static int sDepth;
 
 		internal static bool IsEngineUIType(Type t)
