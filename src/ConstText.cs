@@ -1,8 +1,9 @@
 /// <summary>
-/// Text IDs of fixed texts.
+/// Text IDs the UI uses in several places.
 /// </summary>
 public static class ConstText
 {
+	public const string AllText = "AllText";
 	public const string You = "You";
 	public const string Self = "Self";
 	public const string Confirm = "Confirm";
