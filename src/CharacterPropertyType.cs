@@ -16,4 +16,9 @@ public enum CharacterPropertyType
 	PoZhao,
 	BaseManaCost,
 	MPCostFactor,
+	Strength,
+	Constitution,
+	Agility,
+	Wisdom,
+	Comprehension,
 }

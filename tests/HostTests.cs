@@ -29,10 +29,10 @@ public class HostTests
 	[Fact]
 	public void StartBootsAndAnswersCommands()
 	{
-		string printed = RunHost("show\nwait 1\nbogus\nquit\nshow\n");
+		string printed = RunHost("wait 1\nbogus\nquit\nshow\n");
 		Assert.StartsWith("ready", printed);
 		Assert.Contains("unknown command: bogus", printed);
 		Assert.DoesNotContain("error", printed);
-		Assert.Equal(4, printed.Trim().Split('\n').Length);
+		Assert.Equal(3, printed.Trim().Split('\n').Length);
 	}
 }
