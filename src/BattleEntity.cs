@@ -185,4 +185,16 @@ public class BattleEntity
 		BattleTextValueMap.TryGetValue(type, out int sum);
 		BattleTextValueMap[type] = sum + value;
 	}
+
+	/// <summary>
+	/// The MP a move of a skill costs this entity now: the move's MPCost times the base mana cost,
+	/// raised by the MP cost factor (in %) and scaled by the skill grade's factor; truncated.
+	/// </summary>
+	public int GetFinalMPCost(string martialID, MartialMoveInfo moveInfo)
+	{
+		var model = SingletonMonoBehaviour<MartialSkillModel>.Instance;
+		float cost = moveInfo.GetFloatProperty(MartialMoveProperty.MPCost) * Chr.GetCurrentValue(CharacterPropertyType.BaseManaCost);
+		cost *= (1 + Chr.GetCurrentValue(CharacterPropertyType.MPCostFactor) * 0.01f) * model.mGameData.MPCostFactorTable[model.GetMartialSkillInfo(martialID).Grade];
+		return (int)cost;
+	}
 }

@@ -24,6 +24,18 @@ public class BattleManager : SingletonMonoBehaviour<BattleManager>
 
 	public List<KeyValuePair<int, ItemData>> BrokenEquipmentList = new List<KeyValuePair<int, ItemData>>();
 
+	/// <summary>
+	/// The terrain effects placed on the battlefield's cells.
+	/// </summary>
+	public List<TerrainEffectInstance> TerrainEffectList = new List<TerrainEffectInstance>();
+
+	public BattleGrid mGrid = new BattleGrid();
+
+	/// <summary>
+	/// The visual effects played for triggers: the trigger's ID and the effect's name.
+	/// </summary>
+	public List<KeyValuePair<int, string>> TriggerEffectList = new List<KeyValuePair<int, string>>();
+
 	public bool IsEntityActing
 	{
 		get { return ActingEntity != null; }
@@ -147,5 +159,35 @@ public class BattleManager : SingletonMonoBehaviour<BattleManager>
 	/// </summary>
 	public void PlayNativeEffectOnEntity(GameObject animPlayer, NativeFX fx, BattleEffectPosition position, float duration)
 	{
+	}
+
+	public BattleEntity GetEntityByChrID(int chrID)
+	{
+		return EntityList.Find(e => e.Chr != null && e.Chr.ID == chrID);
+	}
+
+	public void RemoveTerrainEffectInstanceById(int id)
+	{
+		TerrainEffectList.RemoveAll(e => e.ID == id);
+	}
+
+	public void PlayNativeEffectOnEntityByTrigger(int triggerID, GameObject animPlayer, NativeFX fx, BattleEffectPosition position, float duration)
+	{
+		TriggerEffectList.Add(new KeyValuePair<int, string>(triggerID, fx?.Name));
+	}
+
+	public void PlayNativeEffectAtPointByTrigger(int triggerID, NativeFX fx, Vector3 point, float duration)
+	{
+		TriggerEffectList.Add(new KeyValuePair<int, string>(triggerID, fx?.Name));
+	}
+
+	public void PlayCustomEffectOnEntityByTrigger(int triggerID, GameObject animPlayer, FXData fx, BattleEffectPosition position)
+	{
+		TriggerEffectList.Add(new KeyValuePair<int, string>(triggerID, fx?.Name));
+	}
+
+	public void PlayCustomEffectAtPointByTrigger(int triggerID, FXData fx, Vector3 point)
+	{
+		TriggerEffectList.Add(new KeyValuePair<int, string>(triggerID, fx?.Name));
 	}
 }

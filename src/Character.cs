@@ -262,4 +262,14 @@ public class Character
 			}
 		}
 	}
+
+	public Dictionary<string, KnowledgeSkillData> KnowledgeSkills = new Dictionary<string, KnowledgeSkillData>();
+
+	/// <summary>
+	/// Null when the character has not learned the skill.
+	/// </summary>
+	public MartialSkillData GetMartialSkillDataByID(string id)
+	{
+		return id != null && MartialSkills.TryGetValue(id, out var data) ? data : null;
+	}
 }

@@ -7,9 +7,16 @@ public class CharacterModel : ModelBase<CharacterModel>, IModel
 {
 	public CharacterUserData mUserData;
 
+	public CharacterGameData mGameData;
+
 	void IModel.InitModel(ILogService logService)
 	{
 		mName = "Character";
+	}
+
+	void IModel.LoadGameData()
+	{
+		SingletonMonoBehaviour<GlobalManager>.Instance.TryGetGameData(GameDataType.Character, out mGameData);
 	}
 
 	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
@@ -48,5 +55,10 @@ public class CharacterModel : ModelBase<CharacterModel>, IModel
 	public Character GetLeader()
 	{
 		return GetChrByID(mUserData.LeaderChrID);
+	}
+
+	public CharacterProperty GetPropertyInfo(CharacterPropertyType type)
+	{
+		return mGameData.PropertyInfoMap[type];
 	}
 }

@@ -8,4 +8,10 @@ public static class EditableAssetsManager
 		fx = string.IsNullOrEmpty(name) ? null : new NativeFX { Name = name };
 		return fx != null;
 	}
+
+	public static bool GetFX(string name, out FXData fx)
+	{
+		fx = string.IsNullOrEmpty(name) ? null : new FXData { Name = name };
+		return fx != null;
+	}
 }

@@ -10,4 +10,9 @@ public static class GameTempValue
 	public static bool CanCancel = true;
 
 	public static bool IsOverture;
+
+	/// <summary>
+	/// True while an editor runs rather than a game.
+	/// </summary>
+	public static bool EditorMode;
 }

@@ -29,4 +29,9 @@ public class LanguageData
 			return text ?? "";
 		return "";
 	}
+
+	/// <summary>
+	/// The texts of a part by key.
+	/// </summary>
+	public LanguageData this[string key] => ChildMap[key];
 }

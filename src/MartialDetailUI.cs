@@ -94,7 +94,7 @@ public class MartialDetailUI : MonoBehaviour
         MartialGradeText.text = MartialInfo.GetGradeName();
         if (MartialInfo.ModID != 0)
         {
-            Distribution.ModInfo modInfo = Distribution.ModManager.GetModInfo(MartialInfo.ModID);
+            Custom.Distribution.ModInfo modInfo = Custom.Distribution.ModManager.GetModInfo(MartialInfo.ModID);
             string modName = modInfo != null ? modInfo.GetName() : Singleton<LocalizationManager>.Instance.GetText(ConstText.Unknown);
             ModNameText.text = Singleton<LocalizationManager>.Instance.FormatTextID("1938", modName);
             ModNameText.gameObject.SetActive(true);

@@ -15,4 +15,12 @@ public class MartialSkillData
 		var info = SingletonMonoBehaviour<MartialSkillModel>.Instance.GetMartialSkillInfo(ID);
 		return info != null && !info.CannotCrit;
 	}
+
+	/// <summary>
+	/// A skill known at level 0 with no chokepoint passed.
+	/// </summary>
+	public static MartialSkillData GetDefaultData()
+	{
+		return new MartialSkillData();
+	}
 }

@@ -14,4 +14,11 @@ public class MartialSkillGameData : BaseGameData
 	public Dictionary<int, int> AttackEffectTriggerTypeFlagMap;
 	public Dictionary<AttackEffectType, AttackEffectConfig> AttackEffectConfigMap;
 	public Dictionary<DefenceEffectType, DefenceEffectConfig> DefenceEffectConfigMap;
+	/// <summary>
+	/// The features by ID, the MP cost factor of each grade, and each grade's name (text ID) and colour.
+	/// </summary>
+	public List<MartialFeature> MartialFeatureList;
+	public List<float> MPCostFactorTable;
+	public List<string> GradeNameList;
+	public List<string> GradeColorList;
 }

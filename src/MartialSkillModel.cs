@@ -22,6 +22,11 @@ public class MartialSkillModel : ModelBase<MartialSkillModel>, IModel
 
 	private Dictionary<string, LanguageData> mMartialTextMap;
 
+	/// <summary>
+	/// The techniques the player has collected (收藏).
+	/// </summary>
+	public HashSet<string> CollectedMartialSet = new HashSet<string>();
+
 	void IModel.InitModel(ILogService logService)
 	{
 		mLogService = logService;
@@ -174,5 +179,39 @@ public class MartialSkillModel : ModelBase<MartialSkillModel>, IModel
 				pack.TextMap[keyPair.Key] = langData;
 		}
 		Singleton<DataManager>.Instance.Save(InfoPath + "Martials", pack, ModManager.GetDataTypeByModID(modID), null, modID);
+	}
+
+	/// <summary>
+	/// The texts of a technique, made empty on first use.
+	/// </summary>
+	public LanguageData GetMartialLanguageData(string id)
+	{
+		if (!mMartialTextMap.TryGetValue(id, out var langData))
+			mMartialTextMap[id] = langData = new LanguageData { ID = id };
+		return langData;
+	}
+
+	public bool HasCollectMartial(string id)
+	{
+		return CollectedMartialSet.Contains(id);
+	}
+
+	/// <summary>
+	/// Whether the technique is the basic skill of a skill type.
+	/// </summary>
+	public bool IsBasicSkill(string id)
+	{
+		foreach (var typeInfo in mGameData.SkillTypeInfoMap.Values)
+			if (typeInfo.BasicSkillID == id)
+				return true;
+		return false;
+	}
+
+	/// <summary>
+	/// The name of a property factor; its text ID is the factor's name.
+	/// </summary>
+	public string GetMartialPropertyName(string key)
+	{
+		return Singleton<LocalizationManager>.Instance.GetText(key);
 	}
 }

@@ -11,6 +11,8 @@ namespace Custom.Distribution
 
 		public bool IsLocal;
 
+		public string Name;
+
 		private readonly Dictionary<string, List<string>> mModPathMap = new Dictionary<string, List<string>>();
 
 		/// <summary>
@@ -21,6 +23,11 @@ namespace Custom.Distribution
 			if (!mModPathMap.TryGetValue(name, out var list))
 				mModPathMap[name] = list = new List<string>();
 			return list;
+		}
+
+		public string GetName()
+		{
+			return Name;
 		}
 	}
 }

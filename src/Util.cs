@@ -75,5 +75,13 @@ namespace Custom
 		{
 			return text.ReplaceParam(FormatParamType.ENTITY.ToString(), chr?.GetName()).ReplaceParam(FormatParamType.PLAYER.ToString(), leader?.GetName());
 		}
+	
+		/// <summary>
+		/// Fills the [PLAYER] tag of a text with the leader's name.
+		/// </summary>
+		public static string ReplaceVariable(string text)
+		{
+			return text.ReplaceParam(FormatParamType.PLAYER.ToString(), SingletonMonoBehaviour<CharacterModel>.Instance.GetLeader()?.GetName());
+		}
 	}
 }

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class CharacterGameData : BaseGameData
+{
+	public Dictionary<CharacterPropertyType, CharacterProperty> PropertyInfoMap;
+}
