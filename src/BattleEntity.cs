@@ -54,7 +54,10 @@ public class BattleEntity
 	/// </summary>
 	private readonly Dictionary<int, int> mEffectCooldownMap = new Dictionary<int, int>();
 
-	private ReceivedDamageData mCurrentDamageData;
+	/// <summary>
+	/// The damage this entity is taking now, set by the battle while the damage is worked out.
+	/// </summary>
+	public ReceivedDamageData CurrentDamageData;
 
 	public bool IsEffectOnCooldown(int uniqueID)
 	{
@@ -88,7 +91,7 @@ public class BattleEntity
 
 	public bool TryGetCurrentDamageData(out ReceivedDamageData damageData)
 	{
-		damageData = mCurrentDamageData;
+		damageData = CurrentDamageData;
 		return damageData != null;
 	}
 
@@ -98,10 +101,10 @@ public class BattleEntity
 	/// </summary>
 	public void ReceiveDamage(BattleEntity source, int damage, BattleDamageType damageType, string injuryID, DamageSourceType sourceType)
 	{
-		var outer = mCurrentDamageData;
-		mCurrentDamageData = new ReceivedDamageData { Damage = damage, DamageType = damageType, InjuryID = injuryID };
+		var outer = CurrentDamageData;
+		CurrentDamageData = new ReceivedDamageData { Damage = damage, DamageType = damageType, InjuryID = injuryID };
 		++DamageDepth;
-		int value = Mathf.Min(mCurrentDamageData.Damage, Mathf.CeilToInt(Chr.GetMaxValue(CharacterPropertyType.HP) * InjuryRatio));
+		int value = Mathf.Min(CurrentDamageData.Damage, Mathf.CeilToInt(Chr.GetMaxValue(CharacterPropertyType.HP) * InjuryRatio));
 		if (value > 0 && IsAlive)
 		{
 			Chr.ChangeStatRawValue(CharacterPropertyType.HP, -value);
@@ -110,7 +113,7 @@ public class BattleEntity
 				Die(source == null ? -1 : source.ID, false);
 		}
 		--DamageDepth;
-		mCurrentDamageData = outer;
+		CurrentDamageData = outer;
 	}
 
 	/// <summary>
