@@ -1,8 +1,9 @@
 /// <summary>
-/// IDs of texts the UI uses in many places.
+/// Text IDs the UI uses in several places.
 /// </summary>
 public static class ConstText
 {
+	public const string AllText = "AllText";
 	public const string Unknown = "Unknown";
 	public const string MartialFeatureText = "MartialFeatureText";
 	public const string MoveCDText = "MoveCDText";
