@@ -23,6 +23,7 @@ public class GlobalManager : SingletonMonoBehaviour<GlobalManager>
 		AddModel<TriggerModel>();
 		AddModel<ModifierModel>();
 		AddModel<MartialSkillModel>();
+		AddModel<KnowledgeModel>();
 		AddModel<BattleModel>();
 		AddModel<InjuryModel>();
 		AddModel<CharacterModel>();
