@@ -54,7 +54,10 @@ public class BattleEntity
 	/// </summary>
 	private readonly Dictionary<int, int> mEffectCooldownMap = new Dictionary<int, int>();
 
-	private ReceivedDamageData mCurrentDamageData;
+	/// <summary>
+	/// The damage this entity is taking now, set by the battle while the damage is worked out.
+	/// </summary>
+	public ReceivedDamageData CurrentDamageData;
 
 	public bool IsEffectOnCooldown(int uniqueID)
 	{
@@ -88,7 +91,7 @@ public class BattleEntity
 
 	public bool TryGetCurrentDamageData(out ReceivedDamageData damageData)
 	{
-		damageData = mCurrentDamageData;
+		damageData = CurrentDamageData;
 		return damageData != null;
 	}
 
@@ -98,10 +101,10 @@ public class BattleEntity
 	/// </summary>
 	public void ReceiveDamage(BattleEntity source, int damage, BattleDamageType damageType, string injuryID, DamageSourceType sourceType)
 	{
-		var outer = mCurrentDamageData;
-		mCurrentDamageData = new ReceivedDamageData { Damage = damage, DamageType = damageType, InjuryID = injuryID };
+		var outer = CurrentDamageData;
+		CurrentDamageData = new ReceivedDamageData { Damage = damage, DamageType = damageType, InjuryID = injuryID };
 		++DamageDepth;
-		int value = Mathf.Min(mCurrentDamageData.Damage, Mathf.CeilToInt(Chr.GetMaxValue(CharacterPropertyType.HP) * InjuryRatio));
+		int value = Mathf.Min(CurrentDamageData.Damage, Mathf.CeilToInt(Chr.GetMaxValue(CharacterPropertyType.HP) * InjuryRatio));
 		if (value > 0 && IsAlive)
 		{
 			Chr.ChangeStatRawValue(CharacterPropertyType.HP, -value);
@@ -110,7 +113,7 @@ public class BattleEntity
 				Die(source == null ? -1 : source.ID, false);
 		}
 		--DamageDepth;
-		mCurrentDamageData = outer;
+		CurrentDamageData = outer;
 	}
 
 	/// <summary>
@@ -184,5 +187,17 @@ public class BattleEntity
 	{
 		BattleTextValueMap.TryGetValue(type, out int sum);
 		BattleTextValueMap[type] = sum + value;
+	}
+
+	/// <summary>
+	/// The MP a move of a skill costs this entity now: the move's MPCost times the base mana cost,
+	/// raised by the MP cost factor (in %) and scaled by the skill grade's factor; truncated.
+	/// </summary>
+	public int GetFinalMPCost(string martialID, MartialMoveInfo moveInfo)
+	{
+		var model = SingletonMonoBehaviour<MartialSkillModel>.Instance;
+		float cost = moveInfo.GetFloatProperty(MartialMoveProperty.MPCost) * Chr.GetCurrentValue(CharacterPropertyType.BaseManaCost);
+		cost *= (1 + Chr.GetCurrentValue(CharacterPropertyType.MPCostFactor) * 0.01f) * model.mGameData.MPCostFactorTable[model.GetMartialSkillInfo(martialID).Grade];
+		return (int)cost;
 	}
 }

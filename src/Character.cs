@@ -443,4 +443,12 @@ public class Character
 	{
 		AddModifier(ID, infoID, SingletonMonoBehaviour<TimeModel>.Instance.TotalMinutes, minutes, stack);
 	}
+
+	/// <summary>
+	/// Null when the character has not learned the skill.
+	/// </summary>
+	public MartialSkillData GetMartialSkillDataByID(string id)
+	{
+		return id != null && MartialSkills.TryGetValue(id, out var data) ? data : null;
+	}
 }

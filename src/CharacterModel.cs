@@ -7,9 +7,16 @@ public class CharacterModel : ModelBase<CharacterModel>, IModel
 {
 	public CharacterUserData mUserData;
 
+	public CharacterGameData mGameData;
+
 	void IModel.InitModel(ILogService logService)
 	{
 		mName = "Character";
+	}
+
+	void IModel.LoadGameData()
+	{
+		SingletonMonoBehaviour<GlobalManager>.Instance.TryGetGameData(GameDataType.Character, out mGameData);
 	}
 
 	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
@@ -48,14 +55,6 @@ public class CharacterModel : ModelBase<CharacterModel>, IModel
 	public Character GetLeader()
 	{
 		return GetChrByID(mUserData.LeaderChrID);
-	}
-
-	public CharacterGameData mGameData = new CharacterGameData();
-
-	void IModel.LoadGameData()
-	{
-		if (!SingletonMonoBehaviour<GlobalManager>.Instance.TryGetGameData(GameDataType.Character, out mGameData))
-			mGameData = new CharacterGameData();
 	}
 
 	/// <summary>

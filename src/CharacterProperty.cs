@@ -1,13 +1,14 @@
 /// <summary>
-/// The info of a character property: its name, category and range.
+/// How a character property is shown: its name, and ValueFactor, the stored units per shown unit
+/// (100 for a chance stored in hundredths of a percent); its category and range.
 /// </summary>
 public class CharacterProperty
 {
 	public string NameID;
+	public int ValueFactor = 1;
 	public ChrPropertyCategory category;
 	public int minValue;
 	public int maxValue;
-	public int ValueFactor = 1;
 
 	public string GetName()
 	{

@@ -16,4 +16,8 @@ public static class ConstText
 	public const string EntityMarryAgree = "EntityMarryAgree";
 	public const string EntitySeparate = "EntitySeparate";
 	public const string EntityDivorce = "EntityDivorce";
+	public const string Unknown = "Unknown";
+	public const string MartialFeatureText = "MartialFeatureText";
+	public const string MoveCDText = "MoveCDText";
+	public const string NoneText = "None";
 }

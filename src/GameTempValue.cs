@@ -15,4 +15,9 @@ public static class GameTempValue
 	/// True while the pointer is over a panel that uses the right mouse button itself.
 	/// </summary>
 	public static bool DisableMouse1;
+
+	/// <summary>
+	/// True while an editor runs rather than a game.
+	/// </summary>
+	public static bool EditorMode;
 }

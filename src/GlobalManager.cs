@@ -23,6 +23,7 @@ public class GlobalManager : SingletonMonoBehaviour<GlobalManager>
 		AddModel<TriggerModel>();
 		AddModel<ModifierModel>();
 		AddModel<MartialSkillModel>();
+		AddModel<KnowledgeModel>();
 		AddModel<BattleModel>();
 		AddModel<InjuryModel>();
 		AddModel<CharacterModel>();
@@ -36,7 +37,6 @@ public class GlobalManager : SingletonMonoBehaviour<GlobalManager>
 		AddModel<ItemModel>();
 		AddModel<RandomQuestModel>();
 		AddModel<QuestModel>();
-		AddModel<KnowledgeModel>();
 		AddModel<MapEntityAIModel>();
 		AddModel<SocialContactModel>();
 		AddModel<ArchiveModel>();

@@ -2,7 +2,8 @@ using System.Collections.Generic;
 
 public class KnowledgeGameData : BaseGameData
 {
-	public Dictionary<string, KnowledgeSkillInfo> KnowledgeInfoMap = new Dictionary<string, KnowledgeSkillInfo>();
+	public Dictionary<string, KnowledgeSkillInfo> KnowledgeInfoMap;
+
 	/// <summary>
 	/// The knowledges a school teaches, in the order they are shown.
 	/// </summary>

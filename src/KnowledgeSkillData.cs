@@ -1,5 +1,5 @@
 /// <summary>
-/// A character's level in one knowledge.
+/// A knowledge as a character knows it: which, and its level.
 /// </summary>
 public class KnowledgeSkillData
 {

@@ -1,3 +1,6 @@
+/// <summary>
+/// A knowledge (学识) in the game data.
+/// </summary>
 public class KnowledgeSkillInfo
 {
 	public string ID;
@@ -5,6 +8,6 @@ public class KnowledgeSkillInfo
 
 	public string GetName()
 	{
-		return LocalizationManager.Instance.GetText(NameID);
+		return Singleton<LocalizationManager>.Instance.GetText(NameID);
 	}
 }

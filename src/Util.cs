@@ -123,5 +123,13 @@ namespace Custom
 			var seen = new HashSet<string>();
 			list.RemoveAll(item => !seen.Add(item));
 		}
+
+		/// <summary>
+		/// Fills the [PLAYER] tag of a text with the leader's name.
+		/// </summary>
+		public static string ReplaceVariable(string text)
+		{
+			return text.ReplaceParam(FormatParamType.PLAYER.ToString(), SingletonMonoBehaviour<CharacterModel>.Instance.GetLeader()?.GetName());
+		}
 	}
 }
