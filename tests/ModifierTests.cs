@@ -15,6 +15,7 @@ public class ModifierTests
 		Info("mourning").SetShortName("长长的哀悼");
 		Assert.Equal("长长的哀", Info("mourning").GetShortName());
 		Assert.Null(Info("none"));
+		Assert.Equal("mourning", ModifierModel.Instance.GetStaticModifierID("RelativeDie"));
 	}
 
 	[Fact]
