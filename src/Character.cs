@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using TMPro;
 
 /// <summary>
 /// A character: its property values, modifiers, equipment and martial skills.
@@ -437,11 +438,16 @@ public class Character
 	}
 
 	/// <summary>
-	/// A modifier of its own for that many minutes of game time from now.
+	/// A modifier of its own for that many minutes of game time from now; it goes when they are up.
 	/// </summary>
 	public void AddModifier(string infoID, int minutes, int stack)
 	{
-		AddModifier(ID, infoID, SingletonMonoBehaviour<TimeModel>.Instance.TotalMinutes, minutes, stack);
+		int now = SingletonMonoBehaviour<TimeModel>.Instance.TotalMinutes;
+		AddModifier(ID, infoID, now, minutes, stack);
+		var model = SingletonMonoBehaviour<ModifierModel>.Instance;
+		foreach (var id in ModifierIDList)
+			if (model.GetModifier(id).InfoID == infoID)
+				model.GetModifier(id).EndMinute = now + minutes;
 	}
 
 	/// <summary>
@@ -450,5 +456,25 @@ public class Character
 	public MartialSkillData GetMartialSkillDataByID(string id)
 	{
 		return id != null && MartialSkills.TryGetValue(id, out var data) ? data : null;
+	}
+
+	public Dictionary<string, InjuryData> InjuryMap;
+
+	public void GetStatText(CharacterPropertyType type, TextMeshProUGUI text)
+	{
+		GetStat(type).GetStatText(text);
+	}
+
+	/// <summary>
+	/// The info IDs of the character's modifiers, each once.
+	/// </summary>
+	public void GetAllModifierInfoIDList(List<string> list)
+	{
+		foreach (var id in ModifierIDList)
+		{
+			var infoID = SingletonMonoBehaviour<ModifierModel>.Instance.GetModifier(id).InfoID;
+			if (!list.Contains(infoID))
+				list.Add(infoID);
+		}
 	}
 }

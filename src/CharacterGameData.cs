@@ -40,4 +40,6 @@ public class CharacterGameData : BaseGameData
 	/// The martial skill level at which each rank above 0 starts.
 	/// </summary>
 	public List<int> RankLevels = new List<int>();
+	public Dictionary<int, DispatchInfo> DispatchInfoMap = new Dictionary<int, DispatchInfo>();
+	public Dictionary<string, int> ConstantMap = new Dictionary<string, int>();
 }

@@ -142,4 +142,19 @@ public class CharacterModel : ModelBase<CharacterModel>, IModel
 	{
 		mUserData.CustomChrImageMap[chrID] = imageSet;
 	}
+
+	public DispatchInfo GetDispatchInfo(int dispatch)
+	{
+		mGameData.DispatchInfoMap.TryGetValue(dispatch, out var info);
+		return info;
+	}
+
+	/// <summary>
+	/// A constant of the character rules from the game data, 0 when it is not set.
+	/// </summary>
+	public int GetConstantValue(string key)
+	{
+		mGameData.ConstantMap.TryGetValue(key, out int value);
+		return value;
+	}
 }

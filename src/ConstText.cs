@@ -17,6 +17,7 @@ public static class ConstText
 	public const string EntitySeparate = "EntitySeparate";
 	public const string EntityDivorce = "EntityDivorce";
 	public const string Unknown = "Unknown";
+	public const string UnknownPos = "UnknownPos";
 	public const string MartialFeatureText = "MartialFeatureText";
 	public const string MoveCDText = "MoveCDText";
 	public const string NoneText = "None";

@@ -147,4 +147,15 @@ public class MapEntityModel : ModelBase<MapEntityModel>, IModel
 			result.Add(data);
 		}
 	}
+
+	/// <summary>
+	/// The character entity of the character, or null when it stands on no map.
+	/// </summary>
+	public MapEntityData GetEntityByChrID(int chrID)
+	{
+		foreach (var data in mUserData.EntityMap.Values)
+			if (data is CharacterEntity && data.TargetID == chrID)
+				return data;
+		return null;
+	}
 }

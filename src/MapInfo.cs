@@ -15,4 +15,9 @@ public class MapInfo
 	/// The region one enters the map at.
 	/// </summary>
 	public string StartRegionID;
+
+	public string GetName()
+	{
+		return Singleton<LocalizationManager>.Instance.GetText(Name);
+	}
 }

@@ -8,12 +8,20 @@ public class MapModel : ModelBase<MapModel>, IModel
 {
 	public MapUserData mUserData;
 
+	public MapGameData mGameData = new MapGameData();
+
 	private Dictionary<string, MapInfo> mMapInfoMap = new Dictionary<string, MapInfo>();
 
 	void IModel.InitModel(ILogService logService)
 	{
 		mName = "Map";
 		EventDispatcher.AddListener("Time.UpdateQuarter", OnQuarterChanged);
+	}
+
+	void IModel.LoadGameData()
+	{
+		if (!SingletonMonoBehaviour<GlobalManager>.Instance.TryGetGameData(GameDataType.Map, out mGameData))
+			mGameData = new MapGameData();
 	}
 
 	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)

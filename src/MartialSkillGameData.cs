@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 public class MartialSkillGameData : BaseGameData
 {
+	public List<string> RankNameList = new List<string>();
 	public Dictionary<int, MartialSkillTypeInfo> SkillTypeInfoMap;
 	/// <summary>
 	/// Effect types in the order the editor lists them; a new effect takes the first.

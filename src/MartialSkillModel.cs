@@ -214,4 +214,13 @@ public class MartialSkillModel : ModelBase<MartialSkillModel>, IModel
 	{
 		return Singleton<LocalizationManager>.Instance.GetText(key);
 	}
+
+	/// <summary>
+	/// The name of a rank, from the rank names of the game data; "" past the last.
+	/// </summary>
+	public string GetSkillRankName(int rank)
+	{
+		var names = mGameData.RankNameList;
+		return rank >= 0 && rank < names.Count ? Singleton<LocalizationManager>.Instance.GetText(names[rank]) : string.Empty;
+	}
 }

@@ -14,6 +14,10 @@ public class Modifier
 	public int StartTurn;
 	public int Duration;
 	public int Stack = 1;
+	/// <summary>
+	/// The game minute at which a modifier put on out of battle goes; 0 for one without an end time.
+	/// </summary>
+	public int EndMinute;
 	public Dictionary<string, VariableValue> CustomValueMap;
 
 	/// <summary>

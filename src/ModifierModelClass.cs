@@ -22,6 +22,7 @@ public class ModifierModel : ModelBase<ModifierModel>, IModel
 		mLogService = logService;
 		mName = "Modifier";
 		ModifierInfoMap = new Dictionary<string, ModifierInfo>();
+		EventDispatcher.AddListener("Time.UpdateQuarter", OnQuarterChanged);
 	}
 
 	void IModel.LoadGameData()
@@ -205,5 +206,18 @@ public class ModifierModel : ModelBase<ModifierModel>, IModel
 	public string GetStaticModifierID(string key)
 	{
 		return mGameData.StaticModifierIDMap[key];
+	}
+
+	/// <summary>
+	/// Takes off the modifiers whose end time has come.
+	/// </summary>
+	private void OnQuarterChanged()
+	{
+		if (mUserData == null)
+			return;
+		int now = SingletonMonoBehaviour<TimeModel>.Instance.TotalMinutes;
+		foreach (var modifier in new List<Modifier>(mUserData.ModifierMap.Values))
+			if (modifier.EndMinute > 0 && modifier.EndMinute <= now)
+				SingletonMonoBehaviour<CharacterModel>.Instance.GetChrByID(modifier.OwnerID)?.RemoveModifier(modifier.ID, true);
 	}
 }

@@ -12,4 +12,9 @@ public class RegionInfo
 	public List<ExitInfo> ExitInfoList = new List<ExitInfo>();
 
 	public List<string> EntityIDList = new List<string>();
+
+	public string GetName()
+	{
+		return Singleton<LocalizationManager>.Instance.GetText(Name);
+	}
 }

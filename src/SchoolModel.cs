@@ -49,4 +49,17 @@ public class SchoolModel : ModelBase<SchoolModel>, IModel
 		mUserData.Prestige -= lost;
 		SingletonMonoBehaviour<RecordModel>.Instance.AddRecord(CustomColor.Normal, LocalizationManager.Instance.FormatTextID("LostPrestige", lost));
 	}
+
+	/// <summary>
+	/// A disciple's duty, kept from the first time it is asked for; null for one not in the school.
+	/// </summary>
+	public WorkData GetWorkData(int chrID)
+	{
+		var chr = SingletonMonoBehaviour<CharacterModel>.Instance.GetChrByID(chrID);
+		if (chr == null || !chr.IsJoinedSchool())
+			return null;
+		if (!mUserData.WorkDataMap.TryGetValue(chrID, out var workData))
+			mUserData.WorkDataMap[chrID] = workData = new WorkData();
+		return workData;
+	}
 }

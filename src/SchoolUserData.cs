@@ -1,5 +1,8 @@
+using System.Collections.Generic;
+
 public class SchoolUserData
 {
+	public Dictionary<int, WorkData> WorkDataMap = new Dictionary<int, WorkData>();
 	public string SchoolName;
 	public string LeaderSurname;
 	public string LeaderPersonalName;

@@ -96,4 +96,54 @@ public class ModifierTests
 		Assert.Equal((new Color(0, 0.5882353f, 0), Color.white), (Info("cursed").GetModifierColor(), Info("cursed").GetModifierTextColor()));
 		Assert.Equal((new Color(0.8196079f, 0.6196079f, 0.1490196f), Color.black), (Info("gloomy").GetModifierColor(), Info("gloomy").GetModifierTextColor()));
 	}
+
+	[Fact]
+	public void CharacterStatsFollowItsModifiersWhileTheyLast()
+	{
+		TestGame.NewGame();
+		var chr = CharacterModel.Instance.GetChrByID(105);
+		chr.BaseValueMap[CharacterPropertyType.HP] = 100;
+		chr.AddModifier("strong", 30, 1);
+		chr.AddModifier(0, "strong", 0, 5, 2);
+		Assert.Equal(120, chr.GetMaxValue(CharacterPropertyType.HP));
+		chr.AddModifier("strong", 30, 5);
+		Assert.Equal(120, chr.GetMaxValue(CharacterPropertyType.HP));
+		chr.AddModifier("gloomy", 15, 1);
+		var list = new System.Collections.Generic.List<string>();
+		chr.GetAllModifierInfoIDList(list);
+		Assert.Equal(new[] { "strong", "gloomy" }, list);
+		Assert.Equal(-20, chr.GetMaxValue(CharacterPropertyType.Mood));
+		TestGame.Wait(1);
+		Assert.Equal(new[] { 120, 0 }, new[] { chr.GetMaxValue(CharacterPropertyType.HP), chr.GetMaxValue(CharacterPropertyType.Mood) });
+		TestGame.Wait(1);
+		Assert.Equal(new[] { 100, 0 }, new[] { chr.GetMaxValue(CharacterPropertyType.HP), chr.GetMaxValue(CharacterPropertyType.Mood) });
+		Assert.Empty(chr.ModifierIDList);
+	}
+
+	[Fact]
+	public void DiscipleToolTipShowsStatsWhereaboutsDutyRankAndNotes()
+	{
+		TestGame.NewGame();
+		var chr = CharacterModel.Instance.GetChrByID(105);
+		CharacterModel.Instance.mUserData.PlayerChrIDList.Add(105);
+		chr.SetStatRawValue(CharacterPropertyType.Stamina, 450);
+		chr.SetStatRawValue(CharacterPropertyType.Hunger, 80);
+		chr.SetStatRawValue(CharacterPropertyType.Mood, 40);
+		chr.MartialSkills["basic1"] = new MartialSkillData { Lvl = 320 };
+		SchoolModel.Instance.GetWorkData(105).Dispatch = DispatchType.Introspection;
+		var panel = UIManager.Instance.OpenUnique(PanelEnum.DiscipleToolTip, chr, true, false);
+		string Text(string path) => panel.mContainer[path].TextMeshProUGUI.text;
+		Assert.Equal(new[] { "和尚", "45", "8", "40", "小镇客栈", "闭关", "二流" }, new[] { Text("ChrNameText"), Text("StaminaText"), Text("FoodText"), Text("MoodText"), Text("PosText"), Text("StatusText"), Text("RankText") });
+		Assert.Equal((false, false, true, false), (panel.mContainer["Root/ExtraRoot"].Active, panel.mContainer["InjuryTip"].Active, panel.mContainer["ClickTip1"].Active, panel.mContainer["ClickTip2"].Active));
+		chr.InjuryMap = new System.Collections.Generic.Dictionary<string, InjuryData> { { "cut", new InjuryData { Status = InjuryStatus.Injury } } };
+		chr.AddModifier("gloomy", 60, 1);
+		chr.AddModifier("strong", 60, 1);
+		MapEntityModel.Instance.GetEntityData("monk").LocationID = "hidden";
+		UIManager.Instance.OpenUnique(PanelEnum.DiscipleToolTip, chr, false, true);
+		Assert.Equal(("下落不明", "20"), (Text("PosText"), Text("MoodText")));
+		Assert.Equal((true, true, true, true), (panel.mContainer["Root/ExtraRoot"].Active, panel.mContainer["InjuryTip"].Active, panel.mContainer["MoodTip"].Active, panel.mContainer["ClickTip2"].Active));
+		Assert.Equal("郁郁寡欢的样子", Text("MoodModifierNameList/0"));
+		Assert.Equal(1, ((PanelDiscipleToolTip)panel).MoodModifierNameList.Count);
+		UnityEngine.Object.Destroy(UIManager.Instance.gameObject);
+	}
 }

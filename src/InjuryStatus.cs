@@ -1,0 +1,5 @@
+public enum InjuryStatus
+{
+	Injury,
+	Healed,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A disciple's duty in the school.
+/// </summary>
+public class WorkData
+{
+	public DispatchType Dispatch;
+}
