@@ -138,9 +138,7 @@ public class ChrSocialData
 
 	public void AddRecord(string text, bool isTextID)
 	{
-		var record = new SocialRecord { Text = text, IsTextID = isTextID, Time = SingletonMonoBehaviour<TimeModel>.Instance.TotalMinutes };
-		Records.Add(record);
-		EventDispatcher.Broadcast("Character.AddContactRecord", ChrID, record);
+		AddRecord(new SocialRecord { Text = text, IsTextID = isTextID });
 	}
 
 	/// <summary>
@@ -148,7 +146,13 @@ public class ChrSocialData
 	/// </summary>
 	public void AddRecord(string textID, params string[] args)
 	{
-		AddRecord(textID, true);
-		Records[Records.Count - 1].Args = string.Join("|", args);
+		AddRecord(new SocialRecord { Text = textID, IsTextID = true, Args = string.Join("|", args) });
+	}
+
+	private void AddRecord(SocialRecord record)
+	{
+		record.Time = SingletonMonoBehaviour<TimeModel>.Instance.TotalMinutes;
+		Records.Add(record);
+		EventDispatcher.Broadcast("Character.AddContactRecord", ChrID, record);
 	}
 }

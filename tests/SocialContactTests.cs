@@ -307,16 +307,15 @@ public class SocialContactTests : System.IDisposable
 	[Fact]
 	public void RecordsAndWeddingsAreKept()
 	{
-		var heard = new List<SocialRecord>();
-		System.Action<int, SocialRecord> onRecord = (id, record) => heard.Add(record);
+		var heard = new List<(int, string, string)>();
+		System.Action<int, SocialRecord> onRecord = (id, record) => heard.Add((id, record.Text, record.Args));
 		EventDispatcher.AddListener("Character.AddContactRecord", onRecord);
 		M.AddRecord(101, "见到了掌柜", false);
 		M.AddRecord(101, "60105", "甲", "乙");
 		M.AddRecord(101, "60105", "甲", "乙", "丙", "丁");
 		EventDispatcher.RemoveListener("Character.AddContactRecord", onRecord);
-		Assert.Equal(S(101).Records, heard);
-		Assert.Equal(("见到了掌柜", false, null), (heard[0].Text, heard[0].IsTextID, heard[0].Args));
-		Assert.Equal(("甲|乙", "甲|乙|丙|丁", true), (heard[1].Args, heard[2].Args, heard[2].IsTextID));
+		Assert.Equal(new[] { (101, "见到了掌柜", (string)null), (101, "60105", "甲|乙"), (101, "60105", "甲|乙|丙|丁") }, heard);
+		Assert.Equal((3, false, true, Now), (S(101).Records.Count, S(101).Records[0].IsTextID, S(101).Records[2].IsTextID, S(101).Records[2].Time));
 		M.RecordWedding(101);
 		Assert.True(M.HaveWeddingRecord(101));
 		Assert.False(M.HaveWeddingRecord(102));
