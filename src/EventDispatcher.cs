@@ -40,6 +40,9 @@ public static class EventDispatcher
 	public static void RemoveListener<T>(string eventName, Action<T> listener) { Remove(eventName, listener); }
 	public static void RemoveListener<T1, T2>(string eventName, Action<T1, T2> listener) { Remove(eventName, listener); }
 	public static void RemoveListener<T1, T2, T3>(string eventName, Action<T1, T2, T3> listener) { Remove(eventName, listener); }
+	public static void AddListener<T1, T2, T3>(Events.EventType eventType, Action<T1, T2, T3> listener) { Add(eventType.ToString(), listener); }
+	public static void RemoveListener<T1, T2, T3>(Events.EventType eventType, Action<T1, T2, T3> listener) { Remove(eventType.ToString(), listener); }
+	public static void Broadcast<T1, T2, T3>(Events.EventType eventType, T1 arg1, T2 arg2, T3 arg3) { Broadcast(eventType.ToString(), arg1, arg2, arg3); }
 
 	public static void Broadcast(string eventName)
 	{

@@ -8,4 +8,19 @@ public class ExitInfo
 	public string RegionID;
 
 	public string TriggerID;
+
+	/// <summary>
+	/// Index into MapGameData.DirectionArray.
+	/// </summary>
+	public int Direction;
+
+	/// <summary>
+	/// The map (location) the exit leads to: MapID by the name the map code uses.
+	/// </summary>
+	[NonSerializedProperty]
+	public string LocationID
+	{
+		get => MapID;
+		set => MapID = value;
+	}
 }

@@ -10,6 +10,11 @@ public class GlobalManager : SingletonMonoBehaviour<GlobalManager>
 {
 	public static bool VerificationFailed;
 
+	/// <summary>
+	/// Room for the four corners of a rect, as RectTransform.GetWorldCorners fills them.
+	/// </summary>
+	public static Vector3[] Corners = new Vector3[4];
+
 	private readonly List<IModel> mModelList = new List<IModel>();
 
 	private readonly Dictionary<GameDataType, object> mGameDataMap = new Dictionary<GameDataType, object>();

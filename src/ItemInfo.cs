@@ -24,4 +24,9 @@ public class ItemInfo
 	{
 		return (Attributes & attributes) == attributes;
 	}
+
+	/// <summary>
+	/// How many of the item one stack holds.
+	/// </summary>
+	public int MaxStack;
 }

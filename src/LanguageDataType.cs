@@ -4,4 +4,6 @@
 public static class LanguageDataType
 {
 	public const int Trigger = 13;
+
+	public const int Map = 5;
 }

@@ -78,4 +78,32 @@ public class MapEntityData
 			SingletonMonoBehaviour<RecordModel>.Instance.AddRecord(CustomColor.Normal, Singleton<LocalizationManager>.Instance.FormatTextID("EntityDied", ID));
 		SingletonMonoBehaviour<MapEntityModel>.Instance.RemoveEntity(ID);
 	}
+
+	/// <summary>
+	/// The mod the entity belongs to (0: the base game).
+	/// </summary>
+	public ulong ModID;
+
+	[NonSerializedProperty]
+	public string LocationID
+	{
+		get => MapID;
+		set => MapID = value;
+	}
+
+	[NonSerializedProperty]
+	public string OriginLocationID
+	{
+		get => OriginMapID;
+		set => OriginMapID = value;
+	}
+
+	/// <summary>
+	/// The name of its kind, or its InfoID when that kind is missing.
+	/// </summary>
+	public string GetEditorName()
+	{
+		var info = SingletonMonoBehaviour<MapEntityModel>.Instance.GetEntityInfo(InfoID);
+		return info == null ? InfoID : info.Name;
+	}
 }

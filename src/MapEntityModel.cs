@@ -124,4 +124,92 @@ public class MapEntityModel : ModelBase<MapEntityModel>, IModel
 		foreach (var kv in destruction)
 			GetEntityData(kv.Key)?.Die(kv.Value);
 	}
+
+	/// <summary>
+	/// The entities as a new game starts with them, as the editor works on them.
+	/// </summary>
+	public Dictionary<string, MapEntityData> OriginEntityDict = new Dictionary<string, MapEntityData>();
+
+	private static readonly string OriginEntityFile = GameDataDirType.MapEntityData + "/MapEntities";
+
+	public Dictionary<string, MapEntityInfo> GetAllEntityInfos()
+	{
+		return mEntityInfoMap;
+	}
+
+	public MapEntityData GetOriginData(string id)
+	{
+		OriginEntityDict.TryGetValue(id, out var data);
+		return data;
+	}
+
+	private Dictionary<string, MapEntityData> LoadOriginEntities()
+	{
+		return Singleton<DataManager>.Instance.Load<Dictionary<string, MapEntityData>>(OriginEntityFile, DataType.Game) ?? new Dictionary<string, MapEntityData>();
+	}
+
+	/// <summary>
+	/// Reads the map's entities again as saved (the user folder first), dropping unsaved ones.
+	/// </summary>
+	public void LoadEntitiesByEditor(string mapID)
+	{
+		foreach (var data in new List<MapEntityData>(OriginEntityDict.Values))
+			if (data.LocationID == mapID)
+				OriginEntityDict.Remove(data.ID);
+		foreach (var kv in LoadOriginEntities())
+			if (kv.Value.LocationID == mapID || !OriginEntityDict.ContainsKey(kv.Key))
+				OriginEntityDict[kv.Key] = kv.Value;
+	}
+
+	/// <summary>
+	/// Writes the entity into the saved entities under the user folder.
+	/// </summary>
+	public void SaveEntityDataByEditor(MapEntityData entityData)
+	{
+		var saved = LoadOriginEntities();
+		saved[entityData.ID] = entityData;
+		Singleton<DataManager>.Instance.Save(OriginEntityFile, saved, DataType.Game);
+	}
+
+	/// <summary>
+	/// Makes amount new entities of that kind, each under an ID of its own.
+	/// </summary>
+	public void CreateEntityDataByEditor(string infoID, int amount, ulong modID, List<MapEntityData> list)
+	{
+		var info = GetEntityInfo(infoID);
+		for (int n = 0, made = 0; made < amount; n++)
+		{
+			string id = infoID + "_" + n;
+			if (OriginEntityDict.ContainsKey(id))
+				continue;
+			made++;
+			MapEntityData data = info.Type == MapEntityType.Corpse ? new CorpseEntity() : new CharacterEntity();
+			data.ID = id;
+			data.InfoID = infoID;
+			data.Type = info.Type;
+			data.ModID = modID;
+			OriginEntityDict[id] = data;
+			list.Add(data);
+		}
+	}
+
+	/// <summary>
+	/// Deletes the entity, from the saved entities too.
+	/// </summary>
+	public void RemoveEntityByEditor(string id)
+	{
+		OriginEntityDict.Remove(id);
+		var saved = LoadOriginEntities();
+		if (saved.Remove(id))
+			Singleton<DataManager>.Instance.Save(OriginEntityFile, saved, DataType.Game);
+	}
+
+	/// <summary>
+	/// The editor's order of entity IDs: by kind, then by ID.
+	/// </summary>
+	public int SortEditorEntityList(string a, string b)
+	{
+		int result = string.CompareOrdinal(GetOriginData(a).InfoID, GetOriginData(b).InfoID);
+		return result != 0 ? result : string.CompareOrdinal(a, b);
+	}
 }

@@ -168,4 +168,83 @@ public class MapModel : ModelBase<MapModel>, IModel
 		if (mapInfo != null)
 			Singleton<DataManager>.Instance.Save(GameDataDirType.Map + "/" + mapID + "/" + mapID, mapInfo, DataType.Game);
 	}
+
+	public MapGameData mGameData;
+
+	void IModel.LoadGameData()
+	{
+		SingletonMonoBehaviour<GlobalManager>.Instance.TryGetGameData(GameDataType.Map, out mGameData);
+	}
+
+	/// <summary>
+	/// Reads the map and its texts again as saved (the user folder first), for the editor; a map
+	/// with no saved texts gets them from its own names.
+	/// </summary>
+	public void LoadMapByEditor(string mapID)
+	{
+		var mapInfo = Singleton<DataManager>.Instance.Load<MapInfo>(GameDataDirType.Map + "/" + mapID + "/" + mapID, DataType.Game);
+		var dataType = Custom.Distribution.ModManager.GetDataTypeByModID(mapInfo.ModID);
+		var languageData = Singleton<LocalizationManager>.Instance.LoadLanguageData(LanguageDataType.Map, mapID, dataType, mapInfo.ModID);
+		if (languageData == null)
+		{
+			languageData = new LanguageData { ID = mapID, Type = LanguageDataType.Map };
+			languageData.SetText("Name", mapInfo.Name);
+		}
+		mapInfo.SetLanguageData(languageData);
+		mMapInfoMap[mapID] = mapInfo;
+	}
+
+	/// <summary>
+	/// Shifts the map's regions so that their bounds are centred on (0, 0).
+	/// </summary>
+	public void SetRegionPos(string mapID)
+	{
+		var regions = GetMapInfo(mapID).RegionDataDict.Values;
+		int minX = int.MaxValue, maxX = int.MinValue, minY = int.MaxValue, maxY = int.MinValue;
+		foreach (var region in regions)
+		{
+			minX = System.Math.Min(minX, region.CoordX);
+			maxX = System.Math.Max(maxX, region.CoordX);
+			minY = System.Math.Min(minY, region.CoordY);
+			maxY = System.Math.Max(maxY, region.CoordY);
+		}
+		int dx = (minX + maxX) / 2, dy = (minY + maxY) / 2;
+		foreach (var region in regions)
+		{
+			region.CoordX -= dx;
+			region.CoordY -= dy;
+		}
+	}
+
+	/// <summary>
+	/// Writes the texts of the editor's maps of that mod.
+	/// </summary>
+	public void SaveByEditor(ulong modID)
+	{
+		foreach (var mapInfo in mMapInfoMap.Values)
+			if (mapInfo.ModID == modID && mapInfo.GetLanguageData() != null)
+				Singleton<LocalizationManager>.Instance.SaveLanguageData(LanguageDataType.Map, mapInfo.ID, mapInfo.GetLanguageData(), modID);
+	}
+
+	/// <summary>
+	/// Adds a region made from the template to the map, under a new ID when regionID is null.
+	/// </summary>
+	public RegionInfo CreateRegionInfo(string mapID, string regionID, string templateID)
+	{
+		var mapInfo = GetMapInfo(mapID);
+		var template = mGameData.RegionTemplateMap[templateID];
+		for (int i = mapInfo.RegionDataDict.Count; regionID == null; i++)
+			if (!mapInfo.RegionDataDict.ContainsKey(mapID + "_" + i))
+				regionID = mapID + "_" + i;
+		var regionInfo = new RegionInfo { ID = regionID, Name = template.Name, Attributes = template.Attributes };
+		if (template.PropertyMap != null)
+			regionInfo.PropertyMap = new Dictionary<int, int>(template.PropertyMap);
+		var languageData = new LanguageData { ID = regionID, Type = LanguageDataType.Map };
+		languageData.SetText("Name", template.Name);
+		languageData.SetText("Desc", template.Desc);
+		mapInfo.GetLanguageData().ChildMap[regionID] = languageData;
+		mapInfo.RegionDataDict[regionID] = regionInfo;
+		regionInfo.SetLanguageData(languageData);
+		return regionInfo;
+	}
 }

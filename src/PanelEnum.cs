@@ -28,4 +28,5 @@ public enum PanelEnum
 	CharacteristicDetail,
 	RegionPreview,
 	SmallMap,
+	EditorInteger,
 }

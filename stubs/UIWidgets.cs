@@ -28,6 +28,8 @@ namespace UIWidgets
 		public TItem Item;
 		public ObservableList<TreeNode<TItem>> Nodes;
 		public bool IsExpanded;
+		public bool IsVisible = true;
+		public void SetVisibleWithoutNotify(bool visible) { IsVisible = visible; }
 		public TreeNode(TItem item, ObservableList<TreeNode<TItem>> nodes = null, bool isExpanded = false)
 		{
 			Item = item;

@@ -215,6 +215,7 @@ namespace TMPro
 		public OnChangeEvent onValueChanged { get; } = new OnChangeEvent();
 		public SubmitEvent onEndEdit { get; } = new SubmitEvent();
 		public int characterLimit;
+		public bool wasCanceled;
 		string mText = "";
 		public string text { get => mText; set { value ??= ""; if (mText == value) return; mText = value; onValueChanged.Invoke(value); } }
 		public void SetTextWithoutNotify(string value) { mText = value ?? ""; }

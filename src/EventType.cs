@@ -1,0 +1,10 @@
+namespace Events
+{
+	/// <summary>
+	/// Game-wide events that EventDispatcher sends under their names.
+	/// </summary>
+	public enum EventType
+	{
+		PopupMenu_SetItem,
+	}
+}

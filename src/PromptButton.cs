@@ -1,0 +1,9 @@
+using System;
+
+[Flags]
+public enum PromptButton
+{
+	Yes = 1,
+	No = 2,
+	All = Yes | No,
+}
