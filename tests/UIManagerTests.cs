@@ -61,12 +61,12 @@ public class UIManagerTests : IDisposable
 		string ended = null;
 		field.onEndEdit.AddListener(text => ended = text);
 
-		string printed = HostTests.RunHost("type Name Zhang San\nclick Nope\nshow\nclick CloseBtn\nopen Prompt 2 true\nshow\nquit\n");
+		string printed = HostTests.RunHost("type Name Zhang San\nclick Nope\nshow\nclick CloseBtn\nopen RegionPreview 2 true\nshow\nquit\n");
 		Assert.Equal("Zhang San", ended);
 		Assert.Contains("no such object: Nope", printed);
 		Assert.Null(TransformContainer.FindExisting(panel.transform, "Nope"));
 		Assert.Contains("[ItemDetail]\n  Text: sword 3\n  CloseBtn\n  Name: Zhang San\n", printed);
 		Assert.False(panel.isOpen);
-		Assert.EndsWith("opened Prompt\n[Prompt]\n  Text: 2 True\n  CloseBtn\n", printed);
+		Assert.EndsWith("opened RegionPreview\n[RegionPreview]\n  Text: 2 True\n  CloseBtn\n", printed);
 	}
 }
