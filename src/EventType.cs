@@ -5,6 +5,7 @@ namespace Events
 	/// </summary>
 	public enum EventType
 	{
+		TravelPrepare_UpdateDefaultItems,
 		PopupMenu_SetItem,
 	}
 }

@@ -3,7 +3,7 @@
 /// </summary>
 public class ExitInfo
 {
-	public string MapID;
+	public string LocationID;
 
 	public string RegionID;
 
@@ -13,14 +13,4 @@ public class ExitInfo
 	/// Index into MapGameData.DirectionArray.
 	/// </summary>
 	public int Direction;
-
-	/// <summary>
-	/// The map (location) the exit leads to: MapID by the name the map code uses.
-	/// </summary>
-	[NonSerializedProperty]
-	public string LocationID
-	{
-		get => MapID;
-		set => MapID = value;
-	}
 }

@@ -17,7 +17,7 @@ public class MapEntityData
 
 	public EntityState State;
 
-	public string MapID;
+	public string LocationID;
 
 	public string RegionID;
 
@@ -83,13 +83,6 @@ public class MapEntityData
 	/// The mod the entity belongs to (0: the base game).
 	/// </summary>
 	public ulong ModID;
-
-	[NonSerializedProperty]
-	public string LocationID
-	{
-		get => MapID;
-		set => MapID = value;
-	}
 
 	[NonSerializedProperty]
 	public string OriginLocationID
