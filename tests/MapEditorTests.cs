@@ -144,8 +144,10 @@ public class MapEditorTests
 		Assert.Equal("区域存在实体，无法删除。", Text("Content"));
 		Click("YesBtn");
 		Assert.NotNull(Region("yard"));
+		Menu(-3, -3, 5);
+		Assert.Null(Region("well"));
 		Ctrl(true);
-		foreach (var (x, y) in new[] { (0, 0), (0, 1), (1, 1), (-3, -3), (-1, 0), (1, 0) })
+		foreach (var (x, y) in new[] { (0, 0), (0, 1), (1, 1), (-1, 0), (1, 0) })
 			Click(Cell(x, y));
 		Ctrl(false);
 		Click("EditorPanel/删除");
