@@ -32,4 +32,15 @@ public class CharacterStatUtility : SingletonMonoBehaviour<CharacterStatUtility>
 			lvl += chr.GetBasicMartialSkillByType(attackType)?.Lvl ?? 0;
 		return factor * lvl;
 	}
+
+	/// <summary>
+	/// Sums the modifiers' changes afresh and keeps each current value within its maximum.
+	/// </summary>
+	public void UpdateAllStat(Character chr)
+	{
+		chr.UpdateModifierProperties(ModifierRefreshType.None);
+		foreach (var type in new System.Collections.Generic.List<CharacterPropertyType>(chr.RawValueMap.Keys))
+			if (chr.BaseValueMap.ContainsKey(type))
+				chr.SetStatRawValue(type, chr.GetCurrentValue(type));
+	}
 }

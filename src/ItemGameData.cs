@@ -13,4 +13,9 @@ public class ItemGameData
 	/// Item info ID → amount.
 	/// </summary>
 	public Dictionary<string, int> NewGameVaultItemMap = new Dictionary<string, int>();
+
+	/// <summary>
+	/// The chance weight of each quality (index: quality) when one is drawn.
+	/// </summary>
+	public List<int> QualityWeights = new List<int>();
 }

@@ -13,4 +13,6 @@ public class ItemUserData
 	/// Item info ID → the amount packed for travel by default.
 	/// </summary>
 	public Dictionary<string, int> DefaultTravelItemMap = new Dictionary<string, int>();
+
+	public int Money;
 }

@@ -11,9 +11,12 @@ public class MapInfo
 
 	public Dictionary<string, RegionInfo> RegionDataDict = new Dictionary<string, RegionInfo>();
 
-	public string MapCenterID;
-
+	/// <summary>
+	/// The region one enters the map at.
+	/// </summary>
 	public string StartRegionID;
+
+	public string MapCenterID;
 
 	public ulong ModID;
 

@@ -8,6 +8,7 @@ public class MartialSkillTypeInfo
 	public bool IsAttackType;
 	public string BasicSkillID;
 
+	public MartialSkillInfo BasicSkill => SingletonMonoBehaviour<MartialSkillModel>.Instance.GetMartialSkillInfo(BasicSkillID);
 	public string GetName()
 	{
 		return Singleton<LocalizationManager>.Instance.GetText(NameID);

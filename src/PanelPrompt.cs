@@ -1,13 +1,9 @@
-using TMPro;
-
 /// <summary>
-/// Asks the question of its PromptData with the Yes and No buttons its flags ask for; the answer
-/// (Return: yes, Escape: no) closes it and goes to the callback.
+/// Asks a question: its text and the Yes/No buttons its PromptData asks for; the answer goes to the
+/// callback once the panel has closed. Confirm answers Yes (when offered), cancel answers No.
 /// </summary>
 public class PanelPrompt : PanelBase
 {
-	public TextMeshProUGUI Content;
-
 	private PromptData mData;
 
 	public override void Init(params object[] args)
@@ -19,12 +15,11 @@ public class PanelPrompt : PanelBase
 	public override void Show(params object[] args)
 	{
 		mData = (PromptData)args[0];
-		Content.text = mData.Content;
-		var localization = Singleton<LocalizationManager>.Instance;
+		mContainer["Content"].TextMeshProUGUI.text = mData.Content;
 		mContainer["YesBtn"].Active = (mData.Buttons & PromptButton.Yes) != 0;
-		mContainer["YesBtn"].TextMeshProUGUI.text = mData.YesText ?? localization.GetText(ConstText.Yes);
 		mContainer["NoBtn"].Active = (mData.Buttons & PromptButton.No) != 0;
-		mContainer["NoBtn"].TextMeshProUGUI.text = mData.NoText ?? localization.GetText(ConstText.No);
+		mContainer["YesBtn/Text"].TextMeshProUGUI.text = LocalizationManager.Instance.GetText(mData.YesText ?? ConstText.Yes);
+		mContainer["NoBtn/Text"].TextMeshProUGUI.text = LocalizationManager.Instance.GetText(mData.NoText ?? ConstText.No);
 	}
 
 	public override void Refresh(params object[] args)
@@ -34,7 +29,8 @@ public class PanelPrompt : PanelBase
 
 	public override void OnConfirm()
 	{
-		Answer(true);
+		if (mContainer["YesBtn"].Active)
+			Answer(true);
 	}
 
 	public override void OnCancel()
@@ -44,8 +40,8 @@ public class PanelPrompt : PanelBase
 
 	private void Answer(bool yes)
 	{
-		var callback = mData.Callback;
+		var data = mData;
 		SingletonMonoBehaviour<UIManager>.Instance.Close(this);
-		callback?.Invoke(yes);
+		data.Callback?.Invoke(yes);
 	}
 }
