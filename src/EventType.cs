@@ -6,5 +6,6 @@ namespace Events
 	public enum EventType
 	{
 		TravelPrepare_UpdateDefaultItems,
+		PopupMenu_SetItem,
 	}
 }

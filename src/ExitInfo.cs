@@ -8,4 +8,9 @@ public class ExitInfo
 	public string RegionID;
 
 	public string TriggerID;
+
+	/// <summary>
+	/// Index into MapGameData.DirectionArray.
+	/// </summary>
+	public int Direction;
 }

@@ -39,4 +39,9 @@ public class ItemInfo
 	{
 		return TextMap != null && TextMap.TryGetValue(key, out var text) ? text : "";
 	}
+
+	/// <summary>
+	/// How many of the item one stack holds.
+	/// </summary>
+	public int MaxStack;
 }

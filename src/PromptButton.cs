@@ -5,4 +5,5 @@ public enum PromptButton
 {
 	Yes = 1,
 	No = 2,
+	All = Yes | No,
 }
