@@ -18,6 +18,7 @@ public static class ConstText
 	public const string EntityDivorce = "EntityDivorce";
 	public const string Unknown = "Unknown";
 	public const string UnknownPos = "UnknownPos";
+	public const string BountyTraceTitle = "BountyTraceTitle";
 	public const string MartialFeatureText = "MartialFeatureText";
 	public const string MoveCDText = "MoveCDText";
 	public const string NoneText = "None";

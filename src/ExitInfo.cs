@@ -13,4 +13,11 @@ public class ExitInfo
 	/// Index into MapGameData.DirectionArray.
 	/// </summary>
 	public int Direction;
+
+	public ExitType Type;
+
+	/// <summary>
+	/// The map flag that Type depends on.
+	/// </summary>
+	public string Flag;
 }

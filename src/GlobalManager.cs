@@ -36,6 +36,7 @@ public class GlobalManager : SingletonMonoBehaviour<GlobalManager>
 		AddModel<ShopModel>();
 		AddModel<PointStoreModel>();
 		AddModel<AllianceModel>();
+		AddModel<HouseModel>();
 		AddModel<MapModel>();
 		AddModel<MapInteractionModel>();
 		AddModel<SchoolModel>();

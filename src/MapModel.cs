@@ -104,6 +104,8 @@ public class MapModel : ModelBase<MapModel>, IModel
 		GetOrCreateMapData(mapID);
 		mUserData.CurMapID = mapID;
 		mUserData.CurRegionID = regionID;
+		if (!IsRegionExplored(mapID, regionID))
+			mUserData.ExploredRegionList.Add(mapID + "/" + regionID);
 	}
 
 	/// <summary>
@@ -258,5 +260,23 @@ public class MapModel : ModelBase<MapModel>, IModel
 		mapInfo.RegionDataDict[regionID] = regionInfo;
 		regionInfo.SetLanguageData(languageData);
 		return regionInfo;
+	}
+
+	public RegionInfo GetCurRegionInfo()
+	{
+		return GetRegionInfo(mUserData.CurMapID, mUserData.CurRegionID);
+	}
+
+	/// <summary>
+	/// True once the player has been in the region.
+	/// </summary>
+	public bool IsRegionExplored(string mapID, string regionID)
+	{
+		return mUserData.ExploredRegionList.Contains(mapID + "/" + regionID);
+	}
+
+	public bool HasMapFlag(string flag)
+	{
+		return flag != null && mUserData.MapFlagList.Contains(flag);
 	}
 }

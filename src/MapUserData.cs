@@ -20,4 +20,11 @@ public class MapUserData
 	/// The characters out on the map with the player.
 	/// </summary>
 	public List<int> DispatchedChrIDList = new List<int>();
+
+	/// <summary>
+	/// The regions the player has been in, as "map/region".
+	/// </summary>
+	public List<string> ExploredRegionList = new List<string>();
+
+	public List<string> MapFlagList = new List<string>();
 }

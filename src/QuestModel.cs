@@ -55,4 +55,20 @@ public class QuestModel : ModelBase<QuestModel>, IModel
 		if (mQuestInfoMap.ContainsKey(questID))
 			mQuestStageMap[questID] = stage;
 	}
+
+	public QuestInfo GetQuestInfo(string questID)
+	{
+		mQuestInfoMap.TryGetValue(questID, out var info);
+		return info;
+	}
+
+	/// <summary>
+	/// The progress of a started quest, or null.
+	/// </summary>
+	public QuestData GetQuestData(string questID)
+	{
+		if (mQuestStageMap.TryGetValue(questID, out int stage))
+			return new QuestData { ID = questID, Stage = stage };
+		return null;
+	}
 }

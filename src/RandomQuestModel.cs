@@ -9,6 +9,23 @@ public class RandomQuestModel : ModelBase<RandomQuestModel>, IModel
 
 	public Dictionary<string, RandomQuestInfo> mQuestInfoMap = new Dictionary<string, RandomQuestInfo>();
 
+	/// <summary>
+	/// Per save: the running random quests by ID.
+	/// </summary>
+	public Dictionary<int, RandomQuestData> mQuestDataMap;
+
+	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
+	{
+		mQuestDataMap = path == null ? new Dictionary<int, RandomQuestData>() : Singleton<DataManager>.Instance.Load<Dictionary<int, RandomQuestData>>(mName, DataType.User, path);
+		if (mQuestDataMap == null)
+			GlobalManager.VerificationFailed = true;
+	}
+
+	void IModel.SaveGame(string path)
+	{
+		Singleton<DataManager>.Instance.Save(mName, mQuestDataMap, DataType.User, path);
+	}
+
 	void IModel.InitModel(ILogService logService)
 	{
 		mName = "RandomQuest";
@@ -38,5 +55,22 @@ public class RandomQuestModel : ModelBase<RandomQuestModel>, IModel
 		bool ran = SingletonMonoBehaviour<TriggerModel>.Instance.ExecuteIgnoreEvent(info.TriggerList[btnID].TriggerID, false, context);
 		SingletonMonoBehaviour<ContextModel>.Instance.Recycle(context);
 		return ran;
+	}
+
+	public RandomQuestData GetQuestData(int id)
+	{
+		mQuestDataMap.TryGetValue(id, out var data);
+		return data;
+	}
+
+	public RandomQuestInfo GetQuestInfo(string infoID)
+	{
+		mQuestInfoMap.TryGetValue(infoID, out var info);
+		return info;
+	}
+
+	public string GetTraceDesc(RandomQuestData data)
+	{
+		return Custom.Util.MatchAndFormatRandomQuestText(GetQuestInfo(data.InfoID).TraceDesc, data);
 	}
 }

@@ -75,4 +75,26 @@ public class RegionInfo
 	{
 		return mLanguageData.GetText("Desc");
 	}
+
+	/// <summary>
+	/// The exit in that direction when it can be passed: a flag-dependent one by the map flags set.
+	/// The requester is who asks; every exit treats the player and others alike.
+	/// </summary>
+	public ExitInfo GetPassableExitInfo(int direction, MapEntityData requester)
+	{
+		var exitInfo = GetExitInfo(direction);
+		if (exitInfo == null)
+			return null;
+		bool flag = SingletonMonoBehaviour<MapModel>.Instance.HasMapFlag(exitInfo.Flag);
+		switch (exitInfo.Type)
+		{
+			case ExitType.PassDependsFlag:
+			case ExitType.ShowDependsFlag:
+				return flag ? exitInfo : null;
+			case ExitType.HideDependsFlag:
+				return flag ? null : exitInfo;
+			default:
+				return exitInfo;
+		}
+	}
 }

@@ -131,5 +131,15 @@ namespace Custom
 		{
 			return text.ReplaceParam(FormatParamType.PLAYER.ToString(), SingletonMonoBehaviour<CharacterModel>.Instance.GetLeader()?.GetName());
 		}
+	
+		/// <summary>
+		/// Fills a random quest's text: [ENTITY] with its character's name, [REGION] with its region's.
+		/// </summary>
+		public static string MatchAndFormatRandomQuestText(string text, RandomQuestData data)
+		{
+			var chr = SingletonMonoBehaviour<CharacterModel>.Instance.GetChrByID(data.TargetChrID);
+			var region = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(data.LocationID, data.RegionID);
+			return text.ReplaceParam(FormatParamType.ENTITY.ToString(), chr?.GetName()).ReplaceParam(FormatParamType.REGION.ToString(), region?.GetName());
+		}
 	}
 }

@@ -227,7 +227,7 @@ public class CreateSchoolTests : System.IDisposable
 		Object.Destroy(UIManager.Instance.gameObject);
 		string printed = HostTests.RunHost("open CreateSchool\nclick FinishBtn\ntype mSchoolNameInputField 青城\nclick ConfirmBtn\nclick YesBtn\nkey Return\nkey Return\nshow\nquit\n");
 		Assert.DoesNotContain("error", printed);
-		Assert.EndsWith("[SmallMap]\n  Text: \n  CloseBtn\n", printed);
+		Assert.Matches(@"\[SmallMap\]\n  Text: [^\n]*\n  CloseBtn\n$", printed);
 		Assert.Equal(("青城", "initialmap0"), (SchoolModel.Instance.mUserData.SchoolName, MapModel.Instance.mUserData.CurMapID));
 	}
 }

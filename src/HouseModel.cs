@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The houses of a save by building ID; a new game starts with those of data/House/Houses.json.
+/// </summary>
+public class HouseModel : ModelBase<HouseModel>, IModel
+{
+	private Dictionary<int, HouseData> mHouseMap;
+
+	void IModel.InitModel(ILogService logService)
+	{
+		mName = "House";
+	}
+
+	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
+	{
+		mHouseMap = Singleton<DataManager>.Instance.Load<Dictionary<int, HouseData>>(path == null ? "House/Houses" : mName, path == null ? DataType.Game : DataType.User, path);
+		if (mHouseMap == null)
+		{
+			GlobalManager.VerificationFailed |= path != null;
+			mHouseMap = new Dictionary<int, HouseData>();
+		}
+	}
+
+	void IModel.SaveGame(string path)
+	{
+		Singleton<DataManager>.Instance.Save(mName, mHouseMap, DataType.User, path);
+	}
+
+	public HouseData GetHouseByBuildingID(int buildingID)
+	{
+		mHouseMap.TryGetValue(buildingID, out var house);
+		return house;
+	}
+}
