@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using TMPro;
 
@@ -25,7 +26,7 @@ public class Character
 	/// <summary>
 	/// Equip slot (0 = weapon) to item ID.
 	/// </summary>
-	public Dictionary<int, int> EquipItemMap = new Dictionary<int, int>();
+	public Dictionary<int, int> EquipMap = new Dictionary<int, int>();
 	public Dictionary<string, MartialSkillData> MartialSkills = new Dictionary<string, MartialSkillData>();
 	/// <summary>
 	/// Skill type to the ID of the skill used for it, and of the second skill used for it.
@@ -77,16 +78,17 @@ public class Character
 	}
 
 	/// <summary>
-	/// Changes the current value, kept between 0 and the maximum.
+	/// Changes the current value, kept from 0 up to the maximum when the property has one.
 	/// </summary>
 	public void ChangeStatRawValue(CharacterPropertyType type, int change)
 	{
-		RawValueMap[type] = Mathf.Clamp(GetCurrentValue(type) + change, 0, GetMaxValue(type));
+		RawValueMap.TryGetValue(type, out int raw);
+		RawValueMap[type] = BaseValueMap.ContainsKey(type) ? Mathf.Clamp(GetCurrentValue(type) + change, 0, GetMaxValue(type)) : Mathf.Max(0, raw + change);
 	}
 
 	public bool TryGetEquipItem(int slot, out ItemData item)
 	{
-		item = EquipItemMap.TryGetValue(slot, out int itemID) ? SingletonMonoBehaviour<ItemModel>.Instance.GetItemDataByID(itemID) : null;
+		item = EquipMap.TryGetValue(slot, out int itemID) ? SingletonMonoBehaviour<ItemModel>.Instance.GetItemDataByID(itemID) : null;
 		return item != null;
 	}
 
@@ -299,8 +301,6 @@ public class Character
 		set => AllianceID = value;
 	}
 
-	public Dictionary<int, int> EquipMap => EquipItemMap;
-
 	private Dictionary<CharacterPropertyType, CharacterStat> mStatMap;
 
 	/// <summary>
@@ -476,5 +476,36 @@ public class Character
 			if (!list.Contains(infoID))
 				list.Add(infoID);
 		}
+	}
+
+	public GenderTypeInfo GetGenderInfo()
+	{
+		return SingletonMonoBehaviour<CharacterModel>.Instance.GetGenderTypeInfo(Gender);
+	}
+
+	/// <summary>
+	/// How the character is: injured, weak (HP below half) or well.
+	/// </summary>
+	public string GetHealthDesc()
+	{
+		bool injured = InjuryMap != null && InjuryMap.Values.Any(injury => injury.Status == InjuryStatus.Injury);
+		string id = injured ? "HealthInjured" : GetCurrentValue(CharacterPropertyType.HP) * 2 < GetMaxValue(CharacterPropertyType.HP) ? "HealthWeak" : "HealthGood";
+		return Singleton<LocalizationManager>.Instance.GetText(id);
+	}
+
+	/// <summary>
+	/// True while a disciple's duty is sleeping.
+	/// </summary>
+	public bool IsSleeping()
+	{
+		return SingletonMonoBehaviour<SchoolModel>.Instance.GetWorkData(ID)?.Dispatch == DispatchType.Sleeping;
+	}
+
+	/// <summary>
+	/// The prestige the school needs to take the character in: a constant per rank, one rank counted at least.
+	/// </summary>
+	public int GetEnrollPrestige()
+	{
+		return SingletonMonoBehaviour<CharacterModel>.Instance.GetConstantValue("EnrollPrestigePerRank") * (GetRank() + 1);
 	}
 }

@@ -23,6 +23,17 @@ public class CharacterImageItem : MonoBehaviour, IPointerClickHandler
 		return item;
 	}
 
+	/// <summary>
+	/// The character's portrait; showEquipment tells whether its equipment is drawn over it.
+	/// </summary>
+	public void SetCharacterImageSet(Character chr, bool showEquipment)
+	{
+		ShowEquipment = showEquipment;
+		SetCharacterImageSet(chr);
+	}
+
+	public bool ShowEquipment = true;
+
 	public void SetCharacterImageSet(Character chr)
 	{
 		ChrID = chr.ID;

@@ -19,6 +19,13 @@ public static class ConstText
 	public const string Unknown = "Unknown";
 	public const string UnknownPos = "UnknownPos";
 	public const string BountyTraceTitle = "BountyTraceTitle";
+	public const string RankDesc = "RankDesc";
+	public const string NoClothText = "NoClothText";
+	public const string EntityEuqipText = "EntityEquipText";
+	public const string IntereactionCostStamina = "InteractionCostStamina";
+	public const string InviteText = "InviteText";
+	public const string CannotInteract = "CannotInteract";
+	public const string AskDesc = "AskDesc";
 	public const string MartialFeatureText = "MartialFeatureText";
 	public const string MoveCDText = "MoveCDText";
 	public const string NoneText = "None";

@@ -5,11 +5,6 @@ public class CorpseEntity : MapEntityData
 {
 	public CorpseData Corpse = new CorpseData();
 
-	public CorpseEntity()
-	{
-		Type = MapEntityType.Corpse;
-	}
-
 	protected override object GetTargetObject()
 	{
 		return Corpse;

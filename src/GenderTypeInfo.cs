@@ -1,5 +1,7 @@
 public class GenderTypeInfo
 {
+	public int ID;
+
 	/// <summary>
 	/// The text for a person of this gender ("he", "she").
 	/// </summary>

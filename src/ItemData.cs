@@ -38,4 +38,10 @@ public class ItemData
 		info?.PropertyMap.TryGetValue(ItemProperty.Durability, out max);
 		return (GetProperty(ItemProperty.Durability, true), max);
 	}
+
+	public string GetName()
+	{
+		SingletonMonoBehaviour<ItemModel>.Instance.TryGetItemInfo(InfoID, out var info);
+		return info?.GetText("Name");
+	}
 }

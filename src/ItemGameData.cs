@@ -18,4 +18,10 @@ public class ItemGameData
 	/// The chance weight of each quality (index: quality) when one is drawn.
 	/// </summary>
 	public List<int> QualityWeights = new List<int>();
+
+	public List<EquipmentPositionInfo> equipmentPositionInfos = new List<EquipmentPositionInfo>();
+
+	public Dictionary<EquipmentType, EquipmentTypeInfo> EquipmentTypeInfoMap = new Dictionary<EquipmentType, EquipmentTypeInfo>();
+
+	public List<QualityInfo> QualityInfoList = new List<QualityInfo>();
 }

@@ -44,4 +44,11 @@ public class ItemInfo
 	/// How many of the item one stack holds.
 	/// </summary>
 	public int MaxStack;
+
+	public EquipmentType EquipType;
+
+	public EquipmentType GetEquipType()
+	{
+		return EquipType;
+	}
 }

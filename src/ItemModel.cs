@@ -227,4 +227,15 @@ public class ItemModel : ModelBase<ItemModel>, IModel
 	{
 		return LocalizationManager.Instance.FormatTextID("MoneyText", amount);
 	}
+
+	public EquipmentTypeInfo GetEquipmentTypeInfo(EquipmentType type)
+	{
+		mGameData.EquipmentTypeInfoMap.TryGetValue(type, out var info);
+		return info;
+	}
+
+	public QualityInfo GetQualityInfo(int quality)
+	{
+		return mGameData.QualityInfoList[quality];
+	}
 }

@@ -113,4 +113,17 @@ public class LocalizationManager : Singleton<LocalizationManager>
 		text.text = number >= 100000000 ? (number / 100000000f).ToString("0.#") + "亿"
 			: number >= 10000 ? (number / 10000f).ToString("0.#") + "万" : number.ToString();
 	}
+
+	public string GetAgeDesc(int age)
+	{
+		return FormatTextID("AgeDesc", age);
+	}
+
+	/// <summary>
+	/// The placeholder that Format fills with argument k.
+	/// </summary>
+	public string GetFormatItem(int k)
+	{
+		return "{" + k + "}";
+	}
 }

@@ -138,10 +138,9 @@ public class MapEntityModel : ModelBase<MapEntityModel>, IModel
 		{
 			while (mUserData.EntityMap.ContainsKey(entityInfoID + "_" + n))
 				n++;
-			MapEntityData data = info.Type == MapEntityType.Corpse ? new CorpseEntity() : new CharacterEntity();
+			var data = MapEntityData.Create(info.Type);
 			data.ID = entityInfoID + "_" + n;
 			data.InfoID = entityInfoID;
-			data.Type = info.Type;
 			data.TargetID = targetChrID;
 			mUserData.EntityMap[data.ID] = data;
 			result.Add(data);
@@ -217,10 +216,9 @@ public class MapEntityModel : ModelBase<MapEntityModel>, IModel
 			if (OriginEntityDict.ContainsKey(id))
 				continue;
 			made++;
-			MapEntityData data = info.Type == MapEntityType.Corpse ? new CorpseEntity() : new CharacterEntity();
+			var data = MapEntityData.Create(info.Type);
 			data.ID = id;
 			data.InfoID = infoID;
-			data.Type = info.Type;
 			data.ModID = modID;
 			OriginEntityDict[id] = data;
 			list.Add(data);

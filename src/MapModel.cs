@@ -279,4 +279,20 @@ public class MapModel : ModelBase<MapModel>, IModel
 	{
 		return flag != null && mUserData.MapFlagList.Contains(flag);
 	}
+
+	/// <summary>
+	/// The entity the player is dealing with.
+	/// </summary>
+	public MapEntityData InteractingEntity;
+
+	public MapPlayerState CurrentState => mUserData.State;
+
+	/// <summary>
+	/// The player deals with the entity: its detail panel opens.
+	/// </summary>
+	public void InteractWith(MapEntityData entity)
+	{
+		InteractingEntity = entity;
+		SingletonMonoBehaviour<UIManager>.Instance.OpenUnique(PanelEnum.EntityDetail);
+	}
 }

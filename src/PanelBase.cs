@@ -48,6 +48,8 @@ public abstract class PanelBase : MonoBehaviour
 
 	private void OnDestroy()
 	{
+		if (isOpen)
+			Hide();
 		UnInit();
 	}
 }

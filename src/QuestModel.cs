@@ -71,4 +71,14 @@ public class QuestModel : ModelBase<QuestModel>, IModel
 			return new QuestData { ID = questID, Stage = stage };
 		return null;
 	}
+
+	/// <summary>
+	/// The started quests whose stage is taken up at the entity, as (quest ID, stage).
+	/// </summary>
+	public void GetEntityQuestList(string entityID, List<KeyValuePair<string, int>> list)
+	{
+		foreach (var kv in mQuestStageMap)
+			if (GetQuestInfo(kv.Key)?.GetStage(kv.Value)?.EntityID == entityID)
+				list.Add(kv);
+	}
 }

@@ -13,4 +13,12 @@ public class RecordModel : SingletonMonoBehaviour<RecordModel>
 		RecordList.Add(new KeyValuePair<CustomColor, string>(color, text));
 		Debug.Log(text);
 	}
+
+	/// <summary>
+	/// A line of that kind; system lines are in the normal colour.
+	/// </summary>
+	public void AddRecord(RecordType type, string text)
+	{
+		AddRecord(CustomColor.Normal, text);
+	}
 }

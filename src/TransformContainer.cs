@@ -93,12 +93,12 @@ public class TransformContainer
 	}
 
 	/// <summary>
-	/// A tooltip of any kind is added on first use, as the ToolTip getter does.
+	/// A component that the object lacks is added on first use, as the panel's layout would hold it.
 	/// </summary>
 	public T GetComponent<T>()
 	{
 		T component = transform.GetComponent<T>();
-		if (component == null && typeof(ToolTip).IsAssignableFrom(typeof(T)))
+		if (component == null && typeof(MonoBehaviour).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract)
 			component = (T)(object)gameObject.AddComponent(typeof(T));
 		return component;
 	}

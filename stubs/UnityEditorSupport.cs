@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): instance IDs, a rect's corners, the camera and the
 // Range attribute, as the map editor calls them. A canvas without a camera has screen = world.
 using System;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -16,12 +15,6 @@ namespace UnityEngine
 
 	public static class ObjectInstanceID
 	{
-		static readonly ConditionalWeakTable<Object, object> sIDs = new ConditionalWeakTable<Object, object>();
-		static int sNext;
-
-		/// <summary>A number of its own for each object, the same for its whole life.</summary>
-		public static int GetInstanceID(this Object o) { return (int)sIDs.GetValue(o, _ => ++sNext); }
-
 		/// <summary>Bottom-left, top-left, top-right, bottom-right of the rect around its position.</summary>
 		public static void GetWorldCorners(this RectTransform rt, Vector3[] corners)
 		{

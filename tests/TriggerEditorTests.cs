@@ -59,7 +59,7 @@ public class TriggerEditorTests
 		var exit = MapModel.Instance.GetMapInfo("town").RegionDataDict["street"].ExitInfoList[0];
 		exit.TriggerID = "Old";
 		var interaction = new SpecialInteraction { TriggerID = "Old", ConditionTrigger = "Old", ShowTrigger = "Old" };
-		MapInteractionModel.Instance.GetAllSpecialInteractions()["pray"] = interaction;
+		MapInteractionModel.Instance.GetAllSpecialInteractions()["renamed"] = interaction;
 		var schoolEvent = new SchoolEvent { TriggerID = "Old" };
 		SchoolModel.Instance.mGameData.SchoolEvents[1] = new List<SchoolEvent> { schoolEvent };
 		ItemModel.Instance.TryGetItemInfo("tiejian", out var sword);

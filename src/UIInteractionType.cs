@@ -1,0 +1,8 @@
+public enum UIInteractionType
+{
+	Quest,
+	General,
+	Special,
+	Inquiry,
+	Custom,
+}
