@@ -23,6 +23,7 @@ public class GlobalManager : SingletonMonoBehaviour<GlobalManager>
 
 	private void Awake()
 	{
+		gameObject.AddComponent<HotkeyManager>();
 		AddModel<FunctionModel>();
 		AddModel<TimeModel>();
 		AddModel<TriggerModel>();

@@ -102,7 +102,8 @@ public class EntityDetailTests : System.IDisposable
 		EventDispatcher.Broadcast("EntityDetail.OnInteraction", 1);
 		Assert.Equal(("对方正在睡觉", "inn"), (LastRecord(), MapModel.Instance.mUserData.CurRegionID));
 		SchoolModel.Instance.GetWorkData(105).Dispatch = DispatchType.Idle;
-		EventDispatcher.Broadcast("EntityDetail.OnInteraction", 1);
+		UnityEngine.Input.Press(UnityEngine.KeyCode.Alpha1);
+		TestGame.Wait(0.1f);
 		Assert.Equal(("street", 4000), (MapModel.Instance.mUserData.CurRegionID, mLeader.GetCurrentValue(CharacterPropertyType.Stamina)));
 		MapModel.Instance.MoveTo("town", "inn");
 		ClickRow(panel, 6);
