@@ -71,40 +71,4 @@ public class BattleModel : ModelBase<BattleModel>, IModel
 		langData.ChildMap ??= new Dictionary<string, LanguageData>();
 		return langData;
 	}
-
-	void IModel.AfterLoadGameData()
-	{
-	}
-
-	/// <summary>
-	/// Mods bring no battle files.
-	/// </summary>
-	int IModel.GetModFileCount(ModInfo modInfo)
-	{
-		return 0;
-	}
-
-	void IModel.LoadModGameData(ModInfo modInfo)
-	{
-	}
-
-	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
-	{
-	}
-
-	void IModel.UnloadUserData()
-	{
-	}
-
-	void IModel.AfterLoadUserData()
-	{
-	}
-
-	void IModel.SaveMod(ulong modID)
-	{
-	}
-
-	void IModel.SaveGame(string path)
-	{
-	}
 }

@@ -71,10 +71,6 @@ public class MartialSkillModel : ModelBase<MartialSkillModel>, IModel
 		return true;
 	}
 
-	void IModel.AfterLoadGameData()
-	{
-	}
-
 	int IModel.GetModFileCount(ModInfo modInfo)
 	{
 		var (type, modID) = ModManager.GetDataTypeAndModID(modInfo);
@@ -87,25 +83,9 @@ public class MartialSkillModel : ModelBase<MartialSkillModel>, IModel
 		LoadInfoPack(type, modID);
 	}
 
-	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
-	{
-	}
-
-	void IModel.UnloadUserData()
-	{
-	}
-
-	void IModel.AfterLoadUserData()
-	{
-	}
-
 	void IModel.SaveMod(ulong modID)
 	{
 		SaveAllMartialInfos(modID);
-	}
-
-	void IModel.SaveGame(string path)
-	{
 	}
 
 	public Dictionary<string, MartialSkillInfo> GetAllMartialSkillInfos()

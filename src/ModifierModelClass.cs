@@ -62,10 +62,6 @@ public class ModifierModel : ModelBase<ModifierModel>, IModel
 		return true;
 	}
 
-	void IModel.AfterLoadGameData()
-	{
-	}
-
 	int IModel.GetModFileCount(ModInfo modInfo)
 	{
 		var (type, modID) = ModManager.GetDataTypeAndModID(modInfo);
@@ -102,10 +98,6 @@ public class ModifierModel : ModelBase<ModifierModel>, IModel
 	void IModel.UnloadUserData()
 	{
 		mUserData = null;
-	}
-
-	void IModel.AfterLoadUserData()
-	{
 	}
 
 	void IModel.SaveMod(ulong modID)

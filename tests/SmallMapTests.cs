@@ -8,7 +8,7 @@ using Xunit;
 /// </summary>
 public class SmallMapTests : System.IDisposable
 {
-	public SmallMapTests() { TestGame.NewGame(); }
+	public SmallMapTests() { TestGame.NewGame(); Dispose(); }
 
 	public void Dispose() { Object.Destroy(UIManager.Instance.gameObject); }
 
