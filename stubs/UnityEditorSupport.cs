@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): instance IDs, a rect's corners, the camera and the
-// Range attribute, as the map editor calls them. A canvas without a camera has screen = world.
+// Stand-in for the Unity engine (UnityEngine): a rect's corners, the camera and the Range attribute,
+// as the map editor calls them. A canvas without a camera has screen = world.
 using System;
 
 namespace UnityEngine
