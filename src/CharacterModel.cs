@@ -39,7 +39,7 @@ public class CharacterModel : ModelBase<CharacterModel>, IModel
 
 	void IModel.SaveGame(string path)
 	{
-		Singleton<DataManager>.Instance.Save(mName, mUserData, DataType.User, path);
+		SaveUserData(path, mUserData);
 	}
 
 	public Character GetChrByID(int id)

@@ -24,7 +24,7 @@ public class HouseModel : ModelBase<HouseModel>, IModel
 
 	void IModel.SaveGame(string path)
 	{
-		Singleton<DataManager>.Instance.Save(mName, mHouseMap, DataType.User, path);
+		SaveUserData(path, mHouseMap);
 	}
 
 	public HouseData GetHouseByBuildingID(int buildingID)

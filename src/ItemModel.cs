@@ -23,9 +23,7 @@ public class ItemModel : ModelBase<ItemModel>, IModel
 
 	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
 	{
-		mUserData = path == null ? new ItemUserData() : Singleton<DataManager>.Instance.Load<ItemUserData>(mName, DataType.User, path);
-		if (mUserData == null)
-			GlobalManager.VerificationFailed = true;
+		mUserData = LoadUserData<ItemUserData>(path);
 	}
 
 	void IModel.UnloadUserData()
@@ -35,7 +33,7 @@ public class ItemModel : ModelBase<ItemModel>, IModel
 
 	void IModel.SaveGame(string path)
 	{
-		Singleton<DataManager>.Instance.Save(mName, mUserData, DataType.User, path);
+		SaveUserData(path, mUserData);
 	}
 
 	public Dictionary<string, ItemInfo> GetAllItemInfoMap()

@@ -44,7 +44,7 @@ public class MapEntityModel : ModelBase<MapEntityModel>, IModel
 
 	void IModel.SaveGame(string path)
 	{
-		Singleton<DataManager>.Instance.Save(mName, mUserData, DataType.User, path);
+		SaveUserData(path, mUserData);
 	}
 
 	public MapEntityInfo GetEntityInfo(string infoID)

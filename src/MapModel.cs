@@ -26,9 +26,7 @@ public class MapModel : ModelBase<MapModel>, IModel
 
 	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
 	{
-		mUserData = path == null ? new MapUserData() : Singleton<DataManager>.Instance.Load<MapUserData>(mName, DataType.User, path);
-		if (mUserData == null)
-			GlobalManager.VerificationFailed = true;
+		mUserData = LoadUserData<MapUserData>(path);
 	}
 
 	void IModel.UnloadUserData()
@@ -38,7 +36,7 @@ public class MapModel : ModelBase<MapModel>, IModel
 
 	void IModel.SaveGame(string path)
 	{
-		Singleton<DataManager>.Instance.Save(mName, mUserData, DataType.User, path);
+		SaveUserData(path, mUserData);
 	}
 
 	void IModel.LoadInfo()

@@ -8,4 +8,21 @@ public class ModelBase<T> : SingletonMonoBehaviour<T> where T : ModelBase<T>
 	public virtual void PackGameData()
 	{
 	}
+
+	/// <summary>
+	/// A new game's state when path is null, else the save's; a save that can't be read sets
+	/// GlobalManager.VerificationFailed and gives null.
+	/// </summary>
+	protected TData LoadUserData<TData>(string path) where TData : class, new()
+	{
+		var data = path == null ? new TData() : Singleton<DataManager>.Instance.Load<TData>(mName, DataType.User, path);
+		if (data == null)
+			GlobalManager.VerificationFailed = true;
+		return data;
+	}
+
+	protected void SaveUserData(string path, object data)
+	{
+		Singleton<DataManager>.Instance.Save(mName, data, DataType.User, path);
+	}
 }

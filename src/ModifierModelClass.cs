@@ -107,7 +107,7 @@ public class ModifierModel : ModelBase<ModifierModel>, IModel
 
 	void IModel.SaveGame(string path)
 	{
-		Singleton<DataManager>.Instance.Save(mName, mUserData, DataType.User, path);
+		SaveUserData(path, mUserData);
 	}
 
 	/// <summary>

@@ -21,14 +21,12 @@ public class PointStoreModel : ModelBase<PointStoreModel>, IModel
 
 	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
 	{
-		mStoreDataMap = path == null ? new Dictionary<string, PointStoreData>() : Singleton<DataManager>.Instance.Load<Dictionary<string, PointStoreData>>(mName, DataType.User, path);
-		if (mStoreDataMap == null)
-			GlobalManager.VerificationFailed = true;
+		mStoreDataMap = LoadUserData<Dictionary<string, PointStoreData>>(path);
 	}
 
 	void IModel.SaveGame(string path)
 	{
-		Singleton<DataManager>.Instance.Save(mName, mStoreDataMap, DataType.User, path);
+		SaveUserData(path, mStoreDataMap);
 	}
 
 	public PointStoreInfo GetStoreInfo(string entityID)

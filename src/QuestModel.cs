@@ -32,9 +32,7 @@ public class QuestModel : ModelBase<QuestModel>, IModel
 
 	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
 	{
-		mQuestStageMap = path == null ? new Dictionary<string, int>() : Singleton<DataManager>.Instance.Load<Dictionary<string, int>>(mName, DataType.User, path);
-		if (mQuestStageMap == null)
-			GlobalManager.VerificationFailed = true;
+		mQuestStageMap = LoadUserData<Dictionary<string, int>>(path);
 	}
 
 	void IModel.UnloadUserData()
@@ -44,7 +42,7 @@ public class QuestModel : ModelBase<QuestModel>, IModel
 
 	void IModel.SaveGame(string path)
 	{
-		Singleton<DataManager>.Instance.Save(mName, mQuestStageMap, DataType.User, path);
+		SaveUserData(path, mQuestStageMap);
 	}
 
 	/// <summary>

@@ -16,14 +16,12 @@ public class RandomQuestModel : ModelBase<RandomQuestModel>, IModel
 
 	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
 	{
-		mQuestDataMap = path == null ? new Dictionary<int, RandomQuestData>() : Singleton<DataManager>.Instance.Load<Dictionary<int, RandomQuestData>>(mName, DataType.User, path);
-		if (mQuestDataMap == null)
-			GlobalManager.VerificationFailed = true;
+		mQuestDataMap = LoadUserData<Dictionary<int, RandomQuestData>>(path);
 	}
 
 	void IModel.SaveGame(string path)
 	{
-		Singleton<DataManager>.Instance.Save(mName, mQuestDataMap, DataType.User, path);
+		SaveUserData(path, mQuestDataMap);
 	}
 
 	void IModel.InitModel(ILogService logService)

@@ -25,9 +25,7 @@ public class SchoolModel : ModelBase<SchoolModel>, IModel
 
 	void IModel.LoadUserData(string path, System.Collections.Generic.List<ulong> srcModList, System.Collections.Generic.List<ulong> newModList)
 	{
-		mUserData = path == null ? new SchoolUserData() : Singleton<DataManager>.Instance.Load<SchoolUserData>(mName, DataType.User, path);
-		if (mUserData == null)
-			GlobalManager.VerificationFailed = true;
+		mUserData = LoadUserData<SchoolUserData>(path);
 	}
 
 	void IModel.UnloadUserData()
@@ -37,7 +35,7 @@ public class SchoolModel : ModelBase<SchoolModel>, IModel
 
 	void IModel.SaveGame(string path)
 	{
-		Singleton<DataManager>.Instance.Save(mName, mUserData, DataType.User, path);
+		SaveUserData(path, mUserData);
 	}
 
 	/// <summary>

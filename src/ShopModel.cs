@@ -24,7 +24,7 @@ public class ShopModel : ModelBase<ShopModel>, IModel
 
 	void IModel.SaveGame(string path)
 	{
-		Singleton<DataManager>.Instance.Save(mName, mShopDataMap, DataType.User, path);
+		SaveUserData(path, mShopDataMap);
 	}
 
 	public ShopData GetShopData(string entityID)

@@ -73,9 +73,7 @@ public class TimeModel : ModelBase<TimeModel>, IModel
 	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
 	{
 		mMinuteFraction = 0;
-		mUserData = path == null ? new TimeUserData() : Singleton<DataManager>.Instance.Load<TimeUserData>(mName, DataType.User, path);
-		if (mUserData == null)
-			GlobalManager.VerificationFailed = true;
+		mUserData = LoadUserData<TimeUserData>(path);
 	}
 
 	void IModel.UnloadUserData()
@@ -85,6 +83,6 @@ public class TimeModel : ModelBase<TimeModel>, IModel
 
 	void IModel.SaveGame(string path)
 	{
-		Singleton<DataManager>.Instance.Save(mName, mUserData, DataType.User, path);
+		SaveUserData(path, mUserData);
 	}
 }
