@@ -38,8 +38,6 @@ namespace UnityEngine
 			else if (obj is Component c) c.gameObject.RemoveComponent(c);
 			obj.mDestroyed = true;
 		}
-		public static void DestroyImmediate(Object obj) { Destroy(obj); }
-		public static void DontDestroyOnLoad(Object obj) { }
 
 		public static T Instantiate<T>(T original) where T : Object { return Instantiate(original, null); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object
@@ -179,12 +177,6 @@ namespace UnityEngine
 				if (includeInactive || child.gameObject.activeSelf) child.gameObject.CollectInChildren(list, includeInactive);
 		}
 
-		public T GetComponentInParent<T>()
-		{
-			for (var t = transform; t != null; t = t.parent)
-				foreach (var c in t.gameObject.mComponents) if (c is T r) return r;
-			return default;
-		}
 	}
 
 	public class Component : Object
@@ -200,7 +192,6 @@ namespace UnityEngine
 		public bool TryGetComponent<T>(out T component) { return gameObject.TryGetComponent(out component); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
 	}
 
 	public class Behaviour : Component
@@ -277,10 +268,7 @@ namespace UnityEngine
 		public static void Step(float deltaTime)
 		{
 			Time.deltaTime = deltaTime;
-			Time.unscaledDeltaTime = deltaTime;
 			Time.time += deltaTime;
-			Time.unscaledTime += deltaTime;
-			Time.frameCount++;
 			sBehaviours.RemoveAll(b => b.mDestroyed);
 			var list = sBehaviours.ToArray();
 			foreach (var b in list)
@@ -382,7 +370,6 @@ namespace UnityEngine
 		internal readonly List<Transform> Children = new List<Transform>();
 		public Transform parent { get; private set; }
 		public Vector3 localPosition, localScale = Vector3.one, localEulerAngles;
-		public Quaternion localRotation = Quaternion.identity, rotation = Quaternion.identity;
 		public Vector3 position { get => localPosition; set => localPosition = value; }
 
 		public int childCount => Children.Count;
@@ -425,23 +412,15 @@ namespace UnityEngine
 			parent.Children.Insert(Math.Clamp(index, 0, parent.Children.Count), this);
 		}
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parent) if (t == p) return true; return false; }
-
-		/// <summary>The "a/b/c" path of this object from the root.</summary>
-		public string GetPath() { return parent == null ? name : parent.GetPath() + "/" + name; }
 	}
 
 	public class RectTransform : Transform
 	{
-		public Vector2 anchoredPosition, sizeDelta, pivot, anchorMin, anchorMax;
+		public Vector2 anchoredPosition, sizeDelta, pivot;
 		public Rect rect => new Rect(0, 0, sizeDelta.x, sizeDelta.y);
 	}
 
 	public class Sprite : Object { }
-	public class Texture : Object { }
-	public class Texture2D : Texture { }
-	public class Material : Object { }
 
 	public static class Resources
 	{
@@ -452,24 +431,18 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object msg) { Console.WriteLine(msg); }
-		public static void LogWarning(object msg) { Console.WriteLine("Warning: " + msg); }
 		public static void LogError(object msg) { Console.Error.WriteLine("Error: " + msg); }
-		public static void LogFormat(string fmt, params object[] args) { Log(string.Format(fmt, args)); }
-		public static void LogErrorFormat(string fmt, params object[] args) { LogError(string.Format(fmt, args)); }
-		public static void LogException(Exception e) { LogError(e); }
 	}
 
 	public static class Time
 	{
-		public static float deltaTime, unscaledDeltaTime, time, unscaledTime, timeScale = 1;
-		public static int frameCount;
+		public static float deltaTime, time;
 	}
 
 	public static class Application
 	{
 		public static bool isPlaying = true;
-		public static event Action quitting;
-		public static void Quit() { isPlaying = false; quitting?.Invoke(); }
+		public static void Quit() { isPlaying = false; }
 	}
 
 	public static class Random

@@ -18,21 +18,17 @@ namespace UnityEngine
 	/// <summary>Answers from the keys that the host or a test sets for the current frame.</summary>
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> sHeld = new HashSet<KeyCode>(), sDown = new HashSet<KeyCode>(), sUp = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> sHeld = new HashSet<KeyCode>(), sDown = new HashSet<KeyCode>();
 
 		/// <summary>The key goes down for the next frame only.</summary>
-		public static void Press(KeyCode key) { sDown.Add(key); sUp.Add(key); }
+		public static void Press(KeyCode key) { sDown.Add(key); }
 		public static void Hold(KeyCode key) { if (sHeld.Add(key)) sDown.Add(key); }
-		public static void Release(KeyCode key) { if (sHeld.Remove(key)) sUp.Add(key); }
-		internal static void EndFrame() { sDown.Clear(); sUp.Clear(); }
+		public static void Release(KeyCode key) { sHeld.Remove(key); }
+		internal static void EndFrame() { sDown.Clear(); }
 
 		public static bool GetKeyDown(KeyCode key) { return sDown.Contains(key); }
 		public static bool GetKey(KeyCode key) { return sHeld.Contains(key) || sDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return sUp.Contains(key) && !sHeld.Contains(key); }
 		public static bool anyKeyDown => sDown.Count > 0;
-		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-		public static Vector3 mousePosition;
 	}
 
 	public static class Mathf
@@ -51,7 +47,6 @@ namespace UnityEngine
 		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static int Min(int a, int b) { return Math.Min(a, b); }
 		public static float Sqrt(float v) { return (float)Math.Sqrt(v); }
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
 
 	public struct Vector2
@@ -60,7 +55,6 @@ namespace UnityEngine
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero => new Vector2(0, 0);
 		public static Vector2 up => new Vector2(0, 1);
-		public float magnitude => (float)Math.Sqrt(x * x + y * y);
 		public static float SignedAngle(Vector2 from, Vector2 to)
 		{
 			return (float)((Math.Atan2(to.y, to.x) - Math.Atan2(from.y, from.x)) * 180 / Math.PI + 540) % 360 - 180;
@@ -99,12 +93,6 @@ namespace UnityEngine
 		public override string ToString() { return $"({x}, {y})"; }
 	}
 
-	public struct Quaternion
-	{
-		public float x, y, z, w;
-		public static Quaternion identity => new Quaternion { w = 1 };
-	}
-
 	public struct Rect
 	{
 		public float x, y, width, height;
@@ -118,28 +106,10 @@ namespace UnityEngine
 		public static Color white => new Color(1, 1, 1);
 		public static Color black => new Color(0, 0, 0);
 		public static Color red => new Color(1, 0, 0);
-		public static Color green => new Color(0, 1, 0);
-		public static Color clear => new Color(0, 0, 0, 0);
 		public static bool operator ==(Color a, Color b) { return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a; }
 		public static bool operator !=(Color a, Color b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Color c && this == c; }
 		public override int GetHashCode() { return (r, g, b, a).GetHashCode(); }
 		public override string ToString() { return $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})"; }
-	}
-
-	public static class ColorUtility
-	{
-		public static bool TryParseHtmlString(string html, out Color color)
-		{
-			color = Color.white;
-			if (string.IsNullOrEmpty(html) || html[0] != '#' || (html.Length != 7 && html.Length != 9)) return false;
-			try
-			{
-				int P(int i) => Convert.ToInt32(html.Substring(i, 2), 16);
-				color = new Color(P(1) / 255f, P(3) / 255f, P(5) / 255f, html.Length == 9 ? P(7) / 255f : 1);
-				return true;
-			}
-			catch (FormatException) { return false; }
-		}
 	}
 }

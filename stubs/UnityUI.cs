@@ -40,7 +40,6 @@ namespace UnityEngine.EventSystems
 		public enum InputButton { Left = 0, Right = 1, Middle = 2 }
 		public InputButton button;
 		public Vector2 position;
-		public int clickCount = 1;
 		public PointerEventData(EventSystem eventSystem = null) { }
 	}
 
@@ -50,8 +49,6 @@ namespace UnityEngine.EventSystems
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 	public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
 	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 }
 
 namespace UnityEngine.UI
@@ -148,7 +145,6 @@ namespace UnityEngine.UI
 		public OnChangeEvent onValueChanged { get; } = new OnChangeEvent();
 		public SubmitEvent onEndEdit { get; } = new SubmitEvent();
 		public bool wasCanceled;
-		public int characterLimit;
 		string mText = "";
 		public string text { get => mText; set { value ??= ""; if (mText == value) return; mText = value; onValueChanged.Invoke(value); } }
 		public void SetTextWithoutNotify(string value) { mText = value ?? ""; }
@@ -159,12 +155,11 @@ namespace UnityEngine.UI
 		public class SliderEvent : UnityEvent<float> { }
 		public SliderEvent onValueChanged { get; } = new SliderEvent();
 		public float minValue, maxValue = 1;
-		public bool wholeNumbers;
 		float mValue;
 		public float value
 		{
 			get => mValue;
-			set { float v = Mathf.Clamp(value, minValue, maxValue); if (wholeNumbers) v = Mathf.RoundToInt(v); if (v == mValue) return; mValue = v; onValueChanged.Invoke(v); }
+			set { float v = Mathf.Clamp(value, minValue, maxValue); if (v == mValue) return; mValue = v; onValueChanged.Invoke(v); }
 		}
 	}
 
@@ -174,14 +169,14 @@ namespace UnityEngine.UI
 	{
 		public RectTransform content;
 		public Scrollbar verticalScrollbar;
-		public float verticalNormalizedPosition = 1, horizontalNormalizedPosition;
+		public float verticalNormalizedPosition = 1;
 		public void StopMovement() { }
 	}
 
 	public class LayoutElement : MonoBehaviour
 	{
 		public bool ignoreLayout;
-		public float minWidth, minHeight, preferredWidth = -1, preferredHeight = -1, flexibleWidth = -1, flexibleHeight = -1;
+		public float minHeight, preferredWidth = -1, preferredHeight = -1;
 	}
 }
 
@@ -194,8 +189,6 @@ namespace TMPro
 	{
 		string mText = "";
 		public virtual string text { get => mText; set => mText = value ?? ""; }
-		public float fontSize = 14;
-		public bool richText = true;
 
 		public void SetText(string value) { text = value; }
 		public void SetText(System.Text.StringBuilder value) { text = value.ToString(); }
@@ -214,7 +207,6 @@ namespace TMPro
 		public class SubmitEvent : UnityEngine.Events.UnityEvent<string> { }
 		public OnChangeEvent onValueChanged { get; } = new OnChangeEvent();
 		public SubmitEvent onEndEdit { get; } = new SubmitEvent();
-		public int characterLimit;
 		public bool wasCanceled;
 		string mText = "";
 		public string text { get => mText; set { value ??= ""; if (mText == value) return; mText = value; onValueChanged.Invoke(value); } }
