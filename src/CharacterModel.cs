@@ -21,15 +21,9 @@ public class CharacterModel : ModelBase<CharacterModel>, IModel
 
 	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
 	{
+		mUserData = LoadUserData<CharacterUserData>(path);
 		if (path == null)
-		{
-			mUserData = new CharacterUserData();
 			mUserData.ChrMap = Singleton<DataManager>.Instance.Load<Dictionary<int, Character>>(GameDataDirType.ChrInfo + "/Characters", DataType.Game) ?? mUserData.ChrMap;
-			return;
-		}
-		mUserData = Singleton<DataManager>.Instance.Load<CharacterUserData>(mName, DataType.User, path);
-		if (mUserData == null)
-			GlobalManager.VerificationFailed = true;
 	}
 
 	void IModel.UnloadUserData()

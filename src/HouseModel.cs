@@ -14,12 +14,7 @@ public class HouseModel : ModelBase<HouseModel>, IModel
 
 	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
 	{
-		mHouseMap = Singleton<DataManager>.Instance.Load<Dictionary<int, HouseData>>(path == null ? "House/Houses" : mName, path == null ? DataType.Game : DataType.User, path);
-		if (mHouseMap == null)
-		{
-			GlobalManager.VerificationFailed |= path != null;
-			mHouseMap = new Dictionary<int, HouseData>();
-		}
+		mHouseMap = LoadUserData<Dictionary<int, HouseData>>(path, "House/Houses") ?? new Dictionary<int, HouseData>();
 	}
 
 	void IModel.SaveGame(string path)

@@ -24,17 +24,9 @@ public class MapEntityModel : ModelBase<MapEntityModel>, IModel
 
 	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
 	{
+		mUserData = LoadUserData<MapEntityUserData>(path);
 		if (path == null)
-		{
-			mUserData = new MapEntityUserData();
 			mUserData.EntityMap = Singleton<DataManager>.Instance.Load<Dictionary<string, MapEntityData>>(GameDataDirType.MapEntityData + "/MapEntities", DataType.Game) ?? mUserData.EntityMap;
-		}
-		else
-		{
-			mUserData = Singleton<DataManager>.Instance.Load<MapEntityUserData>(mName, DataType.User, path);
-			if (mUserData == null)
-				GlobalManager.VerificationFailed = true;
-		}
 	}
 
 	void IModel.UnloadUserData()

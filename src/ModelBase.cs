@@ -10,12 +10,16 @@ public class ModelBase<T> : SingletonMonoBehaviour<T> where T : ModelBase<T>
 	}
 
 	/// <summary>
-	/// A new game's state when path is null, else the save's; a save that can't be read sets
+	/// A new game's state when path is null (read from the game data file newGameData when one is
+	/// named, else empty), else the save's; a save that can't be read sets
 	/// GlobalManager.VerificationFailed and gives null.
 	/// </summary>
-	protected TData LoadUserData<TData>(string path) where TData : class, new()
+	protected TData LoadUserData<TData>(string path, string newGameData = null) where TData : class, new()
 	{
-		var data = path == null ? new TData() : Singleton<DataManager>.Instance.Load<TData>(mName, DataType.User, path);
+		var dataManager = Singleton<DataManager>.Instance;
+		if (path == null)
+			return (newGameData != null ? dataManager.Load<TData>(newGameData, DataType.Game) : null) ?? new TData();
+		var data = dataManager.Load<TData>(mName, DataType.User, path);
 		if (data == null)
 			GlobalManager.VerificationFailed = true;
 		return data;

@@ -76,19 +76,9 @@ public class ModifierModel : ModelBase<ModifierModel>, IModel
 
 	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
 	{
-		if (path != null)
-		{
-			mUserData = Singleton<DataManager>.Instance.Load<ModifierUserData>(mName, DataType.User, path);
-			if (mUserData == null)
-			{
-				GlobalManager.VerificationFailed = true;
-				return;
-			}
-		}
-		else
-		{
-			mUserData = new ModifierUserData();
-		}
+		mUserData = LoadUserData<ModifierUserData>(path);
+		if (mUserData == null)
+			return;
 		if (mUserData.ModifierMap == null)
 			mUserData.ModifierMap = new Dictionary<int, Modifier>();
 		if (mUserData.GuTimeMap == null)

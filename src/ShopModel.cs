@@ -14,12 +14,7 @@ public class ShopModel : ModelBase<ShopModel>, IModel
 
 	void IModel.LoadUserData(string path, List<ulong> srcModList, List<ulong> newModList)
 	{
-		mShopDataMap = Singleton<DataManager>.Instance.Load<Dictionary<string, ShopData>>(path == null ? "Shop/Shops" : mName, path == null ? DataType.Game : DataType.User, path);
-		if (mShopDataMap == null)
-		{
-			GlobalManager.VerificationFailed |= path != null;
-			mShopDataMap = new Dictionary<string, ShopData>();
-		}
+		mShopDataMap = LoadUserData<Dictionary<string, ShopData>>(path, "Shop/Shops") ?? new Dictionary<string, ShopData>();
 	}
 
 	void IModel.SaveGame(string path)
