@@ -71,6 +71,12 @@ public static class Program
 			case "rclick":
 				Click(rest, PointerEventData.InputButton.Right);
 				break;
+			case "hover":
+				Point<IPointerEnterHandler>(rest, h => h.OnPointerEnter(new PointerEventData()), "hovered ");
+				break;
+			case "leave":
+				Point<IPointerExitHandler>(rest, h => h.OnPointerExit(new PointerEventData()), "left ");
+				break;
 			case "type":
 				string[] pathAndText = rest.Split(' ', 2);
 				Type(pathAndText[0], pathAndText.Length > 1 ? pathAndText[1] : "");
@@ -86,13 +92,34 @@ public static class Program
 	{
 		var args = new object[words.Length - 1];
 		for (int i = 1; i < words.Length; i++)
-			args[i - 1] = int.TryParse(words[i], out int n) ? n : bool.TryParse(words[i], out bool b) ? b : words[i];
-		var panel = UIManager.Instance.OpenUnique(Enum.Parse<PanelEnum>(words[0]), args);
-		Console.WriteLine("opened " + panel.name);
+		{
+			if (words[i].StartsWith("chr:") && int.TryParse(words[i].Substring(4), out int id))
+			{
+				args[i - 1] = CharacterModel.Instance.GetChrByID(id);
+				if (args[i - 1] == null)
+				{
+					Console.WriteLine("no such character: " + id);
+					return;
+				}
+			}
+			else
+				args[i - 1] = int.TryParse(words[i], out int n) ? n : bool.TryParse(words[i], out bool b) ? b : words[i];
+		}
+		var panelEnum = Enum.Parse<PanelEnum>(words[0]);
+		if (panelEnum == PanelEnum.Dialog)
+		{
+			// As the game opens one: a dialog of that ID and text, then one "Dialog.CreateButton" per button.
+			var panel = UIManager.Instance.OpenUnique(panelEnum, new DialogData { Type = DialogType.Normal, DialogID = words[1], Content = words.Length > 2 ? words[2] : "" });
+			for (int i = 3; i < words.Length; i++)
+				EventDispatcher.Broadcast("Dialog.CreateButton", words[1], i - 3, words[i]);
+			Console.WriteLine("opened " + panel.name);
+			return;
+		}
+		Console.WriteLine("opened " + UIManager.Instance.OpenUnique(panelEnum, args).name);
 	}
 
-	/// <summary>The existing object at that path under the top panel, or null (said so).</summary>
-	static GameObject FindUnderTop(string path)
+	/// <summary>The existing active object at that path under the open panels, topmost first, or null (said so).</summary>
+	static GameObject FindUnderPanels(string path)
 	{
 		var panels = UIManager.Instance.OpenPanels;
 		if (panels.Count == 0)
@@ -100,32 +127,42 @@ public static class Program
 			Console.WriteLine("no panel open");
 			return null;
 		}
-		var target = TransformContainer.FindExisting(panels[panels.Count - 1].transform, path);
-		if (target == null || !target.gameObject.activeInHierarchy)
-			Console.WriteLine("no such object: " + path);
-		return target == null || !target.gameObject.activeInHierarchy ? null : target.gameObject;
+		for (int i = panels.Count - 1; i >= 0; i--)
+		{
+			var target = TransformContainer.FindExisting(panels[i].transform, path);
+			if (target != null && target.gameObject.activeInHierarchy)
+				return target.gameObject;
+		}
+		Console.WriteLine("no such object: " + path);
+		return null;
 	}
 
 	/// <summary>Every click handler on the object gets the click, as in Unity.</summary>
 	static void Click(string path, PointerEventData.InputButton button)
 	{
-		var go = FindUnderTop(path);
+		Point<IPointerClickHandler>(path, h => h.OnPointerClick(new PointerEventData { button = button }), "clicked ");
+	}
+
+	/// <summary>Every handler of that kind on the object gets the pointer event, as in Unity.</summary>
+	static void Point<T>(string path, Action<T> send, string done)
+	{
+		var go = FindUnderPanels(path);
 		if (go == null)
 			return;
-		if (!go.TryGetComponent(out IPointerClickHandler _))
+		if (!go.TryGetComponent(out T _))
 		{
-			Console.WriteLine("nothing to click at " + path);
+			Console.WriteLine("nothing to take it at " + path);
 			return;
 		}
-		foreach (var handler in go.GetComponentsInChildren<IPointerClickHandler>())
-			if (((Component)handler).gameObject == go)
-				handler.OnPointerClick(new PointerEventData { button = button });
-		Console.WriteLine("clicked " + path);
+		foreach (var handler in go.GetComponentsInChildren<T>())
+			if (((Component)(object)handler).gameObject == go)
+				send(handler);
+		Console.WriteLine(done + path);
 	}
 
 	static void Type(string path, string text)
 	{
-		var go = FindUnderTop(path);
+		var go = FindUnderPanels(path);
 		if (go == null)
 			return;
 		if (go.TryGetComponent(out TMP_InputField tmpField))

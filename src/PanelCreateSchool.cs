@@ -45,6 +45,8 @@ public class PanelCreateSchool : PanelBase
 	public override void Init(params object[] args)
 	{
 		SettingContainer = mContainer["Setting"];
+		// The name warning starts hidden, as in the prefab.
+		mContainer["SchoolNameExist"].Active = false;
 
 		CharacterList.Init();
 		CharacteristicList.Init();

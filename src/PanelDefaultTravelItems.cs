@@ -141,6 +141,8 @@ public class PanelDefaultTravelItems : PanelBase
     {
         m_DefaultToggleList.Init(null);
         m_InventoryToggleList.Init(null);
+        mContainer[m_DefaultToggleList.transform].ToggleGroup.allowSwitchOff = false;
+        mContainer[m_InventoryToggleList.transform].ToggleGroup.allowSwitchOff = false;
         // Disposed at the end of the method, so TypeList must not be captured by any lasting
         // closure.
         using var subTypes = ListPool<int>.Block(out var TypeList);

@@ -29,4 +29,5 @@ public enum PanelEnum
 	RegionPreview,
 	SmallMap,
 	EditorInteger,
+	MartialDetail,
 }

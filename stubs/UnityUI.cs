@@ -95,6 +95,9 @@ namespace UnityEngine.UI
 			set { mGroup?.Unregister(this); mGroup = value; mGroup?.Register(this); if (mIsOn) mGroup?.NotifyToggleOn(this); }
 		}
 
+		/// <summary>As the prefab would have it, a toggle joins its parent's ToggleGroup when there is one.</summary>
+		void Awake() { if (transform.parent != null && transform.parent.TryGetComponent(out ToggleGroup parentGroup)) group = parentGroup; }
+
 		public bool isOn { get => mIsOn; set => Set(value, true); }
 		public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
 
