@@ -217,14 +217,28 @@ public class MapEntityModel : ModelBase<MapEntityModel>, IModel
 		}
 	}
 
+	private HashSet<string> mRemovedEntityIDSet = new HashSet<string>();
+
 	/// <summary>
-	/// Deletes the entity, from the saved entities too.
+	/// Deletes the entity; the saved entities lose it when its map is saved.
 	/// </summary>
 	public void RemoveEntityByEditor(string id)
 	{
 		OriginEntityDict.Remove(id);
+		mRemovedEntityIDSet.Add(id);
+	}
+
+	/// <summary>
+	/// Drops from the saved entities those of the map that the editor has deleted and not read again.
+	/// </summary>
+	public void SaveRemovedEntitiesByEditor(string mapID)
+	{
 		var saved = LoadOriginEntities();
-		if (saved.Remove(id))
+		int count = saved.Count;
+		foreach (var id in mRemovedEntityIDSet)
+			if (!OriginEntityDict.ContainsKey(id) && saved.TryGetValue(id, out var data) && data.LocationID == mapID)
+				saved.Remove(id);
+		if (saved.Count < count)
 			Singleton<DataManager>.Instance.Save(OriginEntityFile, saved, DataType.Game);
 	}
 

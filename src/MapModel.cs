@@ -164,13 +164,16 @@ public class MapModel : ModelBase<MapModel>, IModel
 	}
 
 	/// <summary>
-	/// Writes the map's info under the user folder, where the start reads it first.
+	/// Writes the map's info under the user folder, where the start reads it first; with
+	/// saveEntities, the entities deleted from the map leave the saved entities too.
 	/// </summary>
 	public void SaveMapByEditor(string mapID, bool saveEntities)
 	{
 		var mapInfo = GetMapInfo(mapID);
 		if (mapInfo != null)
 			Singleton<DataManager>.Instance.Save(GameDataDirType.Map + "/" + mapID + "/" + mapID, mapInfo, DataType.Game);
+		if (saveEntities)
+			SingletonMonoBehaviour<MapEntityModel>.Instance.SaveRemovedEntitiesByEditor(mapID);
 	}
 
 	/// <summary>

@@ -182,6 +182,8 @@ public class PanelEditorMapOverview : PanelBase
         }
         //地图标记点要位移到中间（最新）
         SingletonMonoBehaviour<MapModel>.Instance.SetRegionPos(CurMapInfo.ID);
+        UpdateSize();
+        UpdateMap();
         // 保存地图
         SingletonMonoBehaviour<MapModel>.Instance.SaveMapByEditor(CurMapInfo.ID, true);
         // 保存Json

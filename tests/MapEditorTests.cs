@@ -103,8 +103,33 @@ public class MapEditorTests
 		}
 		finally
 		{
-			foreach (string dir in new[] { "Map/editmap", "Localization/5", "MapEntityData" })
-				Singleton<DataManager>.Instance.DeleteDir(dir, DataType.Game);
+			DeleteSaved();
+		}
+	}
+
+	static void DeleteSaved()
+	{
+		foreach (string dir in new[] { "Map/editmap", "Localization/5", "MapEntityData" })
+			Singleton<DataManager>.Instance.DeleteDir(dir, DataType.Game);
+	}
+
+	[Fact]
+	public void ConnectAfterSaveLinksTheRegionsAsShown()
+	{
+		OpenEditor();
+		Click("EditorPanel/保存");
+		try
+		{
+			Menu(1, 2, 2);
+			Click(Cell(2, 2));
+			Click("EditorPanel/保存");
+			MapModel.Instance.LoadMapByEditor("editmap");
+			Assert.Equal(new[] { "gate", "pond" }, Region("hall").ExitInfoList.Select(exit => exit.RegionID));
+			Assert.Equal("hall", Region("pond").ExitInfoList.Single().RegionID);
+		}
+		finally
+		{
+			DeleteSaved();
 		}
 	}
 
@@ -236,6 +261,38 @@ public class MapEditorTests
 		Assert.Equal(21, Region("yard").EntityIDList.Count);
 		Click("CloseBtn");
 		Assert.Equal("21", Text(Cell(1, 0) + "/Amount"));
+	}
+
+	static void DeleteGuard()
+	{
+		Menu(1, 0, 4);
+		Assert.Equal("editmap_guard", Text("EntityList/0/EntityID"));
+		Click("EntityList/0/DeleteBtn");
+		Click("YesBtn");
+		Click("CloseBtn");
+	}
+
+	[Fact]
+	public void ADeletedEntityLeavesTheFilesOnlyWhenTheMapIsSaved()
+	{
+		OpenEditor();
+		DeleteGuard();
+		Key(KeyCode.Escape);
+		Click("NoBtn");
+		OpenEditor();
+		DeleteGuard();
+		Click("EditorPanel/保存");
+		try
+		{
+			MapModel.Instance.LoadMapByEditor("editmap");
+			TestGame.NewGame();
+			Assert.Empty(Region("yard").EntityIDList);
+			Assert.Null(MapEntityModel.Instance.GetEntityData("editmap_guard"));
+		}
+		finally
+		{
+			DeleteSaved();
+		}
 	}
 
 	[Fact]
