@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using System.Reflection;
 
 /// <summary>
-/// The part of FunctionModel that loads the function configs, registers the private action methods
-/// by their CustomFunctionType names, and dispatches CustomFunction.Execute to them.
+/// The part of FunctionModel that loads the function configs, registers the private methods (the
+/// actions of FunctionModel.cs, the conditions and getters below) by their CustomFunctionType names,
+/// and dispatches CustomFunction.Execute to them.
 /// </summary>
 public partial class FunctionModel : ModelBase<FunctionModel>, IModel
 {
@@ -117,6 +118,26 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel
 		var value = data.ObjectValue as T;
 		RecycleReturnData(data);
 		return value;
+	}
+
+	/// <summary>
+	/// Whether the countdown flag named by arg 0 is set.
+	/// </summary>
+	private FunctionReturnData CheckCountdownFlag(CustomFunction function, Context context)
+	{
+		var data = GetReturnData();
+		data.BoolValue = TriggerModel.Instance.HasCountdownFlag(GetArgObjectValue<string>(function, 0, context));
+		return data;
+	}
+
+	/// <summary>
+	/// The context's target battle entity, as the effect code sets it.
+	/// </summary>
+	private FunctionReturnData TargetBattleEntity(CustomFunction function, Context context)
+	{
+		var data = GetReturnData();
+		data.ObjectValue = context.GetObjectArg<BattleEntity>(ContextArgType.TargetBattleEntity);
+		return data;
 	}
 
 	/// <summary>

@@ -71,6 +71,8 @@ public class BattleEffectTests
 		Assert.False(power.CheckCondition(ctx, 0));
 		Assert.True(power.CheckCondition(ctx, 1));
 		Assert.False(drain.CheckCondition(ctx, -1));
+		TriggerModel.Instance.SetCountdownFlag("Secret", 2);
+		Assert.True(drain.CheckCondition(ctx, -1));
 		Assert.False(bind.CheckCondition(ctx, -1));
 		self.GetResultData(2).Result = BattleActionResult.Critical;
 		Assert.True(bind.CheckCondition(ctx, -1));

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Xunit;
 
 /// <summary>
@@ -14,8 +13,10 @@ public class TriggerActionTests
 		BattleManager.Instance.Setting = null;
 	}
 
-	/// <summary>Runs a trigger whose one action is funcType; "$x" names trigger variable x.</summary>
-	public static void Run(string funcType, params object[] args)
+	public static void Run(string funcType, params object[] args) => RunIn(ContextModel.Instance.GetContext(), funcType, args);
+
+	/// <summary>Runs a trigger whose one action is funcType in context; "$x" names trigger variable x.</summary>
+	public static void RunIn(Context context, string funcType, params object[] args)
 	{
 		var function = new CustomFunction { FuncType = funcType, ArgList = new List<FunctionArg>() };
 		for (int i = 0; i < args.Length; i++)
@@ -33,7 +34,7 @@ public class TriggerActionTests
 			function.ArgList.Add(arg);
 		}
 		var trigger = new Trigger { ID = "Test", mEvents = new List<CustomFunction>(), mConditions = new List<CustomFunction>(), mActions = new List<CustomFunction> { function } };
-		Assert.True(TriggerModel.Instance.ExecuteIgnoreEvent(trigger, ContextModel.Instance.GetContext()));
+		Assert.True(TriggerModel.Instance.ExecuteIgnoreEvent(trigger, context));
 	}
 
 	static MapEntityData Entity(string id) => MapEntityModel.Instance.GetEntityData(id);
@@ -98,18 +99,19 @@ public class TriggerActionTests
 		manager.EntityList.Add(self);
 		manager.ActingEntity = self;
 		manager.EntityViewMap[1] = new UnityEngine.GameObject().AddComponent<BattleEntityView>();
-		var map = (Dictionary<string, Func<CustomFunction, Context, FunctionReturnData>>)typeof(FunctionModel).GetField("mFunctionMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(FunctionModel.Instance);
-		map["TargetBattleEntity"] = (f, c) => { var d = FunctionModel.Instance.GetReturnData(); d.ObjectValue = target; return d; };
+		var context = ContextModel.Instance.GetContext();
+		context.SetObjectArg(ContextArgType.TargetBattleEntity, target);
 		var getTarget = new CustomFunction { FuncType = "TargetBattleEntity", ArgList = new List<FunctionArg>() };
-		Run("AddBattleActionTarget", getTarget);
+		RunIn(context, "AddBattleActionTarget", getTarget);
 		Assert.Empty(self.CurrentAction.Targets);
 		manager.EntityViewMap[1].CurrentState = new BattleEntityStatePreAct();
+		Run("AddBattleActionTarget", getTarget);
+		Assert.Empty(self.CurrentAction.Targets);
 		self.GetResultData(2).TotalDamage = 9;
-		Run("AddBattleActionTarget", getTarget);
-		Run("AddBattleActionTarget", getTarget);
+		RunIn(context, "AddBattleActionTarget", getTarget);
+		RunIn(context, "AddBattleActionTarget", getTarget);
 		Assert.Equal(new[] { target }, self.CurrentAction.Targets);
 		Assert.Equal(0, self.GetResultData(2).TotalDamage);
-		map.Remove("TargetBattleEntity");
 		manager.ActingEntity = null;
 	}
 

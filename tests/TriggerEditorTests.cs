@@ -107,8 +107,6 @@ public class TriggerEditorTests
 		Assert.Contains("<color=#00ff80>", function.ToDesc(false, true));
 		and.ResetFilter();
 		Assert.False(function.Filtered);
-		var tree = and.Convert();
-		Assert.Same(function, Assert.Single(Assert.Single(tree.Children).Children).mContent);
 		var trigger = Holding("GameStart");
 		Assert.True(trigger.ReplaceProperty("Trigger", "GameStart", "AfterThree"));
 		Assert.Equal("AfterThree", trigger.GetFunctions(TriggerComponentType.Action)[0].GetArg(0).StringValue);

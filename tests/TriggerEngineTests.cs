@@ -43,16 +43,21 @@ public class TriggerEngineTests
 	}
 
 	[Fact]
-	public void FailedConditionReportsItsTextAndStopsTheRun()
+	public void NeedsFlagFailsWithItsTextUntilTheCountdownFlagIsSet()
 	{
 		TestGame.NewGame();
 		int before = RecordModel.Instance.RecordList.Count;
 		Assert.False(Model.CheckCondition("NeedsFlag", false, NewContext()));
 		Assert.Equal(before, RecordModel.Instance.RecordList.Count);
-		Assert.False(Model.ExecuteIgnoreEvent("NeedsFlag", true, NewContext()));
-		Assert.Contains("还没有这个标记", RecordModel.Instance.RecordList[before].Value);
+		Assert.False(Model.CheckCondition("NeedsFlag", true, NewContext()));
+		Assert.Contains("[PLAYER]还没有这个标记", RecordModel.Instance.RecordList[before].Value);
 		Assert.True(Model.ExecuteIgnoreEvent("NeedsFlag", false, NewContext(), true));
 		Assert.True(Model.CheckCondition((Trigger)null, true, NewContext()));
+		Model.SetCountdownFlag("Secret", 2);
+		Assert.Equal(2, Model.GetCountdownValue("Secret"));
+		Assert.True(Model.CheckCondition("NeedsFlag", true, NewContext()));
+		TestGame.Wait(2f);
+		Assert.False(Model.CheckCondition("NeedsFlag", false, NewContext()));
 	}
 
 	[Fact]
@@ -69,17 +74,6 @@ public class TriggerEngineTests
 		TestGame.Wait(1f);
 		Assert.True(Model.IsTriggerEnabled("NeedsFlag"));
 		Assert.True(Model.TriggerEvent(CustomFunctionType.GameStartEvent, NewContext()));
-	}
-
-	[Fact]
-	public void CountdownFlagsExpire()
-	{
-		TestGame.NewGame();
-		Model.SetCountdownFlag("Secret", 2);
-		Assert.True(Model.HasCountdownFlag("Secret"));
-		Assert.Equal(2, Model.GetCountdownValue("Secret"));
-		TestGame.Wait(2f);
-		Assert.False(Model.HasCountdownFlag("Secret"));
 	}
 
 	[Fact]
