@@ -123,6 +123,42 @@ public class BattleEffectTests
 	}
 
 	[Fact]
+	public void EveryEffectTypeRunsFromItsConfig()
+	{
+		NewBattle();
+		BattleEntity self = Entity(1, 0, 0), target = Entity(2, 1, 1);
+		Entity(3, 1, 2);
+		self.CurrentAction.AtkMartialData = new MartialSkillData { ID = "taiji" };
+		var result = self.GetResultData(2);
+		(result.Result, result.MoveDamage) = (BattleActionResult.Critical, 10);
+		self.Chr.SetStatRawValue(CharacterPropertyType.HP, 10);
+		var ctx = Ctx(self, target);
+		foreach (AttackEffectType type in System.Enum.GetValues(typeof(AttackEffectType)))
+		{
+			var effect = new AttackEffect { EffectType = type, TriggerType = AttackEffectTriggerType.OnMoveCast, RequireAction = new List<BattleActionType> { BattleActionType.Martial }, EffectValue = new VariableValue { value = "0.5" } };
+			if (effect.CheckCondition(ctx, -1))
+				effect.ApplyEffect(self, target, ctx);
+		}
+		Assert.Equal((60, false), (self.Chr.GetCurrentValue(CharacterPropertyType.HP), target.IsAlive));
+
+		target.Revive();
+		ctx.SetObjectArg(ContextArgType.BattleActionResult, new BattleActionResultData { TotalDamage = 10 });
+		foreach (DefenceEffectType type in System.Enum.GetValues(typeof(DefenceEffectType)))
+		{
+			if (type >= DefenceEffectType.Revive && type <= DefenceEffectType.FatalDamageInvalid)
+				target.Die(1, false);
+			target.CurrentDamageData = new ReceivedDamageData { Damage = 30 };
+			var effect = new DefenceEffect { EffectType = type, EffectValue = new VariableValue { value = "3" } };
+			Assert.True(effect.CheckCondition(ctx, -1));
+			effect.ApplyEffect(target, self, ctx);
+			Assert.True(target.IsAlive);
+		}
+		var undead = ModifierModel.Instance.GetModifier(Assert.Single(target.Chr.ModifierIDList));
+		Assert.Equal(("buff-undead", 3), (undead.InfoID, undead.Duration));
+		Assert.Contains("侠2化解了30点致命伤害", Battle.BattleDescList);
+	}
+
+	[Fact]
 	public void EffectTextsShowLocksChokepointsAndModifierValues()
 	{
 		TestGame.NewGame();

@@ -60,7 +60,9 @@ public class TriggerActionTests
 		Assert.DoesNotContain("monk", MapModel.Instance.mUserData.MapDataMap["town"].RegionDataDict["inn"].EntityIDList);
 		BattleManager.Instance.Setting = null;
 		Run("KillAllChrEntityInMap", "town");
+		Run("KillAllChrEntityInMap", "editmap");
 		Assert.Null(Entity("bandit1"));
+		Assert.Null(Entity("editmap_guard"));
 		Assert.NotNull(Entity("corpse1"));
 		TestGame.Wait(1f);
 		Assert.Null(Entity("bandit2"));
