@@ -7,18 +7,18 @@ public class AdditionalProperty
 	public VariableValue Value;
 
 	/// <summary>
-	/// One line such as "HP+10".
+	/// One line such as "气血+10", with the property's name from the data.
 	/// </summary>
 	public string GetDetail(float value)
 	{
-		return property.FastToString((int)property) + (value >= 0 ? "+" : "") + value.ToString();
+		return SingletonMonoBehaviour<CharacterModel>.Instance.GetPropertyInfo(property).GetName() + (value >= 0 ? "+" : "") + value.ToString();
 	}
 
 	/// <summary>
-	/// The property and the size of the change, such as "HP10"; the caller says whether it rises or falls.
+	/// The property and the size of the change, such as "气血10"; the caller says whether it rises or falls.
 	/// </summary>
 	public string GetDescDetail(float value)
 	{
-		return property.FastToString((int)property) + UnityEngine.Mathf.Abs(value).ToString();
+		return SingletonMonoBehaviour<CharacterModel>.Instance.GetPropertyInfo(property).GetName() + UnityEngine.Mathf.Abs(value).ToString();
 	}
 }

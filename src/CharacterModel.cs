@@ -26,6 +26,15 @@ public class CharacterModel : ModelBase<CharacterModel>, IModel
 			mUserData.ChrMap = Singleton<DataManager>.Instance.Load<Dictionary<int, Character>>(GameDataDirType.ChrInfo + "/Characters", DataType.Game) ?? mUserData.ChrMap;
 	}
 
+	/// <summary>
+	/// The modifiers' changes to the stats are not saved: they are summed again for every character.
+	/// </summary>
+	void IModel.AfterLoadUserData()
+	{
+		foreach (var chr in mUserData.ChrMap.Values)
+			chr.UpdateModifierProperties(ModifierRefreshType.None);
+	}
+
 	void IModel.UnloadUserData()
 	{
 		mUserData = null;

@@ -22,13 +22,13 @@ public class ModifierTests
 	public void DescriptionsListPropertiesStatesAndImmunities()
 	{
 		TestGame.NewGame();
-		Assert.Equal("·<indent=1em>3分钟内获得[<color=#00ffff>力大无穷</color>]效果：\n更强\nHP+10\nMP-5", Info("strong").GetPropertyDesc("更强", 3, false));
-		Assert.Equal("·<indent=1em>进入战斗后获得[<color=#ff0000>郁郁寡欢的样子</color>]效果：\nMood-20", Info("gloomy").GetPropertyDesc("", 0, true));
+		Assert.Equal("·<indent=1em>3分钟内获得[<color=#00ffff>力大无穷</color>]效果：\n更强\n气血+10\n内力-5", Info("strong").GetPropertyDesc("更强", 3, false));
+		Assert.Equal("·<indent=1em>进入战斗后获得[<color=#ff0000>郁郁寡欢的样子</color>]效果：\n心情-20", Info("gloomy").GetPropertyDesc("", 0, true));
 		var sb = new StringBuilder();
 		Info("strong").GetDetails(sb);
-		Assert.Equal("增加HP10，减少MP5，附带[无法连击]效果", sb.ToString());
+		Assert.Equal("增加气血10，减少内力5，附带[无法连击]效果", sb.ToString());
 		Info("gloomy").GetDetails(sb);
-		Assert.Equal("减少Mood20，不受[免暴击]影响，免疫<color=#FF00A5>力大无穷</color>效果", sb.ToString());
+		Assert.Equal("减少心情20，不受[免暴击]影响，免疫<color=#FF00A5>力大无穷</color>效果", sb.ToString());
 	}
 
 	[Fact]
@@ -118,6 +118,22 @@ public class ModifierTests
 		TestGame.Wait(1);
 		Assert.Equal(new[] { 100, 0 }, new[] { chr.GetMaxValue(CharacterPropertyType.HP), chr.GetMaxValue(CharacterPropertyType.Mood) });
 		Assert.Empty(chr.ModifierIDList);
+	}
+
+	[Fact]
+	public void ModifierStatsComeBackWithALoadedSave()
+	{
+		TestGame.NewGame();
+		IModel characters = CharacterModel.Instance, modifiers = ModifierModel.Instance;
+		CharacterModel.Instance.GetChrByID(105).AddModifier("strong", 30, 1);
+		characters.SaveGame("slot");
+		modifiers.SaveGame("slot");
+		TestGame.NewGame();
+		var mods = new System.Collections.Generic.List<ulong>();
+		modifiers.LoadUserData("slot", mods, mods);
+		characters.LoadUserData("slot", mods, mods);
+		characters.AfterLoadUserData();
+		Assert.Equal(110, CharacterModel.Instance.GetChrByID(105).GetMaxValue(CharacterPropertyType.HP));
 	}
 
 	[Fact]
