@@ -120,6 +120,7 @@ public class ChrSocialData
 	public void SetHatred(int target, int value)
 	{
 		GetRelation(target).Nums[1] = UnityEngine.Mathf.Clamp(value, 0, MaxHatred);
+		EventDispatcher.Broadcast("EntityDetail.UpdateHatred");
 	}
 
 	/// <summary>

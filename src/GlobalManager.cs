@@ -100,11 +100,12 @@ public class GlobalManager : SingletonMonoBehaviour<GlobalManager>
 	}
 
 	/// <summary>
-	/// Opens the screens that stay up while playing: the small map.
+	/// Opens the screens that stay up while playing: the small map and the region screen.
 	/// </summary>
 	public void OpenConstantUI()
 	{
 		SingletonMonoBehaviour<UIManager>.Instance.OpenUnique(PanelEnum.SmallMap);
+		SingletonMonoBehaviour<UIManager>.Instance.OpenUnique(PanelEnum.Region);
 	}
 
 	public void EndGame()

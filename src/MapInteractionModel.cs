@@ -52,8 +52,8 @@ public class MapInteractionModel : ModelBase<MapInteractionModel>, IModel
 
 	/// <summary>
 	/// The leader does the general interaction with the entity the player is dealing with: it
-	/// costs the leader its stamina and runs its trigger. Refused, with a log line, when the leader
-	/// lacks the stamina or an item it needs.
+	/// costs the leader its stamina and runs its trigger; an inquiry shows the entity's questions.
+	/// Refused, with a log line, when the leader lacks the stamina or an item it needs.
 	/// </summary>
 	public void GeneralInteraction(int type)
 	{
@@ -66,6 +66,8 @@ public class MapInteractionModel : ModelBase<MapInteractionModel>, IModel
 		}
 		if (!SpendStamina(leader, interaction.StaminaCost))
 			return;
+		if (type == (int)GeneralInteractionType.Inquiry)
+			EventDispatcher.Broadcast("EntityDetail.ShowInquiryList");
 		RunTrigger(interaction.TriggerID, SingletonMonoBehaviour<MapModel>.Instance.InteractingEntity, leader);
 	}
 

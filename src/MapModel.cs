@@ -93,7 +93,7 @@ public class MapModel : ModelBase<MapModel>, IModel
 	}
 
 	/// <summary>
-	/// The player is now in the region.
+	/// The player is now in the region; the small map and the region screen show it.
 	/// </summary>
 	public void MoveTo(string mapID, string regionID)
 	{
@@ -104,6 +104,9 @@ public class MapModel : ModelBase<MapModel>, IModel
 		mUserData.CurRegionID = regionID;
 		if (!IsRegionExplored(mapID, regionID))
 			mUserData.ExploredRegionList.Add(mapID + "/" + regionID);
+		PanelSmallMap.SetArgs(SmallMapMode.Show, mapID, regionID, true);
+		SingletonMonoBehaviour<UIManager>.Instance.RefreshUniquePanel(PanelEnum.SmallMap);
+		SingletonMonoBehaviour<UIManager>.Instance.RefreshUniquePanel(PanelEnum.Region);
 	}
 
 	/// <summary>

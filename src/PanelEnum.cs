@@ -30,4 +30,5 @@ public enum PanelEnum
 	SmallMap,
 	EditorInteger,
 	MartialDetail,
+	Region,
 }

@@ -4,7 +4,7 @@ using TMPro;
 
 /// <summary>
 /// Stand-in for the panels that only show information and are not among the game's files
-/// (character sheets, item and skill details, tooltips, region preview, the small map, ...) and,
+/// (character sheets, item and skill details, tooltips, region preview, ...) and,
 /// until they are written, for the panels that answer a callback: it shows the arguments it was
 /// opened with as text in "Text", and "CloseBtn" closes it.
 /// </summary>

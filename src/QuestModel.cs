@@ -46,12 +46,15 @@ public class QuestModel : ModelBase<QuestModel>, IModel
 	}
 
 	/// <summary>
-	/// The known quest is now at that stage.
+	/// The known quest is now at that stage; the entity detail shows the interactions it brings.
 	/// </summary>
 	public void SetQuestStage(string questID, int stage)
 	{
 		if (mQuestInfoMap.ContainsKey(questID))
+		{
 			mQuestStageMap[questID] = stage;
+			EventDispatcher.Broadcast("EntityDetail.UpdateInteractions");
+		}
 	}
 
 	public QuestInfo GetQuestInfo(string questID)

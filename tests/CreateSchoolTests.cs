@@ -227,7 +227,9 @@ public class CreateSchoolTests : System.IDisposable
 		Object.Destroy(UIManager.Instance.gameObject);
 		string printed = HostTests.RunHost("open CreateSchool\nclick FinishBtn\ntype mSchoolNameInputField 青城\nclick ConfirmBtn\nclick YesBtn\nkey Return\nkey Return\nshow\nquit\n");
 		Assert.DoesNotContain("error", printed);
-		Assert.Matches(@"\[SmallMap\]\n  Text: [^\n]*\n  CloseBtn\n$", printed);
+		Assert.Contains("  MapNameText: 云门山\n  CellList\n  CellList/0\n", printed);
+		Assert.Contains("  CellList/0/MapMarkRoot/PlayerPosition\n  CellList/0/Name: 山门\n  CellList/0/Mode: Current\n", printed);
+		Assert.Contains("[Region]\n  NameText: 山门\n  DirectionList\n  DirectionList/0\n  DirectionList/0/Text: ↑\n", printed);
 		Assert.Equal(("青城", "initialmap0"), (SchoolModel.Instance.mUserData.SchoolName, MapModel.Instance.mUserData.CurMapID));
 	}
 }

@@ -75,10 +75,9 @@ public class EntityDetailTests : System.IDisposable
 			return tip.Active ? Text(tip.ToolTip.GetComponent<ToolTip>() is ToolTip t ? Hover(t) : null, "Text") : null;
 		}
 		var (seen, all) = SocialContactModel.Instance.GetPursuePointsForLeader(mLeader, mMonk);
-		Assert.Equal(new[] { null, "消耗体力1\n", "需要包子\n", "打听消息", "追求对方（" + seen + "/" + all + "）", "需要声望100", "消耗体力0.5\n·<indent=1em>积德行善</indent>" },
+		Assert.Equal(new[] { null, "消耗体力0.05\n", "需要包子\n", "打听消息", "追求对方（" + seen + "/" + all + "）", "需要声望100", "消耗体力0.5\n·<indent=1em>积德行善</indent>" },
 			new[] { Tip(0), Tip(1), Tip(2), Tip(3), Tip(4), Tip(5), Tip(6) });
 		QuestModel.Instance.SetQuestStage("monkquest", 2);
-		EventDispatcher.Broadcast("EntityDetail.UpdateInteractions");
 		Assert.Equal("[1].闲聊", Rows(panel)[0]);
 	}
 
@@ -104,10 +103,10 @@ public class EntityDetailTests : System.IDisposable
 		SchoolModel.Instance.GetWorkData(105).Dispatch = DispatchType.Idle;
 		UnityEngine.Input.Press(UnityEngine.KeyCode.Alpha1);
 		TestGame.Wait(0.1f);
-		Assert.Equal(("street", 4000), (MapModel.Instance.mUserData.CurRegionID, mLeader.GetCurrentValue(CharacterPropertyType.Stamina)));
+		Assert.Equal(("street", 4950), (MapModel.Instance.mUserData.CurRegionID, mLeader.GetCurrentValue(CharacterPropertyType.Stamina)));
 		MapModel.Instance.MoveTo("town", "inn");
 		ClickRow(panel, 6);
-		Assert.Equal(("street", 3500), (MapModel.Instance.mUserData.CurRegionID, mLeader.GetCurrentValue(CharacterPropertyType.Stamina)));
+		Assert.Equal(("street", 4450), (MapModel.Instance.mUserData.CurRegionID, mLeader.GetCurrentValue(CharacterPropertyType.Stamina)));
 		MapModel.Instance.MoveTo("town", "inn");
 		ClickRow(panel, 0);
 		Assert.Equal("street", MapModel.Instance.mUserData.CurRegionID);
@@ -117,7 +116,7 @@ public class EntityDetailTests : System.IDisposable
 	public void InquiriesAndCustomListsThenBackAndClose()
 	{
 		var panel = Open("monk");
-		EventDispatcher.Broadcast("EntityDetail.ShowInquiryList");
+		ClickRow(panel, 2);
 		Assert.Equal(new[] { "[1].寺里有什么？" }, Rows(panel));
 		Assert.True(panel.BackBtnTrans.gameObject.activeSelf);
 		int before = RecordModel.Instance.RecordList.Count;
@@ -150,6 +149,8 @@ public class EntityDetailTests : System.IDisposable
 		SocialContactModel.Instance.ChangeImpression(105, 103, 20000);
 		EventDispatcher.Broadcast("EntityDetail.UpdateFavor");
 		Assert.Equal("20%", Text(panel, "FavorDegreeText"));
+		SocialContactModel.Instance.ChangeHatred(105, 103, 30, 0);
+		Assert.Equal("30%", Text(panel, "HatredText"));
 		MapEntityModel.Instance.GetEntityData("monk").Desc = "[ENTITY]睡着了";
 		EventDispatcher.Broadcast("EntityDetail.RefreshDesc", "monk");
 		Assert.Equal("和尚睡着了", Text(panel, "Introduction"));

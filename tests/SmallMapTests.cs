@@ -81,7 +81,7 @@ public class SmallMapTests : System.IDisposable
 		Assert.Equal("通往小镇", Hover(marks[SmallMapMarkType.Exit]));
 		var smallMap = UIManager.Instance.OpenUnique(PanelEnum.SmallMap);
 		marks[SmallMapMarkType.Exit].OnPointerClick(new PointerEventData());
-		Assert.Equal("Show town  True", smallMap.mContainer["Text"].TextMeshProUGUI.text);
+		Assert.Equal("小镇", smallMap.mContainer["MapNameText"].TextMeshProUGUI.text);
 	}
 
 	[Fact]
