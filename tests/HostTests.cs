@@ -42,16 +42,6 @@ public class HostTests
 	const string NewGame = "open CreateSchool\nclick FinishBtn\nclick ConfirmBtn\nclick YesBtn\nkey Return\nkey Return\n";
 
 	[Fact]
-	public void HoverShowsATooltipThatLeaveCloses()
-	{
-		Object.Destroy(UIManager.Instance.gameObject);
-		string printed = RunHost("open CreateSchool\nhover NatureList/2\nshow\nleave NatureList/2\nhover Nope\nshow\nquit\n");
-		Assert.Contains("[ToolTip]\n  Text: 心机深沉\n", printed);
-		Assert.Contains("no such object: Nope", printed);
-		Assert.Equal(1, printed.Split("[ToolTip]").Length - 1);
-	}
-
-	[Fact]
 	public void NewGameScreenKeepsOneNatureAndTheDefaultSchoolName()
 	{
 		Object.Destroy(UIManager.Instance.gameObject);
@@ -63,6 +53,7 @@ public class HostTests
 	[Fact]
 	public void DialogOpenedByTheHostAnswersItsTrigger()
 	{
+		TestGame.NewGame();
 		Object.Destroy(UIManager.Instance.gameObject);
 		RunHost(NewGame + "open Dialog 0_nobody 嗯 好\nclick ButtonList/0\nquit\n");
 		Assert.False(UIManager.Instance.OpenPanels.Any(p => p.PanelID == (int)PanelEnum.Dialog));
@@ -77,6 +68,7 @@ public class HostTests
 	[Fact]
 	public void CharactersAndTechniquesOpenAsArguments()
 	{
+		TestGame.NewGame();
 		Object.Destroy(UIManager.Instance.gameObject);
 		RunHost(NewGame + "quit\n");
 		var leader = CharacterModel.Instance.GetLeader();

@@ -109,4 +109,50 @@ public class SmallMapTests : System.IDisposable
 		button.OnPointerEnter(new PointerEventData());
 		Assert.Empty(UIManager.Instance.OpenPanels);
 	}
+
+	const string NewGame = "open CreateSchool\nclick FinishBtn\nclick ConfirmBtn\nclick YesBtn\nkey Return\nkey Return\n";
+
+	[Fact]
+	public void DirectionButtonsMoveThePlayerAndPreviewExploredRegions()
+	{
+		string printed = HostTests.RunHost(NewGame + "click DirectionList/0\nshow\nhover DirectionList/0\nquit\n");
+		Assert.Equal(("town", "street"), (MapModel.Instance.mUserData.CurMapID, MapModel.Instance.mUserData.CurRegionID));
+		Assert.Contains("[Region]\n  NameText: 街道\n", printed);
+		Assert.Contains("  EntityList/0/Name: 山贼甲\n  EntityList/1\n  EntityList/1/Name: 山贼乙\n  EntityList/2\n  EntityList/2/Name: 尸体\n", printed);
+		Assert.Contains("  MapNameText: 小镇\n", printed);
+		Assert.Contains("  CellList/0/Name: 街道\n  CellList/0/Mode: Current\n", printed);
+		Assert.Contains("  CellList/2/Name: 客栈\n  CellList/2/Mode: UnExplored\n", printed);
+		Assert.DoesNotContain(UIManager.Instance.OpenPanels, panel => panel.name == "RegionPreview");
+		printed = HostTests.RunHost("click DirectionList/0\nclick DirectionList/0\nhover DirectionList/0\nshow\nquit\n");
+		Assert.Contains("[RegionPreview]\n  Text: town inn\n", printed);
+	}
+
+	[Fact]
+	public void MarksShowTheirTipsAndExploredCellsMoveThePlayer()
+	{
+		string printed = HostTests.RunHost(NewGame + "hover CellList/0/MapMarkRoot/PlayerPosition\nshow\nleave CellList/0/MapMarkRoot/PlayerPosition\nhover Nope\n"
+			+ "hover CellList/1/MapMarkRoot/Exit\nshow\nleave CellList/1/MapMarkRoot/Exit\nclick CellList/1\nclick CellList/1/MapMarkRoot/Exit\nshow\nquit\n");
+		Assert.Contains("[ToolTip]\n  Text: 你在这里\n", printed);
+		Assert.Contains("[ToolTip]\n  Text: 通往小镇\n", printed);
+		Assert.Contains("no such object: Nope", printed);
+		Assert.DoesNotContain(UIManager.Instance.OpenPanels, panel => panel.name == "ToolTip");
+		Assert.Equal(("initialmap0", "gate"), (MapModel.Instance.mUserData.CurMapID, MapModel.Instance.mUserData.CurRegionID));
+		Assert.Contains("  MapNameText: 小镇\n", printed);
+		Assert.Contains("  CellList/0/Name: 街道\n  CellList/0/Mode: UnExplored\n", printed);
+		HostTests.RunHost("click DirectionList/0\nclick DirectionList/0\nclick CellList/0\nquit\n");
+		Assert.Equal(("town", "street"), (MapModel.Instance.mUserData.CurMapID, MapModel.Instance.mUserData.CurRegionID));
+	}
+
+	[Fact]
+	public void EntityButtonOpensItsDetailWhoseInteractionsRun()
+	{
+		string printed = HostTests.RunHost(NewGame + "click DirectionList/0\nclick DirectionList/0\nclick EntityList/2\nshow\nkey Alpha1\nkey Alpha6\nkey Alpha3\nshow\nclick mInteractionList/0\nquit\n");
+		Assert.Contains("  mInteractionList/0/Name: [1].闲聊\n", printed);
+		Assert.Contains("  mInteractionList/5/Name: [6].上香\n", printed);
+		Assert.Contains("  TitleText: 和尚\n", printed);
+		Assert.Equal(50, CharacterModel.Instance.GetLeader().GetCurrentValue(CharacterPropertyType.Stamina));
+		Assert.Contains("ok\n体力不足\nok\n", printed);
+		Assert.Contains("  mInteractionList/0/Name: [1].寺里有什么？\n", printed);
+		Assert.Contains("你问和尚：寺里有什么？\n和尚说：后山有口井。\n", printed);
+	}
 }
