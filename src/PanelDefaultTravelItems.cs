@@ -141,6 +141,7 @@ public class PanelDefaultTravelItems : PanelBase
     {
         m_DefaultToggleList.Init(null);
         m_InventoryToggleList.Init(null);
+        // As in the prefab, each list's toggles are one group, so one type is chosen at a time.
         mContainer[m_DefaultToggleList.transform].ToggleGroup.allowSwitchOff = false;
         mContainer[m_InventoryToggleList.transform].ToggleGroup.allowSwitchOff = false;
         // Disposed at the end of the method, so TypeList must not be captured by any lasting

@@ -66,6 +66,7 @@ public class DefaultTravelItemsTests : IDisposable
 		var panel = Open();
 		Assert.Equal("全部 食物 药品 武器", string.Join(" ", new[] { 0, 1, 2, 3 }.Select(i => panel.mContainer["m_InventoryToggleList/" + i + "/Name"].TextMeshProUGUI.text)));
 		panel.mContainer["m_InventoryToggleList/1"].Toggle.isOn = true;
+		Assert.False(panel.mContainer["m_InventoryToggleList/0"].Toggle.isOn);
 		Assert.Equal("包子 30, 干粮 4", Rows(panel, "m_InventoryList"));
 		panel.mContainer["m_VaultFilterUI/m_KeywordInput"].TMP_InputField.onEndEdit.Invoke("干");
 		Assert.Equal("干粮 4", Rows(panel, "m_InventoryList"));
