@@ -155,7 +155,7 @@ public static class Program
 			return;
 		}
 		foreach (var handler in go.GetComponentsInChildren<T>())
-			if (((Component)(object)handler).gameObject == go)
+			if ((object)((Component)(object)handler).gameObject == go)
 				send(handler);
 		Console.WriteLine(done + path);
 	}

@@ -20,7 +20,8 @@ public class LocalizationManager : Singleton<LocalizationManager>
 	}
 
 	/// <summary>
-	/// Replaces each "{n}" with the n-th argument; other braces are left as they are.
+	/// Replaces each "{n}" with the n-th argument; other braces are left as they are. A float
+	/// reads as in the engine's runtime, to seven significant digits (50000 * 0.001f is 50).
 	/// </summary>
 	public string Format(string format, params object[] args)
 	{
@@ -29,7 +30,7 @@ public class LocalizationManager : Singleton<LocalizationManager>
 		return sFormatItemRegex.Replace(format, m =>
 		{
 			int index = int.Parse(m.Groups[1].Value);
-			return index < args.Length ? args[index]?.ToString() ?? "" : m.Value;
+			return index < args.Length ? (args[index] is float f ? f.ToString("G7") : args[index]?.ToString() ?? "") : m.Value;
 		});
 	}
 

@@ -52,14 +52,15 @@ public class MapInteractionModel : ModelBase<MapInteractionModel>, IModel
 
 	/// <summary>
 	/// The leader does the general interaction with the entity the player is dealing with: it
-	/// costs the leader its stamina and runs its trigger; an inquiry shows the entity's questions.
-	/// Refused, with a log line, when the leader lacks the stamina or an item it needs.
+	/// costs the leader its stamina and runs its trigger; an inquiry shows the entity's questions,
+	/// a chase is the leader's pursuit of the entity's character. Refused, with a log line, when
+	/// the leader lacks the stamina or an item it needs (IDs with no item info are not asked for).
 	/// </summary>
 	public void GeneralInteraction(int type)
 	{
 		var interaction = GetGeneralInteraction(type);
 		var leader = SingletonMonoBehaviour<CharacterModel>.Instance.GetLeader();
-		if (interaction.RequireItems != null && !interaction.RequireItems.TrueForAll(id => SingletonMonoBehaviour<ItemModel>.Instance.Inventory[InventoryType.Vault].GetItemAmount(id) > 0))
+		if (interaction.RequireItems != null && !interaction.RequireItems.TrueForAll(id => !SingletonMonoBehaviour<ItemModel>.Instance.TryGetItemInfo(id, out _) || SingletonMonoBehaviour<ItemModel>.Instance.Inventory[InventoryType.Vault].GetItemAmount(id) > 0))
 		{
 			SingletonMonoBehaviour<RecordModel>.Instance.AddRecord(CustomColor.Normal, Singleton<LocalizationManager>.Instance.GetText("NoRequiredItem"));
 			return;
@@ -68,6 +69,8 @@ public class MapInteractionModel : ModelBase<MapInteractionModel>, IModel
 			return;
 		if (type == (int)GeneralInteractionType.Inquiry)
 			EventDispatcher.Broadcast("EntityDetail.ShowInquiryList");
+		else if (type == (int)GeneralInteractionType.Chase)
+			SingletonMonoBehaviour<SocialContactModel>.Instance.PlayerTryToPursue(SingletonMonoBehaviour<MapModel>.Instance.InteractingEntity.GetTarget<Character>().ID);
 		RunTrigger(interaction.TriggerID, SingletonMonoBehaviour<MapModel>.Instance.InteractingEntity, leader);
 	}
 

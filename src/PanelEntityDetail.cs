@@ -100,6 +100,10 @@ public class PanelEntityDetail : PanelBase
         mContainer["BackBtn"].SetButtonOnClick(OnBackBtn);
         mContainer["BasicInfoToggle"].SetToggleOnValueChanged(OnBasicInfoToggleValueChagned);
         mContainer["SocialToggle"].SetToggleOnValueChanged(OnSocialToggleValueChanged);
+        // As in the prefab, the two tabs are one group, so one tab is on at a time.
+        var tabGroup = mContainer[mContainer["BasicInfoToggle"].transform.parent].ToggleGroup;
+        mContainer["BasicInfoToggle"].Toggle.group = tabGroup;
+        mContainer["SocialToggle"].Toggle.group = tabGroup;
         Action callback = () =>
         {
             using (ListPool<int>.Block(out List<int> infoRootChrList))

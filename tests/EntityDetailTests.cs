@@ -17,7 +17,7 @@ public class EntityDetailTests : System.IDisposable
 		chars.mUserData.LeaderChrID = 103;
 		chars.mUserData.PlayerChrIDList.Add(103);
 		mLeader = chars.GetChrByID(103);
-		mLeader.SetStatRawValue(CharacterPropertyType.Stamina, 5000);
+		mLeader.SetStatRawValue(CharacterPropertyType.Stamina, 500000);
 		mMonk = chars.GetChrByID(105);
 		MapModel.Instance.MoveTo("town", "inn");
 		GameTempValue.IsOverture = false;
@@ -75,7 +75,7 @@ public class EntityDetailTests : System.IDisposable
 			return tip.Active ? Text(tip.ToolTip.GetComponent<ToolTip>() is ToolTip t ? Hover(t) : null, "Text") : null;
 		}
 		var (seen, all) = SocialContactModel.Instance.GetPursuePointsForLeader(mLeader, mMonk);
-		Assert.Equal(new[] { null, "消耗体力0.05\n", "需要包子\n", "打听消息", "追求对方（" + seen + "/" + all + "）", "需要声望100", "消耗体力0.5\n·<indent=1em>积德行善</indent>" },
+		Assert.Equal(new[] { null, "消耗体力5\n", "需要包子\n", "打听消息", "追求对方（" + seen + "/" + all + "）", "需要声望100", "消耗体力50\n·<indent=1em>积德行善</indent>" },
 			new[] { Tip(0), Tip(1), Tip(2), Tip(3), Tip(4), Tip(5), Tip(6) });
 		QuestModel.Instance.SetQuestStage("monkquest", 2);
 		Assert.Equal("[1].闲聊", Rows(panel)[0]);
@@ -103,13 +103,40 @@ public class EntityDetailTests : System.IDisposable
 		SchoolModel.Instance.GetWorkData(105).Dispatch = DispatchType.Idle;
 		UnityEngine.Input.Press(UnityEngine.KeyCode.Alpha1);
 		TestGame.Wait(0.1f);
-		Assert.Equal(("street", 4950), (MapModel.Instance.mUserData.CurRegionID, mLeader.GetCurrentValue(CharacterPropertyType.Stamina)));
+		Assert.Equal(("street", 495000), (MapModel.Instance.mUserData.CurRegionID, mLeader.GetCurrentValue(CharacterPropertyType.Stamina)));
 		MapModel.Instance.MoveTo("town", "inn");
 		ClickRow(panel, 6);
-		Assert.Equal(("street", 4450), (MapModel.Instance.mUserData.CurRegionID, mLeader.GetCurrentValue(CharacterPropertyType.Stamina)));
+		Assert.Equal(("street", 445000), (MapModel.Instance.mUserData.CurRegionID, mLeader.GetCurrentValue(CharacterPropertyType.Stamina)));
 		MapModel.Instance.MoveTo("town", "inn");
 		ClickRow(panel, 0);
 		Assert.Equal("street", MapModel.Instance.mUserData.CurRegionID);
+	}
+
+	[Fact]
+	public void GiveAsksOnlyForItemsThatExist()
+	{
+		var panel = Open("monk");
+		var vault = ItemModel.Instance.Inventory[InventoryType.Vault];
+		vault.ItemIDList.Clear();
+		ClickRow(panel, 1);
+		Assert.Equal("缺少所需物品", LastRecord());
+		var items = new List<ItemData>();
+		ItemModel.Instance.GenerateItemDataFromInfo("baozi", items, 1, 0);
+		vault.AddItem(items[0]);
+		int before = RecordModel.Instance.RecordList.Count;
+		ClickRow(panel, 1);
+		Assert.Equal(before, RecordModel.Instance.RecordList.Count);
+	}
+
+	[Fact]
+	public void ChaseIsTheLeadersPursuitRecordedOnBothSides()
+	{
+		var panel = Open("monk");
+		ClickRow(panel, 3);
+		panel.mContainer["SocialToggle"].Toggle.isOn = true;
+		Assert.Equal("第1年1月1日，拒绝了掌柜的追求。", Text(panel, "mExperiencetemList/0"));
+		Assert.Equal(("EntityChaseRefused", "和尚"), (SocialContactModel.Instance.GetSocialData(103).Records[^1].Text, SocialContactModel.Instance.GetSocialData(103).Records[^1].Args));
+		Assert.False(panel.mContainer["BasicInfoToggle"].Toggle.isOn);
 	}
 
 	[Fact]

@@ -74,13 +74,15 @@ public class HostTests
 		var leader = CharacterModel.Instance.GetLeader();
 		var disciple = CharacterModel.Instance.GetChrByID(CharacterModel.Instance.mUserData.PlayerChrIDList[1]);
 		leader.MartialSkills["taiji"] = new MartialSkillData { ID = "taiji", Lvl = 5 };
-		string printed = RunHost($"open DiscipleToolTip chr:{disciple.ID} true false\nshow\nopen DiscipleToolTip chr:99999 true false\nopen MartialDetail {leader.ID} taiji\nshow\nquit\n");
-		Assert.Contains($"  StaminaText: {disciple.GetCurrentValue(CharacterPropertyType.Stamina) / CharacterModel.Instance.GetPropertyInfo(CharacterPropertyType.Stamina).ValueFactor}\n", printed);
+		string printed = RunHost($"open DiscipleToolTip chr:{disciple.ID} true false\nshow\nopen DiscipleToolTip chr:99999 true false\nopen MartialDetail {leader.ID} taiji\nshow\nopen MartialDetail {disciple.ID} basic1\nshow\nquit\n");
+		Assert.Contains("  StaminaText: 10\n", printed);
 		Assert.Contains($"  ChrNameText: {disciple.GetName()}\n  PosText: 云门山山门\n  StatusText: 空闲\n  RankText: 不入流\n", printed);
 		Assert.Contains("no such character: 99999\nopened MartialDetail", printed);
 		Assert.Contains("  MartialNameText: <color=#00ff00>太极拳</color>\n  MartialDescText: 以柔克刚\n  MartialGradeText: 中乘\n  MartialTypeText: 拳掌\n", printed);
 		Assert.Contains("  EffectRoot/0/Desc: （1重解锁）伤害提高五成，冷却3回合\n", printed);
 		Assert.Contains("  MoveRoot/0/Name: <color=#00ffff>揽雀尾</color>\n", printed);
+		Assert.Contains("  MartialNameText: <color=#ffffff>基本指爪</color>\n", printed);
+		Assert.Contains("  MartialTypeText: 指爪\n", printed);
 		var sheet = UIManager.Instance.OpenUnique(PanelEnum.MartialDetail, 99999, "taiji");
 		Assert.Equal(leader, typeof(MartialDetailUI).GetField("Chr", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(sheet.GetComponent<MartialDetailUI>()));
 	}

@@ -142,7 +142,7 @@ public class ModifierTests
 		TestGame.NewGame();
 		var chr = CharacterModel.Instance.GetChrByID(105);
 		CharacterModel.Instance.mUserData.PlayerChrIDList.Add(105);
-		chr.SetStatRawValue(CharacterPropertyType.Stamina, 450);
+		chr.SetStatRawValue(CharacterPropertyType.Stamina, 45000);
 		chr.SetStatRawValue(CharacterPropertyType.Hunger, 80);
 		chr.SetStatRawValue(CharacterPropertyType.Mood, 40);
 		chr.MartialSkills["basic1"] = new MartialSkillData { Lvl = 320 };

@@ -77,7 +77,7 @@ public class SmallMapTests : System.IDisposable
 		Assert.Equal("房产（主人：无）", Hover(marks[SmallMapMarkType.House]));
 		Assert.Equal("<color=#00ffff>悬红：山贼甲</color>\n最后出现在客栈，赏金50两\n\n", Hover(marks[SmallMapMarkType.Bounty]));
 		Assert.Equal("<color=#00ffff>寻找掌柜的猫</color>\n猫在客栈走失了\n\n", Hover(marks[SmallMapMarkType.RandomQuest]));
-		Assert.Equal("<color=#00ffff>开宗立派</color>\n在山门迎接和尚的弟子们\n\n", Hover(marks[SmallMapMarkType.Quest]));
+		Assert.Equal("<color=#00ffff>开宗立派</color>\n到小镇客栈拜会和尚\n\n", Hover(marks[SmallMapMarkType.Quest]));
 		Assert.Equal("通往小镇", Hover(marks[SmallMapMarkType.Exit]));
 		var smallMap = UIManager.Instance.OpenUnique(PanelEnum.SmallMap);
 		marks[SmallMapMarkType.Exit].OnPointerClick(new PointerEventData());
@@ -130,8 +130,11 @@ public class SmallMapTests : System.IDisposable
 	[Fact]
 	public void MarksShowTheirTipsAndExploredCellsMoveThePlayer()
 	{
-		string printed = HostTests.RunHost(NewGame + "hover CellList/0/MapMarkRoot/PlayerPosition\nshow\nleave CellList/0/MapMarkRoot/PlayerPosition\nhover Nope\n"
-			+ "hover CellList/1/MapMarkRoot/Exit\nshow\nleave CellList/1/MapMarkRoot/Exit\nclick CellList/1\nclick CellList/1/MapMarkRoot/Exit\nshow\nquit\n");
+		string printed = HostTests.RunHost(NewGame + "click CellList/0\nhover CellList/0/MapMarkRoot/PlayerPosition\nshow\nleave CellList/0/MapMarkRoot/PlayerPosition\nhover Nope\n"
+			+ "hover CellList/1/MapMarkRoot/Exit\nshow\nleave CellList/1/MapMarkRoot/Exit\nclick CellList/1\nclick CellList/1/MapMarkRoot/Exit\nshow\nclick CellList/1\nquit\n");
+		Assert.Contains("clicked CellList/0\n", printed);
+		Assert.DoesNotContain("Exception", printed);
+		Assert.Equal("云门山", System.Linq.Enumerable.First(UIManager.Instance.OpenPanels, panel => panel.name == "SmallMap").mContainer["MapNameText"].TextMeshProUGUI.text);
 		Assert.Contains("[ToolTip]\n  Text: 你在这里\n", printed);
 		Assert.Contains("[ToolTip]\n  Text: 通往小镇\n", printed);
 		Assert.Contains("no such object: Nope", printed);
@@ -146,11 +149,14 @@ public class SmallMapTests : System.IDisposable
 	[Fact]
 	public void EntityButtonOpensItsDetailWhoseInteractionsRun()
 	{
-		string printed = HostTests.RunHost(NewGame + "click DirectionList/0\nclick DirectionList/0\nclick EntityList/2\nshow\nkey Alpha1\nkey Alpha6\nkey Alpha3\nshow\nclick mInteractionList/0\nquit\n");
-		Assert.Contains("  mInteractionList/0/Name: [1].闲聊\n", printed);
-		Assert.Contains("  mInteractionList/5/Name: [6].上香\n", printed);
+		string printed = HostTests.RunHost(NewGame + "click DirectionList/0\nhover CellList/2/MapMarkRoot/Quest\nshow\nleave CellList/2/MapMarkRoot/Quest\n"
+			+ "click DirectionList/0\nclick EntityList/2\nshow\nkey Alpha1\nkey Alpha6\nkey Alpha3\nshow\nclick mInteractionList/0\nquit\n");
+		Assert.Contains("[ToolTip]\n  Text: <color=#00ffff>开宗立派</color>\n到小镇客栈拜会和尚\n", printed);
+		Assert.Contains("  mInteractionList/0/Name: 【任务】请和尚为新门派祈福\n", printed);
+		Assert.Contains("  mInteractionList/1/Name: [1].闲聊\n", printed);
+		Assert.Contains("  mInteractionList/6/Name: [6].上香\n", printed);
 		Assert.Contains("  TitleText: 和尚\n", printed);
-		Assert.Equal(50, CharacterModel.Instance.GetLeader().GetCurrentValue(CharacterPropertyType.Stamina));
+		Assert.Equal(5000, CharacterModel.Instance.GetLeader().GetCurrentValue(CharacterPropertyType.Stamina));
 		Assert.Contains("ok\n体力不足\nok\n", printed);
 		Assert.Contains("  mInteractionList/0/Name: [1].寺里有什么？\n", printed);
 		Assert.Contains("你问和尚：寺里有什么？\n和尚说：后山有口井。\n", printed);
