@@ -154,6 +154,8 @@ public static class Program
 			Console.WriteLine("nothing to take it at " + path);
 			return;
 		}
+		// Only the object's own handlers, compared by reference: a click may destroy the children,
+		// and two destroyed objects compare equal.
 		foreach (var handler in go.GetComponentsInChildren<T>())
 			if ((object)((Component)(object)handler).gameObject == go)
 				send(handler);
