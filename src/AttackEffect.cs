@@ -381,7 +381,7 @@ public class AttackEffect
                     case "Probability":
                         // Shown as a percentage rounded up to two decimals. For example, 0.12345
                         // becomes 1234.5 → 1235 → 12.35.
-                        float probabilityPercent = Mathf.CeilToInt(TempProbability * 10000) / 100f;
+                        float probabilityPercent = Mathf.CeilToInt((TempProbability > 0 ? TempProbability : Probability) * 10000) / 100f;
                         sb.Replace(all, probabilityPercent.ToString());
                         break;
                     case "EffectValue":

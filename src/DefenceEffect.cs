@@ -352,7 +352,7 @@ public class DefenceEffect
 						// Probability is a 0-1 fraction, shown as a percent rounded up to two
 						// decimals. For example 0.12345 becomes 1234.5, which rounds up to 1235
 						// and shows as 12.35.
-						float p = Mathf.CeilToInt(this.TempProbability * 10000) / 100f;
+						float p = Mathf.CeilToInt((this.TempProbability > 0 ? this.TempProbability : this.Probability) * 10000) / 100f;
 						builder.Replace (str, p.ToString());
 						break;
 					}
@@ -517,7 +517,7 @@ public class DefenceEffect
 			break;
 		case DefenceEffectType.FatalDamageRedirection:
 			{
-				if(damageData.DamageType == BattleDamageType.RedirectionDamage) {
+				if(damageData == null || damageData.DamageType == BattleDamageType.RedirectionDamage) {
 					return false;
 				}
 
@@ -572,17 +572,17 @@ public class DefenceEffect
 			}
 			break;
 		case DefenceEffectType.Dodge:
-			if(actionResult.HitWithoutFail) {
+			if(actionResult == null || actionResult.HitWithoutFail) {
 				return false;
             }
-            if (!caster.CurrentAction.AtkMoveInfo.IsDamageMove())
+            if (caster == null || !caster.CurrentAction.AtkMoveInfo.IsDamageMove())
             {
                 return false;
             }
 		    break;
 		case DefenceEffectType.UnavoidableHit:
 		case DefenceEffectType.ChangeDodge:
-            if (!caster.CurrentAction.AtkMoveInfo.IsDamageMove())
+            if (caster == null || !caster.CurrentAction.AtkMoveInfo.IsDamageMove())
             {
                 return false;
             }

@@ -693,6 +693,6 @@ public class MartialDetailUI : MonoBehaviour
             itemContainer.transform.SetParent(container["TextRoot"].transform);
             itemContainer.TextMeshProUGUI.text = texts[j];
         }
-        container["TextRoot"].Active = TextList.Count > 0;
+        container["TextRoot"].Active = texts.Count > 1;
     }
 }

@@ -125,6 +125,8 @@ public class PanelDefaultTravelItems : PanelBase
 
         m_InventoryList.ClearList();
         m_DefaultList.ClearList();
+        // The pointer's exit is not reported once the panel is gone, so the block ends here.
+        GameTempValue.DisableMouse1 = false;
 
         // Listeners refresh the travel preparation view after this panel closes, so amount changes
         // take effect there only once this fires.

@@ -192,6 +192,7 @@ public class PanelDialog : PanelBase
         EventDispatcher.RemoveListener<string, int, string>("Dialog.CreateButton", CreateButton);
         EventDispatcher.RemoveListener<int>("Dialog.OnSelectOption", OnSelectOption);
         LeftImageItem.Dispose();
+        RightImageItem.Dispose();
     }
 
     private void CreateButton(string dialogID, int id, string content)

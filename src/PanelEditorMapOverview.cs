@@ -318,6 +318,14 @@ public class PanelEditorMapOverview : PanelBase
             // never get a second listener. Clicking selects the line and enters DeleteLine mode.
             var container = mContainer[LineList.InstantiateItem()];
             container.SetButtonOnClick(delegate () {
+                // Ignored while another mode waits for a cell; a new line takes the mark from the
+                // old one.
+                if (Mode != EditMode.None && Mode != EditMode.DeleteLine) {
+                    return;
+                }
+                if (m_selectedLine) {
+                    mContainer[m_selectedLine]["mark"].Active = false;
+                }
                 Mode = EditMode.DeleteLine;
                 m_selectedLine = container.transform;
                 container["mark"].Active = true;

@@ -308,17 +308,17 @@ public class TerrainEffectInstance
         }
         BattleEntity owner = BattleManager.Instance.GetEntityByID(this.OwnerID);
         // Only Enemy and Teammate filter anything. Any other filter value lets every entity
-        // through.
+        // through. With no owning unit on the field, neither filter lets anyone through.
         switch (template.EffectedTeamType)
         {
             case BattleTeamFilter.Enemy:
-                if (entity.Team == owner.Team)
+                if (owner == null || entity.Team == owner.Team)
                 {
                     return;
                 }
                 break;
             case BattleTeamFilter.Teammate:
-                if (!(entity.Team == owner.Team))
+                if (owner == null || !(entity.Team == owner.Team))
                 {
                     return;
                 }

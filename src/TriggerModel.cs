@@ -126,6 +126,10 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
 
         if (gameData.DefinedVariableMap != null)
         {
+            if (gameData.VariableMap == null)
+            {
+                gameData.VariableMap = new Dictionary<string, TriggerVariableInfo>();
+            }
             foreach (var keyPair in gameData.DefinedVariableMap)
             {
                 // Entries already in VariableMap win over the name-only definitions being
@@ -1787,13 +1791,14 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
             CustomFunction triggerEvent = dynamicTrigger.mEvents[i];
 
             // ElapsedTimeEvent's second argument is evaluated once, here, with the creating
-            // context, and cached under key 1. ElapsedTimeEvent later compares the current quarter
-            // against this stored number instead of re-evaluating the argument.
+            // context, and the quarter that many quarters from now is cached under key 1.
+            // ElapsedTimeEvent later compares the current quarter against this stored number
+            // instead of re-evaluating the argument.
             if (triggerEvent.FuncType == "ElapsedTimeEvent")
             {
                 triggerEvent.IntCacheValues = new Dictionary<int, int>();
                 int allQuatter = triggerEvent.GetArg(1).GetValue(context).IntValue;
-                triggerEvent.IntCacheValues[1] = allQuatter;
+                triggerEvent.IntCacheValues[1] = SingletonMonoBehaviour<TimeModel>.Instance.TotalQuarters + allQuatter;
             }
             var key = GenerateRegisterEventKey(trigger.ModID, triggerEvent, context);
             dynamicTrigger.mRegistedEventKey.Add(key);

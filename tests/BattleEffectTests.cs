@@ -153,6 +153,10 @@ public class BattleEffectTests
 			effect.ApplyEffect(target, self, ctx);
 			Assert.True(target.IsAlive);
 		}
+		target.Die(1, false);
+		target.CurrentDamageData = null;
+		Assert.False(new DefenceEffect { EffectType = DefenceEffectType.FatalDamageRedirection }.CheckCondition(ctx, -1));
+		Assert.False(new DefenceEffect { EffectType = DefenceEffectType.Dodge }.CheckCondition(Ctx(null, target), -1));
 		var undead = ModifierModel.Instance.GetModifier(Assert.Single(target.Chr.ModifierIDList));
 		Assert.Equal(("buff-undead", 3), (undead.InfoID, undead.Duration));
 		Assert.Contains("侠2化解了30点致命伤害", Battle.BattleDescList);
@@ -170,6 +174,10 @@ public class BattleEffectTests
 		Assert.Equal("<color=#A4D2BA>·<indent=1em>突破瓶颈1：更猛</indent></color>", texts[1]);
 		var modifier = new Modifier { CustomValueMap = new Dictionary<string, VariableValue> { ["k"] = new VariableValue { value = "3" } } };
 		Assert.Equal("减伤3成", Taiji.DefenceEffectList[1].GetDesc(modifier));
+		var (attack, defence) = (new AttackEffect { Desc = "[Probability]%", Probability = 0.25f }, new DefenceEffect { Desc = "[Probability]%", Probability = 0.3f });
+		Assert.Equal(("25%", "30%"), (attack.GetDesc(), defence.GetDesc()));
+		attack.SetTempProbability(1f);
+		Assert.Equal("100%", attack.GetDesc());
 	}
 
 	[Fact]
@@ -194,6 +202,9 @@ public class BattleEffectTests
 		instance.TriggerEvent(TerrainEffectEvent.Leave, enemy, ctx);
 		instance.TriggerEvent(TerrainEffectEvent.Enter, enemy, ctx);
 		Assert.Equal(1, instance.TriggeredCount);
+		var ownerless = new TerrainEffectInstance { ID = 8, TemplateID = fireKey, OwnerID = 42 };
+		ownerless.TriggerEvent(TerrainEffectEvent.Enter, enemy, ctx);
+		Assert.Equal(0, ownerless.TriggeredCount);
 		Assert.Single(Battle.TerrainEffectList);
 		instance.TriggerEvent(TerrainEffectEvent.Enter, enemy, ctx);
 		Assert.Empty(Battle.TerrainEffectList);

@@ -127,7 +127,10 @@ public class DefaultTravelItemsTests : IDisposable
 		var panel = Open();
 		panel.mContainer["m_InventoryToggleList/1"].Toggle.isOn = true;
 		panel.mContainer["m_BackpackFilterUI/m_KeywordInput"].TMP_InputField.onEndEdit.Invoke("x");
+		panel.mContainer["m_UIEnterExitListener"].transform.GetComponent<UIEnterExitListener>().OnPointerEnter(new PointerEventData());
+		Assert.True(GameTempValue.DisableMouse1);
 		Click(panel, "CloseBtn");
+		Assert.False(GameTempValue.DisableMouse1);
 		EventDispatcher.RemoveListener("TravelPrepare_UpdateDefaultItems", onSent);
 		Assert.Equal(1, sent);
 		Assert.Equal("", Rows(panel, "m_InventoryList") + Rows(panel, "m_DefaultList"));

@@ -19,6 +19,12 @@ public class TriggerEngineTests
 		var list = new List<string>();
 		Model.GetTriggersByCatalog(list, "时间", 0);
 		Assert.Equal(new[] { "QuarterTwo", "AfterThree" }, list);
+
+		string modDir = Path.Combine(DataManager.UserPath, "Mods", "7");
+		Directory.CreateDirectory(modDir);
+		File.WriteAllText(Path.Combine(modDir, "Trigger.json"), "{\"DefinedVariableMap\":{\"Fame\":\"名望\"}}");
+		Model.LoadModGameData(new Custom.Distribution.ModInfo { Id = 7, IsLocal = true });
+		Assert.Equal("名望", Model.GetVariableName("Fame"));
 	}
 
 	[Fact]
@@ -87,6 +93,8 @@ public class TriggerEngineTests
 		TestGame.Wait(1f);
 		Assert.Null(Model.GetDynamicTrigger(dynamic.ID));
 		var other = Model.AddDynamicTrigger(0, "AfterThree", NewContext());
+		TestGame.Wait(1f);
+		Assert.NotNull(Model.GetDynamicTrigger(other.ID));
 		Model.RemoveDynamicTrigger(other.ID);
 		Assert.Null(Model.GetDynamicTrigger(other.ID));
 	}
