@@ -699,42 +699,42 @@ public class AttackEffect
 
     private float GetFloatEffectValue(Context context, AttackEffectConfig config)
     {
-        float num = 0;
+        float value = 0;
         // A positive TempEffectValue overrides the data value. Zero or negative means "unset", so
         // a runtime override of 0 cannot be expressed.
         if (TempEffectValue > 0.0f)
         {
-            num = TempEffectValue;
+            value = TempEffectValue;
         }
         else if(EffectValue != null)
         {
-            num = EffectValue.GetFloatValue(context);
+            value = EffectValue.GetFloatValue(context);
             // The cache is cleared after evaluating, so later evaluations against the same context
             // do not reuse values computed here.
             context.ClearCache();
         }
         // The result is always clamped to the per-type config range, including any TempEffectValue
         // override.
-        num = Mathf.Clamp(num, config.MinFloat, config.MaxFloat);
+        value = Mathf.Clamp(value, config.MinFloat, config.MaxFloat);
 
-        return num;
+        return value;
     }
 
     private int GetIntEffectValue(Context context, AttackEffectConfig config)
     {
-        int num = 0;
+        int value = 0;
         if (TempEffectValue > 0.0f)
         {
             // A float override is truncated toward zero, so 2.9 becomes 2 before clamping.
-            num = (int)TempEffectValue;
+            value = (int)TempEffectValue;
         }
         else if(EffectValue != null)
         {
-            num = EffectValue.GetValue(context);
+            value = EffectValue.GetValue(context);
             context.ClearCache();
         }
-        num = Mathf.Clamp(num, config.MinInt, config.MaxInt);
-        return num;
+        value = Mathf.Clamp(value, config.MinInt, config.MaxInt);
+        return value;
     }
 
     public void ApplyEffect(BattleEntity self, BattleEntity target, Context context)
@@ -1025,20 +1025,20 @@ public class AttackEffect
             case AttackEffectType.RecoverHP:
                 // The effect value is a fraction of max HP, rounded up. For example, 0.05 × 1010 =
                 // 50.5 heals 51.
-                int num = Mathf.CeilToInt(self.Chr.GetMaxValue(CharacterPropertyType.HP) * GetFloatEffectValue(context, config));
+                int hp = Mathf.CeilToInt(self.Chr.GetMaxValue(CharacterPropertyType.HP) * GetFloatEffectValue(context, config));
                 if (desc.Length > 0)
                 {
                     BattleManager.Instance.AppendBattleDesc(desc);
                 }
-                self.RestoreHP(num, false, true);
+                self.RestoreHP(hp, false, true);
                 break;
             case AttackEffectType.RecoverMP:
-                int num2 = Mathf.CeilToInt(self.Chr.GetMaxValue(CharacterPropertyType.MP) * GetFloatEffectValue(context, config));
+                int mp = Mathf.CeilToInt(self.Chr.GetMaxValue(CharacterPropertyType.MP) * GetFloatEffectValue(context, config));
                 if (desc.Length > 0)
                 {
                     BattleManager.Instance.AppendBattleDesc(desc);
                 }
-                self.RestoreMP(num2, false, true);
+                self.RestoreMP(mp, false, true);
                 break;
             case AttackEffectType.EnhanceDamageConstant:
                 if (battleActionResultData != null)
