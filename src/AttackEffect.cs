@@ -375,8 +375,8 @@ public class AttackEffect
                         break;
                     case "MODIFIER":
                         ModifierInfo info = SingletonMonoBehaviour<ModifierModel>.Instance.GetModifierInfoByID(ModifierID);
-                        string modifierDesc = Singleton<LocalizationManager>.Instance.Format("<color=#ff00a5>{0}</color>", info?.GetText("Name"));
-                        sb.Replace(all, modifierDesc);
+                        string modifierName = Singleton<LocalizationManager>.Instance.Format("<color=#ff00a5>{0}</color>", info?.GetText("Name"));
+                        sb.Replace(all, modifierName);
                         break;
                     case "Probability":
                         // Shown as a percentage rounded up to two decimals. For example, 0.12345
@@ -392,13 +392,13 @@ public class AttackEffect
                         // TempEffectValue, so the tag shows 0 until it is set.
                         if (config.IsFactorValue)
                         {
-                            float addModifierValuePercent = Mathf.CeilToInt(TempEffectValue * 10000) / 100f;
-                            sb.Replace(all, addModifierValuePercent.ToString());
+                            float displayValue = Mathf.CeilToInt(TempEffectValue * 10000) / 100f;
+                            sb.Replace(all, displayValue.ToString());
                         }
                         else
                         {
-                            float addModifierValuePercent = Mathf.CeilToInt(TempEffectValue * 100) / 100f;
-                            sb.Replace(all, addModifierValuePercent.ToString());
+                            float displayValue = Mathf.CeilToInt(TempEffectValue * 100) / 100f;
+                            sb.Replace(all, displayValue.ToString());
                         }
                         break;
                     case "RangePercent":
@@ -744,9 +744,9 @@ public class AttackEffect
         self.SetEffectCooldown(UniqueID, CooldownType, true, Cooldown);
 
         //触发时机
-        AttackEffectTriggerTypeFlag equalFlag = (AttackEffectTriggerTypeFlag)SingletonMonoBehaviour<MartialSkillModel>.Instance.mGameData.AttackEffectTriggerTypeFlagMap[(int)TriggerType];
+        AttackEffectTriggerTypeFlag triggerTypeFlag = (AttackEffectTriggerTypeFlag)SingletonMonoBehaviour<MartialSkillModel>.Instance.mGameData.AttackEffectTriggerTypeFlagMap[(int)TriggerType];
         AttackEffectConfig config = SingletonMonoBehaviour<MartialSkillModel>.Instance.GetEffectConfig(EffectType);
-        if ((config.RequireAttackTriggerType & equalFlag) != equalFlag)
+        if ((config.RequireAttackTriggerType & triggerTypeFlag) != triggerTypeFlag)
         {
             return;
         }
