@@ -51,14 +51,13 @@ public class AttackEffect
     /// </summary>
     public static AttackEffect Get()
     {
-        AttackEffect data = new AttackEffect
+        return new AttackEffect
         {
             EffectType = SingletonMonoBehaviour<MartialSkillModel>.Instance.mGameData.SortedAttackEffectTypes[0],
             EffectValue = new VariableValue() { value = string.Empty },
             Name = string.Empty,
             Desc = string.Empty,
         };
-        return data;
     }
 
     public static AttackEffect Convert(IJsonWrapper input)
@@ -674,8 +673,7 @@ public class AttackEffect
         // TempProbability nor Probability is consulted.
         if (!string.IsNullOrEmpty(ConditionTrigger))
         {
-            bool ret = SingletonMonoBehaviour<TriggerModel>.Instance.ExecuteIgnoreEvent(ConditionTrigger, false, context, false);
-            return ret;
+            return SingletonMonoBehaviour<TriggerModel>.Instance.ExecuteIgnoreEvent(ConditionTrigger, false, context, false);
         }
         else
         {
