@@ -516,7 +516,7 @@ public class AttackEffect
                 {
                     return false;
                 }
-                else if(self.CurrentAction.AtkMoveInfo.MoveEffectType == 0)
+                else if(self.CurrentAction.AtkMoveInfo.MoveEffectType == MoveEffectType.None)
                 {
                     return false;
                 }
@@ -542,7 +542,7 @@ public class AttackEffect
                 }
                 else if (self.CurrentAction.ActionType == BattleActionType.Martial)
                 {
-                    if (self.CurrentAction.AtkMoveInfo.MoveEffectType == 0)
+                    if (self.CurrentAction.AtkMoveInfo.MoveEffectType == MoveEffectType.None)
                     {
                         return false;
                     }
@@ -577,7 +577,7 @@ public class AttackEffect
                 break;
             case AttackEffectType.DamageWeapon:
                 //需要装备武器
-                bool hasWeapon = target.Chr.TryGetEquipItem(0, out ItemData weapon);
+                bool hasWeapon = target.Chr.TryGetEquipItem((int)EquipmentPosition.Weapon, out ItemData weapon);
                 if(!hasWeapon)
                 {
                     return false;
@@ -1148,14 +1148,14 @@ public class AttackEffect
             case AttackEffectType.DamageWeapon:
                 // 攻方武器硬度，不低于受攻方武器韧性*3则必然破损
                 int attackHardness = 15;
-                bool success = self.Chr.TryGetEquipItem(0, out ItemData attackWeapon);
+                bool success = self.Chr.TryGetEquipItem((int)EquipmentPosition.Weapon, out ItemData attackWeapon);
                 if (success)
                 {
                     attackHardness = attackWeapon.GetProperty(ItemProperty.Hardness, true);
                 }
 
                 // 受攻方武器上限
-                target.Chr.TryGetEquipItem(0, out ItemData beatWeapon);
+                target.Chr.TryGetEquipItem((int)EquipmentPosition.Weapon, out ItemData beatWeapon);
                 var (value, maxValue) = beatWeapon.GetDurability();
                 int beatTenacity = beatWeapon.GetProperty(ItemProperty.Tenacity, true);
                 if (attackHardness < beatTenacity * 3)
