@@ -439,17 +439,17 @@ public class DefenceEffect
 			return false;
 		}
 
-        bool flag = false;
+        bool resultMatches = false;
         // None accepts any action. Otherwise at least one flag of OptionalResult must be in the
         // action result, and with no action result the check fails.
         if (OptionalResult == BattleActionResult.None)
         {
-            flag = true;
+            resultMatches = true;
         } else if(actionResult != null)
         {
-            flag = (actionResult.Result & OptionalResult) > 0;
+            resultMatches = (actionResult.Result & OptionalResult) > 0;
         }
-        if (!flag)
+        if (!resultMatches)
         {
             return false;
         }
@@ -746,11 +746,11 @@ public class DefenceEffect
             }
 			// Revival clears modifiers. Passing -1 appears to mean no count limit.
 			self.Chr.PurgeModifier (-1, false);
-			var fx = BattleManager.Instance.GetEntityViewByID (self.ID);
+			var entityView = BattleManager.Instance.GetEntityViewByID (self.ID);
 			NativeFX healFX;
 			EditableAssetsManager.GetNativeFX ("Heal.prefab", out healFX);
 
-			BattleManager.Instance.PlayNativeEffectOnEntity (fx.AnimPlayer, healFX, BattleEffectPosition.SelfBottomSlot, 2);
+			BattleManager.Instance.PlayNativeEffectOnEntity (entityView.AnimPlayer, healFX, BattleEffectPosition.SelfBottomSlot, 2);
 
             var genericEntityReviveContext = ContextModel.Instance.GetContext();
             genericEntityReviveContext.SetObjectArg(ContextArgType.TriggerBattleEntity, self);
@@ -806,12 +806,12 @@ public class DefenceEffect
 			self.RestoreHP (recoverValue);
 			break;
 		case DefenceEffectType.RecoverMPByDamage:
-			float percent2 = this.GetFloatEffectValue (context, config);
-			int value2 = Mathf.CeilToInt (damage * percent2);
+			float mpRecoverPercent = this.GetFloatEffectValue (context, config);
+			int mpRecoverValue = Mathf.CeilToInt (damage * mpRecoverPercent);
 			if (desc.Length > 0) {
 				BattleManager.Instance.AppendBattleDesc (target, self, desc);
 			}
-			self.RestoreMP (value2);
+			self.RestoreMP (mpRecoverValue);
 			break;
 		case DefenceEffectType.FatalDamageRedirection:
 			{
