@@ -99,10 +99,8 @@ public class DefenceEffect
 		if (input.TryGetData ("ID", out data)) {
 			result.ID = data.GetInt ();
 		}
-		DefenceEffectType type;
 		if (input.TryGetData ("EffectType", out data)) {
-			type = (DefenceEffectType)data.GetInt ();
-			result.EffectType = type;
+			result.EffectType = (DefenceEffectType)data.GetInt ();
 		}
 		if (input.TryGetData ("TriggerType", out data)) {
 			result.TriggerType = (DefenceEffectTriggerType)data.GetInt ();
@@ -593,8 +591,7 @@ public class DefenceEffect
 		// A ConditionTrigger replaces the probability roll entirely. TempProbability takes
 		// priority over Probability. With neither positive, the effect always fires.
 		if (!string.IsNullOrEmpty (this.ConditionTrigger)) {
-			var result = TriggerModel.Instance.ExecuteIgnoreEvent (this.ConditionTrigger, false, context);
-			return result;
+			return TriggerModel.Instance.ExecuteIgnoreEvent (this.ConditionTrigger, false, context);
 		} else if (this.TempProbability > 0) {
 			// Random.value is in [0,1], so a probability of 1 or more always passes.
 			return (this.TempProbability - UnityEngine.Random.value >= 0);
