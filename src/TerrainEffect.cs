@@ -122,29 +122,29 @@ public class TerrainEffectTemplate
             sb.Append(desc);
             foreach (System.Text.RegularExpressions.Match match in matches)
             {
-                var value = match.Groups[0].Value;
-                var target = match.Groups[1].Value;
-                var info = match.Groups[2].Value;
+                var placeholder = match.Groups[0].Value;
+                var kind = match.Groups[1].Value;
+                var argument = match.Groups[2].Value;
 
-                switch (target)
+                switch (kind)
                 {
                     case "Modifier":
-                        var data = SingletonMonoBehaviour<ModifierModel>.Instance.GetModifierInfoByID(info);
+                        var data = SingletonMonoBehaviour<ModifierModel>.Instance.GetModifierInfoByID(argument);
                         if (data != null)
                         {
                             var name = data.GetText("Name");
                             var replace = Singleton<LocalizationManager>.Instance.Format("<color=#ff00a5>{0}</color>", name);
-                            sb.Replace(value, replace);
+                            sb.Replace(placeholder, replace);
                         }
                         else
                         {
                             // An unknown modifier ID is replaced with an empty string, so the raw
                             // placeholder never reaches the player.
-                            sb.Replace(value, string.Empty);
+                            sb.Replace(placeholder, string.Empty);
                         }
                         break;
                     case "ModifierDesc":
-                        var modifierInfo = SingletonMonoBehaviour<ModifierModel>.Instance.GetModifierInfoByID(info);
+                        var modifierInfo = SingletonMonoBehaviour<ModifierModel>.Instance.GetModifierInfoByID(argument);
                         if (modifierInfo != null)
                         {
                             var modifierInfoDesc = modifierInfo.GetText("Desc");
@@ -155,34 +155,34 @@ public class TerrainEffectTemplate
                                 // values.
                                 modifierInfoDesc = Util.FormatModifierDesc(modifierInfoDesc, null);
                             }
-                            sb.Replace(value, modifierInfoDesc);
+                            sb.Replace(placeholder, modifierInfoDesc);
                             break;
                         }
                         else
                         {
-                            sb.Replace(value, string.Empty);
+                            sb.Replace(placeholder, string.Empty);
                         }
                         break;
                     case "State":
                         // If the argument does not parse, TryParse leaves the value at 0, so the
                         // description falls back to state 0.
                         var stateInt = 0;
-                        int.TryParse(info, out stateInt);
+                        int.TryParse(argument, out stateInt);
                         ModifierState state = (ModifierState)stateInt;
-                        sb.Replace(value, SingletonMonoBehaviour<ModifierModel>.Instance.GetModifierStateDesc(state));
+                        sb.Replace(placeholder, SingletonMonoBehaviour<ModifierModel>.Instance.GetModifierStateDesc(state));
                         break;
                     case "Custom":
                         if (effectInstance != null)
                         {
                             // Custom values are looked up under this template's mod and shown as
                             // truncated ints. For example, a stored 2.7 shows as "2".
-                            sb.Replace(value, effectInstance.GetCustomValue(ID.ModID, info).ToString());
+                            sb.Replace(placeholder, effectInstance.GetCustomValue(ID.ModID, argument).ToString());
                         }
                         else
                         {
                             // With no placed instance, such as a template preview, custom values
                             // show as "0".
-                            sb.Replace(value, "0");
+                            sb.Replace(placeholder, "0");
                         }
                         break;
                     // Unknown placeholder kinds are left in the text unchanged.
