@@ -487,7 +487,7 @@ public class DelayedEffectSpawnData
                 EditableAssetsManager.GetNativeFX(this.EffectName, out NativeFX nativeFX);
                 BattleEntityView entityView = BattleManager.Instance.GetEntityViewByID(entity.ID);
                 // Only native effects get Duration here. Custom effects are played without it.
-                BattleManager.Instance.PlayNativeEffectOnEntityByTrigger(this.ID, entityView.AnimPlayer, nativeFX, (BattleEffectPosition)Position, this.Duration);
+                BattleManager.Instance.PlayNativeEffectOnEntityByTrigger(this.ID, entityView.AnimPlayer, nativeFX, Position, this.Duration);
             }
             else
             {
@@ -507,7 +507,7 @@ public class DelayedEffectSpawnData
                 }
                 EditableAssetsManager.GetFX(this.EffectName, out FXData customFX);
                 BattleEntityView entityView = BattleManager.Instance.GetEntityViewByID(entity.ID);
-                BattleManager.Instance.PlayCustomEffectOnEntityByTrigger(this.ID, entityView.AnimPlayer, customFX, (BattleEffectPosition)Position);
+                BattleManager.Instance.PlayCustomEffectOnEntityByTrigger(this.ID, entityView.AnimPlayer, customFX, Position);
             }
             else
             {
