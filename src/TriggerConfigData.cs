@@ -128,7 +128,7 @@ public class Trigger
             mLanguageData = new LanguageData()
             {
                 ID = ID,
-                Type = 13,
+                Type = LanguageDataType.Trigger,
                 Map = new Dictionary<string, string>()
             };
         }
@@ -243,10 +243,10 @@ public class Trigger
                     continue;
                 }
 
-                // When ValueType is not 0, the argument holds a plain value and is compared
-                // against the target. When it is 0, only its nested function, if any, is queued
-                // for the walk.
-                if (argValue.ValueType != 0)
+                // When ValueType is not Function, the argument holds a plain value and is compared
+                // against the target. When it is Function, only its nested function, if any, is
+                // queued for the walk.
+                if (argValue.ValueType != (int)FunctionValueType.Function)
                 {
                     var argType = functionConfig.ParamList[argValue.ParamIndex].ArgType;
                     if (argType != propertyStr)
@@ -321,7 +321,7 @@ public class Trigger
                     continue;
                 }
 
-                if (argValue.ValueType != 0)
+                if (argValue.ValueType != (int)FunctionValueType.Function)
                 {
                     var argType = functionConfig.ParamList[argValue.ParamIndex].ArgType;
                     if (argType != propertyStr)
@@ -396,7 +396,7 @@ public class Trigger
                     continue;
                 }
 
-                if (argValue.ValueType != 0)
+                if (argValue.ValueType != (int)FunctionValueType.Function)
                 {
                     var argType = functionConfig.ParamList[argValue.ParamIndex].ArgType;
                     if (argType != propertyStr)
@@ -469,7 +469,7 @@ public class Trigger
                     continue;
                 }
 
-                if (argValue.ValueType != 0)
+                if (argValue.ValueType != (int)FunctionValueType.Function)
                 {
                     var argType = functionConfig.ParamList[argValue.ParamIndex].ArgType;
                     if (argType != propertyStr)
@@ -576,8 +576,7 @@ public class TriggerComponentChildRoot : ITreeViewData
 
     public TreeViewData Convert()
     {
-        var treeViewData = TreeViewData.Get(this, true, TreeViewAttributes.Line | TreeViewAttributes.Checkbox | TreeViewAttributes.Expand);
-        return treeViewData;
+        return TreeViewData.Get(this, true, TreeViewAttributes.Line | TreeViewAttributes.Checkbox | TreeViewAttributes.Expand);
     }
 
     public string GetText()
