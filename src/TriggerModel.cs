@@ -1511,8 +1511,8 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
                     param = triggerEvent.GetArg(0).GetValue(context);
                     int mapActionType = param.IntValue;
                     SingletonMonoBehaviour<FunctionModel>.Instance.RecycleReturnData(param);
-                    MapActionType mapActionType1 = (MapActionType)mapActionType;
-                    sb.AppendFormat("[{0}]", mapActionType1.FastToString((int)mapActionType1));
+                    MapActionType mapAction = (MapActionType)mapActionType;
+                    sb.AppendFormat("[{0}]", mapAction.FastToString((int)mapAction));
                     break;
                 case CustomFunctionType.MapActionWithPositionEvent:
                     param = triggerEvent.GetArg(0).GetValue(context);
@@ -1531,10 +1531,10 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
                             sb.AppendFormat("[{0}]", item);
                         }
                         param = triggerEvent.GetArg(1).GetValue(context);
-                        int mapActionType2 = param.IntValue;
+                        int positionMapActionType = param.IntValue;
                         SingletonMonoBehaviour<FunctionModel>.Instance.RecycleReturnData(param);
-                        MapActionType mapActionType3 = (MapActionType)mapActionType2;
-                        sb.AppendFormat("[{0}]", mapActionType3.FastToString((int)mapActionType3));
+                        MapActionType positionMapAction = (MapActionType)positionMapActionType;
+                        sb.AppendFormat("[{0}]", positionMapAction.FastToString((int)positionMapAction));
                     }
 
                     break;
@@ -1555,7 +1555,7 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
                     tmpStr = param.ObjectValue as string;
                     SingletonMonoBehaviour<FunctionModel>.Instance.RecycleReturnData(param);
                     param = triggerEvent.GetArg(1).GetValue(context);
-                    var param1 = param.IntValue;
+                    var specificEntityEventType = param.IntValue;
                     SingletonMonoBehaviour<FunctionModel>.Instance.RecycleReturnData(param);
 
                     if (tmpStr == null)
@@ -1564,7 +1564,7 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
                     }
                     sb.AppendFormat("[{0}]", tmpStr);
 
-                    EntityEvent specificEntityEvent = (EntityEvent)param1;
+                    EntityEvent specificEntityEvent = (EntityEvent)specificEntityEventType;
                     sb.AppendFormat("[{0}]", specificEntityEvent.FastToString((int)specificEntityEvent));
                     break;
                 case CustomFunctionType.EquipmentEvent_0:
@@ -1582,14 +1582,14 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
                     sb.AppendFormat("[{0}]", tmpStr);
                     break;
                 case CustomFunctionType.SpecificBuildingStart:
-                    var param2 = triggerEvent.GetArg(0).GetValue(context);
-                    sb.AppendFormat("[{0}]", param2.IntValue.ToString());
-                    SingletonMonoBehaviour<FunctionModel>.Instance.RecycleReturnData(param2);
+                    var buildingStartParam = triggerEvent.GetArg(0).GetValue(context);
+                    sb.AppendFormat("[{0}]", buildingStartParam.IntValue.ToString());
+                    SingletonMonoBehaviour<FunctionModel>.Instance.RecycleReturnData(buildingStartParam);
                     break;
                 case CustomFunctionType.SpecificBuildingDone:
-                    var param3 = triggerEvent.GetArg(0).GetValue(context);
-                    sb.AppendFormat("[{0}]", param3.IntValue.ToString());
-                    SingletonMonoBehaviour<FunctionModel>.Instance.RecycleReturnData(param3);
+                    var buildingDoneParam = triggerEvent.GetArg(0).GetValue(context);
+                    sb.AppendFormat("[{0}]", buildingDoneParam.IntValue.ToString());
+                    SingletonMonoBehaviour<FunctionModel>.Instance.RecycleReturnData(buildingDoneParam);
                     break;
                 case CustomFunctionType.PlayerMoveEvent:
                 case CustomFunctionType.PlayerLeaveEvent:
@@ -1665,9 +1665,9 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
                     break;
                 case CustomFunctionType.GenericEntitySpecificMartialStart:
                     param = triggerEvent.GetArg(0).GetValue(context);
-                    var str = param.ObjectValue as string;
+                    var martialID = param.ObjectValue as string;
                     SingletonMonoBehaviour<FunctionModel>.Instance.RecycleReturnData(param);
-                    sb.AppendFormat("[{0}]", str);
+                    sb.AppendFormat("[{0}]", martialID);
                     break;
                 case CustomFunctionType.MartialBattleStart:
                 case CustomFunctionType.MartialBeforeDeath:
@@ -1678,10 +1678,10 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
                     var martialType = param.IntValue;
                     SingletonMonoBehaviour<FunctionModel>.Instance.RecycleReturnData(param);
                     param = triggerEvent.GetArg(1).GetValue(context);
-                    var result1 = param.ObjectValue as string;
+                    var skillID = param.ObjectValue as string;
                     SingletonMonoBehaviour<FunctionModel>.Instance.RecycleReturnData(param);
                     sb.AppendFormat("[{0}]", martialType.ToString());
-                    sb.AppendFormat("[{0}]", result1);
+                    sb.AppendFormat("[{0}]", skillID);
                     break;
                 case CustomFunctionType.SecondMartialBeforeDeath:
                 case CustomFunctionType.SecondMartialDeath:
@@ -1695,9 +1695,9 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
                     sb.AppendFormat("[{0}]", martialType);
 
                     param = triggerEvent.GetArg(1).GetValue(context);
-                    result1 = param.ObjectValue as string;
+                    skillID = param.ObjectValue as string;
                     SingletonMonoBehaviour<FunctionModel>.Instance.RecycleReturnData(param);
-                    sb.AppendFormat("[{0}]", result1);
+                    sb.AppendFormat("[{0}]", skillID);
 
                     break;
                 case CustomFunctionType.ItemBattleBegin:
@@ -1842,18 +1842,18 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
                 var id = context.GetObjectArg<string>(ContextArgType.BattleID);
                 sb.AppendFormat("[{0}]", id);
 
-                context.TryGetIntArg(ContextArgType.BattleResult, out int result);
-                BattleResult result1 = (BattleResult)result;
-                sb.AppendFormat("[{0}]", result1.FastToString((int)result1));
+                context.TryGetIntArg(ContextArgType.BattleResult, out int resultValue);
+                BattleResult battleResult = (BattleResult)resultValue;
+                sb.AppendFormat("[{0}]", battleResult.FastToString((int)battleResult));
                 break;
             case CustomFunctionType.BattleStartEventWithID:
                 id = context.GetObjectArg<string>(ContextArgType.BattleID);
                 sb.AppendFormat("[{0}]", id);
                 break;
             case CustomFunctionType.BattleEventWithoutID:
-                context.TryGetIntArg(ContextArgType.BattleResult, out result);
-                result1 = (BattleResult)result;
-                sb.AppendFormat("[{0}]", result1.FastToString((int)result1));
+                context.TryGetIntArg(ContextArgType.BattleResult, out resultValue);
+                battleResult = (BattleResult)resultValue;
+                sb.AppendFormat("[{0}]", battleResult.FastToString((int)battleResult));
                 break;
             case CustomFunctionType.QueueMessageEnd:
                 var msgID = context.GetObjectArg<string>(ContextArgType.QueueMsgID);
@@ -1866,16 +1866,16 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
                 break;
             case CustomFunctionType.MapActionEvent:
                 context.TryGetIntArg(ContextArgType.TriggerMapAction, out int mapActionType);
-                MapActionType mapActionType1 = (MapActionType)mapActionType;
-                sb.AppendFormat("[{0}]", mapActionType1.FastToString((int)mapActionType1));
+                MapActionType mapAction = (MapActionType)mapActionType;
+                sb.AppendFormat("[{0}]", mapAction.FastToString((int)mapAction));
                 break;
             case CustomFunctionType.MapActionWithPositionEvent:
                 sb.AppendFormat("[{0}]", context.GetObjectArg<string>(ContextArgType.LocationID));
                 sb.AppendFormat("[{0}]", context.GetObjectArg<string>(ContextArgType.RegionID));
 
-                context.TryGetIntArg(ContextArgType.TriggerMapAction, out int mapActionType2);
-                MapActionType mapActionType3 = (MapActionType)mapActionType2;
-                sb.AppendFormat("[{0}]", mapActionType3.FastToString((int)mapActionType3));
+                context.TryGetIntArg(ContextArgType.TriggerMapAction, out int positionMapActionType);
+                MapActionType positionMapAction = (MapActionType)positionMapActionType;
+                sb.AppendFormat("[{0}]", positionMapAction.FastToString((int)positionMapAction));
                 break;
             case CustomFunctionType.SpecificEntityClicked:
                 sb.AppendFormat("[{0}]", context.GetObjectArg<MapEntityData>(ContextArgType.TriggerMapEntity).ID);
@@ -1970,9 +1970,9 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
             case CustomFunctionType.SecondMartialTurnEnd:
             case CustomFunctionType.SecondMartialTurnStart:
                 entity = context.GetObjectArg<BattleEntity>(ContextArgType.TriggerBattleEntity);
-                context.TryGetIntArg(ContextArgType.TriggerMartialType, out int martialType1);
-                sb.AppendFormat("[{0}]", martialType1);
-                var skill = entity.Chr.GetSecondMartialSkillByType(martialType1);
+                context.TryGetIntArg(ContextArgType.TriggerMartialType, out int secondMartialType);
+                sb.AppendFormat("[{0}]", secondMartialType);
+                var skill = entity.Chr.GetSecondMartialSkillByType(secondMartialType);
                 // A missing second skill leaves only the type segment after the event name.
                 if (skill != null)
                 {
@@ -1985,9 +1985,9 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
             case CustomFunctionType.ItemTurnEnd:
                 // With no item argument or no such item, the key ends after the event type and
                 // only matches triggers registered with no ID part.
-                if (context.TryGetIntArg(ContextArgType.TriggerItem, out int value))
+                if (context.TryGetIntArg(ContextArgType.TriggerItem, out int triggerItemID))
                 {
-                    var item = SingletonMonoBehaviour<ItemModel>.Instance.GetItemDataByID(value);
+                    var item = SingletonMonoBehaviour<ItemModel>.Instance.GetItemDataByID(triggerItemID);
                     if (item != null)
                     {
                         sb.AppendFormat("[{0}]", item.InfoID);
@@ -2008,9 +2008,9 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
             case CustomFunctionType.ModifierTurnStart:
             case CustomFunctionType.ModifierRemoved:
                 // Same as items: a missing modifier leaves the key as the bare event type.
-                if (context.TryGetIntArg(ContextArgType.Modifier, out int value2))
+                if (context.TryGetIntArg(ContextArgType.Modifier, out int modifierID))
                 {
-                    var modifier = SingletonMonoBehaviour<ModifierModel>.Instance.GetModifier(value2);
+                    var modifier = SingletonMonoBehaviour<ModifierModel>.Instance.GetModifier(modifierID);
                     if (modifier != null)
                     {
                         sb.AppendFormat("[{0}]", modifier.InfoID);
