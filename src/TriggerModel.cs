@@ -1527,8 +1527,7 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
                         string[] split = posIDStr.Split('/');
                         for (int i = 0; i < split.Length; i++)
                         {
-                            string item = split[i];
-                            sb.AppendFormat("[{0}]", item);
+                            sb.AppendFormat("[{0}]", split[i]);
                         }
                         param = triggerEvent.GetArg(1).GetValue(context);
                         int positionMapActionType = param.IntValue;
@@ -1603,8 +1602,7 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
                         string[] split = idStr.Split('/');
                         for (int i = 0; i < split.Length; i++)
                         {
-                            string item = split[i];
-                            sb.AppendFormat("[{0}]", item);
+                            sb.AppendFormat("[{0}]", split[i]);
                         }
                     }
                     break;
@@ -1658,8 +1656,7 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
                         string[] split = idstr.Split('/');
                         for (int i = 0; i < split.Length; i++)
                         {
-                            string item = split[i];
-                            sb.AppendFormat("[{0}]", item);
+                            sb.AppendFormat("[{0}]", split[i]);
                         }
                     }
                     break;
