@@ -2389,11 +2389,11 @@ public class TriggerModel : ModelBase<TriggerModel>, IModel
                 continue;
             }
             bool saveMark = false;
-            foreach (var item2 in item.Value.MovesInfoMap)
+            foreach (var movePair in item.Value.MovesInfoMap)
             {
-                if (item2.Value.TriggerMap != null)
+                if (movePair.Value.TriggerMap != null)
                 {
-                    foreach (var pair in item2.Value.TriggerMap)
+                    foreach (var pair in movePair.Value.TriggerMap)
                     {
                         if (pair.Value.ReplaceProperty(propertyKey, srcValue, targetValue))
                         {
