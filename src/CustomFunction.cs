@@ -295,8 +295,7 @@ public class CustomFunction : ITreeViewData
 
     public FunctionReturnData Execute(Context context)
     {
-        var ret = SingletonMonoBehaviour<FunctionModel>.Instance.Execute(this, context);
-        return ret;
+        return SingletonMonoBehaviour<FunctionModel>.Instance.Execute(this, context);
     }
 
 
