@@ -171,16 +171,16 @@ public class CustomFunction : ITreeViewData
         for (var i = 0; i < functionConfig.ParamList.Count; i++)
         {
             var param = functionConfig.ParamList[i];
-            var def = param.ArgType;
-            var arg = functionModel.GetFunctionArgConfig(def);
+            var argType = param.ArgType;
+            var argConfig = functionModel.GetFunctionArgConfig(argType);
             // multi参数设置为空列表
             if (param.Multi)
             {
                 continue;
             }
 
-            var functionArg = FunctionArg.Get(arg, i);
-            functionArg.InitArg(def, this);
+            var functionArg = FunctionArg.Get(argConfig, i);
+            functionArg.InitArg(argType, this);
             ArgList.Add(functionArg);
         }
     }
@@ -233,9 +233,9 @@ public class CustomFunction : ITreeViewData
                 }
                 else
                 {
-                    var def = param.ArgType;
-                    var arg = functionModel.GetFunctionArgConfig(def);
-                    detail = FunctionArg.Get(arg, i);
+                    var argType = param.ArgType;
+                    var argConfig = functionModel.GetFunctionArgConfig(argType);
+                    detail = FunctionArg.Get(argConfig, i);
                     switch ((FunctionValueType) detail.ValueType)
                     {
                         case FunctionValueType.Function:
@@ -265,7 +265,7 @@ public class CustomFunction : ITreeViewData
                 // Placeholders in config.Desc are numbered by param position, so "{1}" is replaced
                 // by the arg for ParamList[1]. Multi params are skipped above, so any placeholder
                 // they have stays unreplaced.
-                var replaceFlag = "{" + i + "}";
+                var placeholder = "{" + i + "}";
                 var replaceText = detail.ToDesc(this, showFilterColor);
                 string target;
                 // The link id is the param index, so a click handler can map the clicked link back
@@ -278,7 +278,7 @@ public class CustomFunction : ITreeViewData
                 else
                     target = replaceText;
 
-                desc.Replace(replaceFlag, target);
+                desc.Replace(placeholder, target);
             }
 
             var ret = desc.ToString();
@@ -462,8 +462,8 @@ public class CustomFunction : ITreeViewData
 
             if (ArgList.Count <= i)
             {
-                var arg = functionModel.GetFunctionArgConfig(param.ArgType);
-                var newArg = FunctionArg.Get(arg, i);
+                var argConfig = functionModel.GetFunctionArgConfig(param.ArgType);
+                var newArg = FunctionArg.Get(argConfig, i);
                 newArg.InitArg(param.ArgType, this);
                 ArgList.Add(newArg);
             }
