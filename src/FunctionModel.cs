@@ -281,11 +281,11 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
         RecycleReturnData(arg);
 
         arg = function.GetArg(3).GetValue(context);
-        bool noEscape = arg.BoolValue;
+        bool allowEscape = arg.BoolValue;
         RecycleReturnData(arg);
 
         arg = function.GetArg(4).GetValue(context);
-        bool noDeath = arg.BoolValue;
+        bool allowDeath = arg.BoolValue;
         RecycleReturnData(arg);
 
         // A non-empty log name gets the current mod ID as a prefix, for example mod 3 and "duel"
@@ -298,8 +298,8 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
 
         if (MapModel.Instance.SetBattle(BattleType.Kill, logName, enemyList, assistantList, false, true))
         {
-            BattleManager.Instance.SetBattleNoEscape(!noEscape);
-            BattleManager.Instance.SetBattleNoDeath(!noDeath);
+            BattleManager.Instance.SetBattleNoEscape(!allowEscape);
+            BattleManager.Instance.SetBattleNoDeath(!allowDeath);
         }
 
         ListPool<int>.Recycle(enemyList);
@@ -346,11 +346,11 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
         RecycleReturnData(arg);
 
         arg = function.GetArg(3).GetValue(context);
-        bool noEscape = arg.BoolValue;
+        bool allowEscape = arg.BoolValue;
         RecycleReturnData(arg);
 
         arg = function.GetArg(4).GetValue(context);
-        bool noDeath = arg.BoolValue;
+        bool allowDeath = arg.BoolValue;
         RecycleReturnData(arg);
 
         if (string.IsNullOrEmpty(logName) == false)
@@ -360,8 +360,8 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
 
         if (MapModel.Instance.SetBattle(BattleType.Kill, logName, enemyList, assistantList, false, false))
         {
-            BattleManager.Instance.SetBattleNoEscape(!noEscape);
-            BattleManager.Instance.SetBattleNoDeath(!noDeath);
+            BattleManager.Instance.SetBattleNoEscape(!allowEscape);
+            BattleManager.Instance.SetBattleNoDeath(!allowDeath);
         }
 
         ListPool<int>.Recycle(enemyList);
@@ -444,7 +444,7 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
         RecycleReturnData(arg);
 
         arg = function.GetArg(3).GetValue(context);
-        bool noEscape = arg.BoolValue;
+        bool allowEscape = arg.BoolValue;
         RecycleReturnData(arg);
 
         MapEntityData data = MapEntityModel.Instance.GetEntityData(entityID);
@@ -467,7 +467,7 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
                 {
                     // Only the escape setting is applied to a Compete battle, and it receives the
                     // negation of the argument.
-                    BattleManager.Instance.SetBattleNoEscape(!noEscape);
+                    BattleManager.Instance.SetBattleNoEscape(!allowEscape);
                 }
             }
         }
