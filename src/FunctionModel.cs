@@ -924,7 +924,7 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
 
     /// <summary>
     /// Sets when the entity is destroyed. The argument is added to TimeModel.TotalQuarters, so it
-    /// counts quarters from now despite being named seconds. For example, 4 at total 100 stores
+    /// counts quarters from now. For example, 4 at total 100 stores
     /// 104. Zero or a negative value leaves any existing timer in place.
     /// </summary>
     private FunctionReturnData SetEntityDestructTime(CustomFunction function, Context context)
@@ -937,12 +937,12 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
         if (entityData != null)
         {
             arg = function.GetArg(1).GetValue(context);
-            int seconds = arg.IntValue;
+            int quarters = arg.IntValue;
             RecycleReturnData(arg);
 
-            if (seconds > 0)
+            if (quarters > 0)
             {
-                entityData.SetTemporaryValue(EntityTempValue.DestructTime, seconds + TimeModel.Instance.TotalQuarters);
+                entityData.SetTemporaryValue(EntityTempValue.DestructTime, quarters + TimeModel.Instance.TotalQuarters);
             }
         }
         return null;
@@ -998,10 +998,10 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
         if (TrySplitMapRegion(regionFullID, out string mapID, out string regionID))
         {
             arg = function.GetArg(1).GetValue(context);
-            int value = arg.IntValue;
+            int delay = arg.IntValue;
             RecycleReturnData(arg);
 
-            MapModel.Instance.DelayedTeleport(mapID, regionID, value);
+            MapModel.Instance.DelayedTeleport(mapID, regionID, delay);
         }
 
         return null;
@@ -1087,13 +1087,13 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
 
     private FunctionReturnData StopCorpseDecaying(CustomFunction function, Context context)
     {
-        bool stop = GetArgBoolValue(function, 0, context);
+        bool decay = GetArgBoolValue(function, 0, context);
         string entityID = this.GetArgObjectValue<string>(function, 1, context);
         CorpseEntity corpseEntity = MapEntityModel.Instance.GetEntityData(entityID) as CorpseEntity;
         if (corpseEntity != null)
         {
             // StopDecay is set to the negation of the argument.
-            corpseEntity.GetTarget<CorpseData>().StopDecay = !stop;
+            corpseEntity.GetTarget<CorpseData>().StopDecay = !decay;
         }
         return null;
     }
