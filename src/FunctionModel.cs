@@ -281,11 +281,11 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
         RecycleReturnData(arg);
 
         arg = function.GetArg(3).GetValue(context);
-        bool noEscape = arg.BoolValue;
+        bool allowEscape = arg.BoolValue;
         RecycleReturnData(arg);
 
         arg = function.GetArg(4).GetValue(context);
-        bool noDeath = arg.BoolValue;
+        bool allowDeath = arg.BoolValue;
         RecycleReturnData(arg);
 
         // A non-empty log name gets the current mod ID as a prefix, for example mod 3 and "duel"
@@ -298,8 +298,8 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
 
         if (MapModel.Instance.SetBattle(BattleType.Kill, logName, enemyList, assistantList, false, true))
         {
-            BattleManager.Instance.SetBattleNoEscape(!noEscape);
-            BattleManager.Instance.SetBattleNoDeath(!noDeath);
+            BattleManager.Instance.SetBattleNoEscape(!allowEscape);
+            BattleManager.Instance.SetBattleNoDeath(!allowDeath);
         }
 
         ListPool<int>.Recycle(enemyList);
@@ -346,11 +346,11 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
         RecycleReturnData(arg);
 
         arg = function.GetArg(3).GetValue(context);
-        bool noEscape = arg.BoolValue;
+        bool allowEscape = arg.BoolValue;
         RecycleReturnData(arg);
 
         arg = function.GetArg(4).GetValue(context);
-        bool noDeath = arg.BoolValue;
+        bool allowDeath = arg.BoolValue;
         RecycleReturnData(arg);
 
         if (string.IsNullOrEmpty(logName) == false)
@@ -360,8 +360,8 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
 
         if (MapModel.Instance.SetBattle(BattleType.Kill, logName, enemyList, assistantList, false, false))
         {
-            BattleManager.Instance.SetBattleNoEscape(!noEscape);
-            BattleManager.Instance.SetBattleNoDeath(!noDeath);
+            BattleManager.Instance.SetBattleNoEscape(!allowEscape);
+            BattleManager.Instance.SetBattleNoDeath(!allowDeath);
         }
 
         ListPool<int>.Recycle(enemyList);
@@ -444,7 +444,7 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
         RecycleReturnData(arg);
 
         arg = function.GetArg(3).GetValue(context);
-        bool noEscape = arg.BoolValue;
+        bool allowEscape = arg.BoolValue;
         RecycleReturnData(arg);
 
         MapEntityData data = MapEntityModel.Instance.GetEntityData(entityID);
@@ -467,7 +467,7 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
                 {
                     // Only the escape setting is applied to a Compete battle, and it receives the
                     // negation of the argument.
-                    BattleManager.Instance.SetBattleNoEscape(!noEscape);
+                    BattleManager.Instance.SetBattleNoEscape(!allowEscape);
                 }
             }
         }
@@ -924,7 +924,7 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
 
     /// <summary>
     /// Sets when the entity is destroyed. The argument is added to TimeModel.TotalQuarters, so it
-    /// counts quarters from now despite being named seconds. For example, 4 at total 100 stores
+    /// counts quarters from now. For example, 4 at total 100 stores
     /// 104. Zero or a negative value leaves any existing timer in place.
     /// </summary>
     private FunctionReturnData SetEntityDestructTime(CustomFunction function, Context context)
@@ -937,12 +937,12 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
         if (entityData != null)
         {
             arg = function.GetArg(1).GetValue(context);
-            int seconds = arg.IntValue;
+            int quarters = arg.IntValue;
             RecycleReturnData(arg);
 
-            if (seconds > 0)
+            if (quarters > 0)
             {
-                entityData.SetTemporaryValue(EntityTempValue.DestructTime, seconds + TimeModel.Instance.TotalQuarters);
+                entityData.SetTemporaryValue(EntityTempValue.DestructTime, quarters + TimeModel.Instance.TotalQuarters);
             }
         }
         return null;
@@ -998,10 +998,10 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
         if (TrySplitMapRegion(regionFullID, out string mapID, out string regionID))
         {
             arg = function.GetArg(1).GetValue(context);
-            int value = arg.IntValue;
+            int delay = arg.IntValue;
             RecycleReturnData(arg);
 
-            MapModel.Instance.DelayedTeleport(mapID, regionID, value);
+            MapModel.Instance.DelayedTeleport(mapID, regionID, delay);
         }
 
         return null;
@@ -1087,13 +1087,13 @@ public partial class FunctionModel : ModelBase<FunctionModel>, IModel {
 
     private FunctionReturnData StopCorpseDecaying(CustomFunction function, Context context)
     {
-        bool stop = GetArgBoolValue(function, 0, context);
+        bool decay = GetArgBoolValue(function, 0, context);
         string entityID = this.GetArgObjectValue<string>(function, 1, context);
         CorpseEntity corpseEntity = MapEntityModel.Instance.GetEntityData(entityID) as CorpseEntity;
         if (corpseEntity != null)
         {
             // StopDecay is set to the negation of the argument.
-            corpseEntity.GetTarget<CorpseData>().StopDecay = !stop;
+            corpseEntity.GetTarget<CorpseData>().StopDecay = !decay;
         }
         return null;
     }
