@@ -265,14 +265,14 @@ public class SocialContactModel : ModelBase<SocialContactModel>, IModel
 
             var otherSocialData = pair.Value;
 
-            var remainMate = false;
+            var wasMate = false;
             // The lover link is always dropped. The mate state is captured first so that mourning
             // can start after the mate link is removed.
             otherSocialData.RemoveLover(chrID, false);
 
             if (otherSocialData.IsMate(chrID))
             {
-                remainMate = true;
+                wasMate = true;
                 otherSocialData.RemoveMate(chrID, false);
             }
 
@@ -292,7 +292,7 @@ public class SocialContactModel : ModelBase<SocialContactModel>, IModel
                     relation.Name = chr.GetName();
                     otherSocialData.DeceasedRelatives.Add(relation);
 
-                    if (remainMate)
+                    if (wasMate)
                     {
                         // 伴侣死亡进入哀悼状态
                         otherSocialData.SetTime(SocialTimeEnum.Mourning, TimeModel.Instance.TotalMinutes + GameConst.OneDayMinutes * 5);
@@ -414,12 +414,12 @@ public class SocialContactModel : ModelBase<SocialContactModel>, IModel
                 // The ",0"/",1" sex markers are stripped. Whatever is left, minus its leading
                 // comma, is the relation id. A length of 1 or less means only a comma or nothing
                 // remained, so nothing is added.
-                var iF = selector.Replace(",0", "");
-                iF = iF.Replace(",1", "");
-                if (iF.Length > 1)
+                var iRelationID = selector.Replace(",0", "");
+                iRelationID = iRelationID.Replace(",1", "");
+                if (iRelationID.Length > 1)
                 {
-                    iF = iF.Substring(1); //去除前面的逗号
-                    result.Add(iF);
+                    iRelationID = iRelationID.Substring(1); //去除前面的逗号
+                    result.Add(iRelationID);
                 }
                 else
                 {
@@ -463,13 +463,13 @@ public class SocialContactModel : ModelBase<SocialContactModel>, IModel
     /// <summary>
     /// 取关系数据
     /// </summary>
-    private void GetData(string d, List<string> res)
+    private void GetData(string id, List<string> res)
     {
         foreach (var key in mGameData.RelationNameMap.Keys)
         {
             // Keys are compared with their &o/&l/&x properties removed, so several keys can match
             // one id and each adds its first name.
-            if (PropertyFilter.Replace(key, "") == d)
+            if (PropertyFilter.Replace(key, "") == id)
             {
                 res.Add(mGameData.RelationNameMap[key][0]);
             }
@@ -658,14 +658,14 @@ public class SocialContactModel : ModelBase<SocialContactModel>, IModel
 
                 if (newRelationList.Count > 0)
                 {
-                    var random1 = 0; var random2 = 0;
+                    var impression = 0; var hatred = 0;
 
                     // 感觉实际应该是好感，但是好感是int类型，因此数值设计成和好感一样
-                    random1 = UnityEngine.Random.Range(0, 100001);
+                    impression = UnityEngine.Random.Range(0, 100001);
                     var relation = new ChrRelation
                     {
                         RelationList = new List<string>(newRelationList),
-                        Nums = new int[] { random1, random2 },
+                        Nums = new int[] { impression, hatred },
                     };
 
                     selfSocialData.RelationMap[newAccompanyRelationID] = relation;
@@ -676,7 +676,7 @@ public class SocialContactModel : ModelBase<SocialContactModel>, IModel
                         var newAccompanyRelationSelfRelation = new ChrRelation
                         {
                             RelationList = new List<string>(),
-                            Nums = new int[] { random1, random2 },
+                            Nums = new int[] { impression, hatred },
                         };
                         for (int i = 0; i < relation.RelationList.Count; i++)
                         {
@@ -818,11 +818,11 @@ public class SocialContactModel : ModelBase<SocialContactModel>, IModel
                     chrIDList.AddRange(MapModel.Instance.mUserData.DispatchedChrIDList);
                     using (ListPool<int>.Block(out List<int> srcIDList))
                     {
-                        foreach (var id2 in killers)
+                        foreach (var killerID in killers)
                         {
                             // Killer entities that can no longer be found are skipped, so the
                             // battle may start with fewer attackers.
-                            var data = MapEntityModel.Instance.GetEntityData(id2);
+                            var data = MapEntityModel.Instance.GetEntityData(killerID);
                             if (data != null)
                             {
                                 srcIDList.Add(data.TargetID);
@@ -852,9 +852,9 @@ public class SocialContactModel : ModelBase<SocialContactModel>, IModel
                 RecordModel.Instance.AddRecord(CustomColor.Normal, text);
                 RecordModel.Instance.AddRecord(CustomColor.Normal, LocalizationManager.Instance.GetText("1234"));
 
-                foreach (var id2 in killers)
+                foreach (var killerID in killers)
                 {
-                    MapEntityModel.Instance.AddToDestructionList(id2, false);
+                    MapEntityModel.Instance.AddToDestructionList(killerID, false);
                 }
 
                 // 声望损失
@@ -888,10 +888,10 @@ public class SocialContactModel : ModelBase<SocialContactModel>, IModel
         var chaserScore = 10 +
             selfChr.GetCurrentValue(CharacterPropertyType.Appearance);
 
-        var slefSocialData = GetSocialData(selfChr.ID);
-        if (slefSocialData.LoversCount > 0)
+        var selfSocialData = GetSocialData(selfChr.ID);
+        if (selfSocialData.LoversCount > 0)
         {
-            chaserScore -= slefSocialData.LoversCount;
+            chaserScore -= selfSocialData.LoversCount;
         }
 
         if (targetSocialData.LoversCount > 0)
@@ -899,7 +899,7 @@ public class SocialContactModel : ModelBase<SocialContactModel>, IModel
             chaserScore -= targetSocialData.LoversCount;
         }
 
-        if (slefSocialData.HasMate())
+        if (selfSocialData.HasMate())
         {
             chaserScore -= 10;
         }
@@ -1478,8 +1478,8 @@ public class SocialContactModel : ModelBase<SocialContactModel>, IModel
         var socialData = GetSocialData(character.ID);
         // Worked example: the chance is 1 with no lovers, 0.75 with one and 0.5 with two. From
         // four lovers on it is 0, and wooing is always rejected.
-        var c = Mathf.Max(1 - socialData.LoversCount * 0.25f, 0);
-        if (c == 0 || UnityEngine.Random.value > c)
+        var chance = Mathf.Max(1 - socialData.LoversCount * 0.25f, 0);
+        if (chance == 0 || UnityEngine.Random.value > chance)
         {
             return false;
         }
