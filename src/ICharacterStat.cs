@@ -25,7 +25,7 @@ public interface ICharacterStat
 
 	void ChangeCurrentRawValue(int change);
 
-	void SetMaxValueRaw(int change);
+	void SetMaxValueRaw(int value);
 
 	void ClearFactorAndConstant();
 
