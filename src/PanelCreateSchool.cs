@@ -164,9 +164,9 @@ public class PanelCreateSchool : PanelBase
 			if (isOn)
 			{
 				var chr = ChrDatas[ChrIndex];
-				if (chr.Gender != 0)
+				if (chr.Gender != (int)GenderType.Male)
 				{
-					chr.Gender = 0;
+					chr.Gender = (int)GenderType.Male;
 					SurnameList[ChrIndex] = LocalizationManager.Instance.GenerateSurname();
 					PersonalNameList[ChrIndex] = LocalizationManager.Instance.GeneratePersonalName(chr.Gender);
 					mContainer[CharacterList.GetItem(ChrIndex)]["Name"].TextMeshProUGUI.text = SurnameList[ChrIndex] + PersonalNameList[ChrIndex];
@@ -181,7 +181,7 @@ public class PanelCreateSchool : PanelBase
 					// first. If its GenderFlag marks it as unsuited to the new gender, a new
 					// background is rolled. Otherwise only the text is redrawn with the new name.
 					var chrSetting = CharacterModel.Instance.GetChrSetting(ChrSettingType.Family, chr.characterSettings[0].index);
-					if (chrSetting.GenderFlag == 2)
+					if (chrSetting.GenderFlag == (int)GenderRequirement.Female)
 						UpdateChrSetting(true);
 					else
 						UpdateChrSettingText();
@@ -194,9 +194,9 @@ public class PanelCreateSchool : PanelBase
 			if (isOn)
 			{
 				var chr = ChrDatas[ChrIndex];
-				if (chr.Gender != 1)
+				if (chr.Gender != (int)GenderType.Female)
 				{
-					chr.Gender = 1;
+					chr.Gender = (int)GenderType.Female;
 					SurnameList[ChrIndex] = LocalizationManager.Instance.GenerateSurname();
 					PersonalNameList[ChrIndex] = LocalizationManager.Instance.GeneratePersonalName(chr.Gender);
 					mContainer[CharacterList.GetItem(ChrIndex)]["Name"].TextMeshProUGUI.text = SurnameList[ChrIndex] + PersonalNameList[ChrIndex];
@@ -206,7 +206,7 @@ public class PanelCreateSchool : PanelBase
 					chr.TryGetEquipItem((int)SkillCategory.Socal, out ItemData itemData);
 					mCharacterImageItem.SetCharacterImageSet(ChrImageSets[ChrIndex], itemData?.InfoID, chr.GetRealAge());
 					var chrSetting = CharacterModel.Instance.GetChrSetting(ChrSettingType.Family, chr.characterSettings[0].index);
-					if (chrSetting.GenderFlag == 1)
+					if (chrSetting.GenderFlag == (int)GenderRequirement.Male)
 						UpdateChrSetting(true);
 					else
 						UpdateChrSettingText();
@@ -486,7 +486,7 @@ public class PanelCreateSchool : PanelBase
 		Character chr = ChrDatas[ChrIndex];
 		chr.TryGetEquipItem((int)SkillCategory.Socal, out ItemData itemData);
 		mCharacterImageItem.SetCharacterImageSet(ChrImageSets[ChrIndex], itemData?.InfoID, chr.GetRealAge());
-		if (chr.Gender == 0)
+		if (chr.Gender == (int)GenderType.Male)
 			MaleToggle.SetIsOnWithoutNotify(true);
 		else
 			FemaleToggle.SetIsOnWithoutNotify(true);
@@ -506,7 +506,7 @@ public class PanelCreateSchool : PanelBase
 		LevelList.Init();
 		// Difficulties 0 to 3 map straight onto GameDifficulty and onto the DifficultyTexts and
 		// DifficultyTooltips entries.
-		for (int i = 0; i <= 3; ++i)
+		for (int i = 0; i <= (int)GameDifficulty.Master; ++i)
 		{
 			var gameDifficulty = (GameDifficulty)i;
 			TransformContainer lItem = mContainer[LevelList.InstantiateItem()];
@@ -620,7 +620,7 @@ public class PanelCreateSchool : PanelBase
 				chr.CustomTitle = LocalizationManager.Instance.FormatTextID("1045", schoolName);
 				using (ListPool<MapEntityData>.Block(out List<MapEntityData> list))
 				{
-					if (chr.Gender == 0)
+					if (chr.Gender == (int)GenderType.Male)
 						MapEntityModel.Instance.CreateEntityDataWithTargetID("xiaoshidi", 1, list, chr.ID);
 					else
 						MapEntityModel.Instance.CreateEntityDataWithTargetID("xiaoshimei", 1, list, chr.ID);
@@ -634,8 +634,8 @@ public class PanelCreateSchool : PanelBase
 			{
 				if (otherChr.ID == chr.ID)
 					continue;
-				SocialContactModel.Instance.ChangeImpression(otherChr.ID, chr.ID, 100000);
-				SocialContactModel.Instance.ChangeImpression(chr.ID, otherChr.ID, 100000);
+				SocialContactModel.Instance.ChangeImpression(otherChr.ID, chr.ID, ChrSocialData.MaxImpression);
+				SocialContactModel.Instance.ChangeImpression(chr.ID, otherChr.ID, ChrSocialData.MaxImpression);
 			}
 			chr.SetStatRawValue(CharacterPropertyType.Appearance, CharacterModel.Instance.GetAppearanceFromImageSet(ChrImageSets[i]));
 			CharacterModel.Instance.SetCustomChrImage(chr.ID, ChrImageSets[i]);
