@@ -594,11 +594,11 @@ public class PanelCreateSchool : PanelBase
 			}
 			if (!chr.EquipMap.ContainsKey((int)SkillCategory.Socal))
 			{
-				if (CharacterModel.Instance.mGameData.DefaultClothsMap.TryGetValue(chr.Gender, out List<string> clothstIDs))
+				if (CharacterModel.Instance.mGameData.DefaultClothsMap.TryGetValue(chr.Gender, out List<string> clothIDs))
 				{
 					using (ListPool<ItemData>.Block(out List<ItemData> items))
 					{
-						ItemModel.Instance.GenerateItemDataFromInfo(clothstIDs.GetRandomValue(), items, 1, ItemModel.Instance.RandomQuality());
+						ItemModel.Instance.GenerateItemDataFromInfo(clothIDs.GetRandomValue(), items, 1, ItemModel.Instance.RandomQuality());
 						if (items.Count > 0)
 						{
 							chr.EquipMap[(int)SkillCategory.Socal] = items[0].ID;
@@ -920,12 +920,12 @@ public class PanelCreateSchool : PanelBase
 		// The trait list is rebuilt from scratch each time, so there are no leftover items from
 		// the previous character.
 		CharacteristicList.Clear();
-		foreach (string cp in chr.Characteristics)
+		foreach (string characteristicID in chr.Characteristics)
 		{
-			Characteristic cd = CharacterModel.Instance.GetCharacteristic(cp);
+			Characteristic characteristic = CharacterModel.Instance.GetCharacteristic(characteristicID);
 			TransformContainer cItem = mContainer[CharacteristicList.InstantiateItem()];
-			cItem["Name"].TextMeshProUGUI.text = cd.GetName();
-			cItem.ToolTip.InitFixedPositionPanel(PanelEnum.CharacteristicDetail, SurnameList[ChrIndex] + PersonalNameList[ChrIndex], cd);
+			cItem["Name"].TextMeshProUGUI.text = characteristic.GetName();
+			cItem.ToolTip.InitFixedPositionPanel(PanelEnum.CharacteristicDetail, SurnameList[ChrIndex] + PersonalNameList[ChrIndex], characteristic);
 		}
 	}
 
