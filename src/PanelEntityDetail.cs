@@ -250,8 +250,8 @@ public class PanelEntityDetail : PanelBase
             mContainer["Age"].TextMeshProUGUI.SetText(personText + ageDesc);
             mContainer["Satus"].TextMeshProUGUI.SetText(personText +  chr.GetHealthDesc());
 
-            // Rank is shown for every gender info ID except 2 and 4.
-            if (genderInfo.ID != 2 && genderInfo.ID != 4)
+            // Rank is shown for every gender except Animal and Robot.
+            if (genderInfo.ID != (int)GenderType.Animal && genderInfo.ID != (int)GenderType.Robot)
             {
                 RankText.gameObject.SetActive(true);
                 string rankStr = SingletonMonoBehaviour<MartialSkillModel>.Instance.GetSkillRankName(chr.GetRank());
@@ -265,8 +265,8 @@ public class PanelEntityDetail : PanelBase
             //处理装备信息
             var equipmentMap = chr.EquipMap;
             // The mask appears for a human whose equipment map is missing or has no entry under
-            // key 1.
-            if (chr.IsHuman() && (equipmentMap == null || equipmentMap.ContainsKey(1) == false))
+            // the Socal (clothes) slot.
+            if (chr.IsHuman() && (equipmentMap == null || equipmentMap.ContainsKey((int)SkillCategory.Socal) == false))
             {
                 mContainer["NoClothMask"].Active = true;
                 mContainer["NoClothMask"].TextMeshProUGUI.text = Singleton<LocalizationManager>.Instance.FormatTextID(ConstText.NoClothText, personText);
@@ -313,7 +313,7 @@ public class PanelEntityDetail : PanelBase
             mContainer["NoClothMask"].Active = false;
             mContainer["CharacterInfo"].Active = false;
             //处理Type.EnvironmentObj类型单例
-            if (mEntityData.Type == 2)
+            if (mEntityData.Type == (int)MapEntityType.EnvironmentObj)
             {
                 var environmentObjData = mEntityData.GetTarget<EnvironmentObjData>();
                 if (environmentObjData.TryGetSprite(out Sprite sp))
@@ -538,7 +538,7 @@ public class PanelEntityDetail : PanelBase
                     {
                         Func<string> displayFunc = () =>
                         {
-                            var chaseInteraction = SingletonMonoBehaviour<MapInteractionModel>.Instance.GetGeneralInteraction(33);
+                            var chaseInteraction = SingletonMonoBehaviour<MapInteractionModel>.Instance.GetGeneralInteraction((int)GeneralInteractionType.Chase);
                             var leader = CharacterModel.Instance.GetLeader();
                             var target = mEntityData.GetTarget<Character>();
                             (int visiableCount, int allCount) = SocialContactModel.Instance.GetPursuePointsForLeader(leader, target);
