@@ -98,7 +98,7 @@ public class PanelEntityDetail : PanelBase
 
         mContainer["CloseBtn"].SetButtonOnClick(OnCloseBtn);
         mContainer["BackBtn"].SetButtonOnClick(OnBackBtn);
-        mContainer["BasicInfoToggle"].SetToggleOnValueChanged(OnBasicInfoToggleValueChagned);
+        mContainer["BasicInfoToggle"].SetToggleOnValueChanged(OnBasicInfoToggleValueChanged);
         mContainer["SocialToggle"].SetToggleOnValueChanged(OnSocialToggleValueChanged);
         // As in the prefab, the two tabs are one group, so one tab is on at a time.
         var tabGroup = mContainer[mContainer["BasicInfoToggle"].transform.parent].ToggleGroup;
@@ -291,8 +291,7 @@ public class PanelEntityDetail : PanelBase
                         {
                             var equipTypeInfo = ItemModel.Instance.GetEquipmentTypeInfo(itemInfo.GetEquipType());
                             var qualityInfo = ItemModel.Instance.GetQualityInfo(itemData.GetProperty(ItemProperty.Quality));
-                            var index = mEquipList.InstantiateItem();
-                            var container = mContainer[index];
+                            var container = mContainer[mEquipList.InstantiateItem()];
                             container.TextMeshProUGUI.text =
                                 Singleton<LocalizationManager>.Instance.Format(equipTypeInfo.ShowFormatTextID, itemData.GetName(), qualityInfo.GetName());
                         }
@@ -463,10 +462,10 @@ public class PanelEntityDetail : PanelBase
             mEntityData.GetGeneralInteractions(gInteractions);
             var sb = Custom.Util.GetStringBuilder();
             //处理相关的文本
-            foreach (var go in gInteractions)
+            foreach (var interaction in gInteractions)
             {
                 var container = GetInteractionItem(index++);
-                container["Name"].TextMeshProUGUI.SetText(Singleton<LocalizationManager>.Instance.Format("[{0}].{1}", number.ToString(), mEntityInfo.GetGeneralInteractionName((int)go.Type)));
+                container["Name"].TextMeshProUGUI.SetText(Singleton<LocalizationManager>.Instance.Format("[{0}].{1}", number.ToString(), mEntityInfo.GetGeneralInteractionName((int)interaction.Type)));
                 var instanceID = container.transform.GetInstanceID();
                 if (UIInteractionMap.TryGetValue(instanceID, out var ui) == false)
                 {
@@ -476,75 +475,73 @@ public class PanelEntityDetail : PanelBase
                 }
 
                 ui.Type = UIInteractionType.General;
-                ui.GeneralInteractionID = (int)go.Type;
+                ui.GeneralInteractionID = (int)interaction.Type;
 
-                if (go.StaminaCost > 0)
+                if (interaction.StaminaCost > 0)
                 {
                     // Stamina is stored in thousandths. For example, a cost of 1500 is shown as
                     // 1.5.
-                    sb.AppendLine(Singleton<LocalizationManager>.Instance.FormatTextID(ConstText.IntereactionCostStamina, go.StaminaCost * 0.001f));
+                    sb.AppendLine(Singleton<LocalizationManager>.Instance.FormatTextID(ConstText.IntereactionCostStamina, interaction.StaminaCost * 0.001f));
                 }
 
-                if (go.RequireItems != null)
+                if (interaction.RequireItems != null)
                 {
-                    var sb1 = Custom.Util.GetStringBuilder();
-                    foreach (var itemID in go.RequireItems)
+                    var itemNames = Custom.Util.GetStringBuilder();
+                    foreach (var itemID in interaction.RequireItems)
                     {
                         if (ItemModel.Instance.TryGetItemInfo(itemID, out var itemInfo))
                         {
-                            if (sb1.Length > 0)
+                            if (itemNames.Length > 0)
                             {
                                 // Separator between required item names. It goes before every name
                                 // except the first, and items with no info are left out.
-                                sb1.Append("、");
+                                itemNames.Append("、");
                             }
-                            sb1.Append(itemInfo.GetText("Name"));
+                            itemNames.Append(itemInfo.GetText("Name"));
                         }
                     }
-                    if (sb1.Length > 0)
+                    if (itemNames.Length > 0)
                     {
-                        sb.AppendLine(Singleton<LocalizationManager>.Instance.FormatTextID("1464", sb1.ToString()));
+                        sb.AppendLine(Singleton<LocalizationManager>.Instance.FormatTextID("1464", itemNames.ToString()));
                     }
-                    Custom.Util.RecycleStringBuiler(sb1);
+                    Custom.Util.RecycleStringBuiler(itemNames);
                 }
 
-                if (string.IsNullOrEmpty(go.Tooltip) == false)
+                if (string.IsNullOrEmpty(interaction.Tooltip) == false)
                 {
-                    sb.Append(Singleton<LocalizationManager>.Instance.GetText(go.Tooltip));
+                    sb.Append(Singleton<LocalizationManager>.Instance.GetText(interaction.Tooltip));
                 }
 
                 container["icon1"].Active = true;
                 container["icon2"].Active = false;
                 //如果存在额外的显示,则开启
-                if (sb.Length > 0 || go.Type == GeneralInteractionType.Invite)
+                if (sb.Length > 0 || interaction.Type == GeneralInteractionType.Invite)
                 {
                     container["Tips"].Active = true;
                     //对于拜师邀请动态描述
-                    if (go.Type == GeneralInteractionType.Invite)
+                    if (interaction.Type == GeneralInteractionType.Invite)
                     {
                         // A delegate rather than a fixed string, so the prestige value is read
                         // when the tip opens and not when the list was built.
                         Func<string> displayFunc = () =>
                         {
                             var chr = mEntityData.GetTarget<Character>();
-                            var num = chr.GetEnrollPrestige();
-                            var text = Singleton<LocalizationManager>.Instance.FormatTextID(ConstText.InviteText, num.ToString());
-                            return text;
+                            var prestige = chr.GetEnrollPrestige();
+                            return Singleton<LocalizationManager>.Instance.FormatTextID(ConstText.InviteText, prestige.ToString());
                         };
                         container["Tips"].ToolTip.InitFixedPositionPanel(PanelEnum.ToolTip, displayFunc);
                     }
                     //对于呼朋唤友 动态刷新tips
-                    else if (go.Type == GeneralInteractionType.Chase)
+                    else if (interaction.Type == GeneralInteractionType.Chase)
                     {
                         Func<string> displayFunc = () =>
                         {
                             var chaseInteraction = SingletonMonoBehaviour<MapInteractionModel>.Instance.GetGeneralInteraction((int)GeneralInteractionType.Chase);
                             var leader = CharacterModel.Instance.GetLeader();
                             var target = mEntityData.GetTarget<Character>();
-                            (int visiableCount, int allCount) = SocialContactModel.Instance.GetPursuePointsForLeader(leader, target);
-                            var goTips = Singleton<LocalizationManager>.Instance.GetText(chaseInteraction.Tooltip);
-                            var tip = Singleton<LocalizationManager>.Instance.FormatTextID("2040", goTips, visiableCount.ToString(), allCount.ToString());
-                            return tip;
+                            (int visibleCount, int allCount) = SocialContactModel.Instance.GetPursuePointsForLeader(leader, target);
+                            var chaseTips = Singleton<LocalizationManager>.Instance.GetText(chaseInteraction.Tooltip);
+                            return Singleton<LocalizationManager>.Instance.FormatTextID("2040", chaseTips, visibleCount.ToString(), allCount.ToString());
                         };
                         container["Tips"].ToolTip.InitFixedPositionPanel(PanelEnum.ToolTip, displayFunc);
                     }
@@ -907,7 +904,7 @@ public class PanelEntityDetail : PanelBase
         }
     }
 
-    private void OnBasicInfoToggleValueChagned(bool isOn)
+    private void OnBasicInfoToggleValueChanged(bool isOn)
     {
         if (isOn)
         {
@@ -960,8 +957,7 @@ public class PanelEntityDetail : PanelBase
                 return;
             }
         }
-        var index = mExperiencetemList.InstantiateItem();
-        var container = mContainer[index];
+        var container = mContainer[mExperiencetemList.InstantiateItem()];
         if (record.IsTextID == false)
         {
             // A time of 0 means the record has no date, so the text is shown without a date
