@@ -72,8 +72,8 @@ public class PanelDiscipleToolTip : PanelBase
         {
             // The duty name comes from the work data's Dispatch value; no work data shows as
             // unknown.
-            var dis = SingletonMonoBehaviour<CharacterModel>.Instance.GetDispatchInfo((int)workData.Dispatch);
-            StatusText.text = dis.GetName();
+            var dispatchInfo = SingletonMonoBehaviour<CharacterModel>.Instance.GetDispatchInfo((int)workData.Dispatch);
+            StatusText.text = dispatchInfo.GetName();
         }
         else
         {
@@ -106,10 +106,10 @@ public class PanelDiscipleToolTip : PanelBase
         
         foreach (var id in ModifierIDList)
         {
-            var info1 = SingletonMonoBehaviour<ModifierModel>.Instance.GetModifierInfoByID(id);
-            if (info1.Properties != null)
+            var modifierInfo = SingletonMonoBehaviour<ModifierModel>.Instance.GetModifierInfoByID(id);
+            if (modifierInfo.Properties != null)
             {
-                foreach (var pro in info1.Properties)
+                foreach (var pro in modifierInfo.Properties)
                 {
                     // Each modifier is listed at most once, and only when it has a negative mood
                     // property.
@@ -117,8 +117,8 @@ public class PanelDiscipleToolTip : PanelBase
                         pro.Value.GetFloatValue(null) < 0)
 
                     {
-                        var container1 = mContainer[MoodModifierNameList.InstantiateItem()];
-                        container1.TextMeshProUGUI.text = info1.GetText("Name");
+                        var container = mContainer[MoodModifierNameList.InstantiateItem()];
+                        container.TextMeshProUGUI.text = modifierInfo.GetText("Name");
                         break;
                     }
                 }
