@@ -148,7 +148,7 @@ public class PanelDefaultTravelItems : PanelBase
         mContainer[m_InventoryToggleList.transform].ToggleGroup.allowSwitchOff = false;
         // Disposed at the end of the method, so TypeList must not be captured by any lasting
         // closure.
-        using var subTypes = ListPool<int>.Block(out var TypeList);
+        using var _ = ListPool<int>.Block(out var TypeList);
         // -1 stands for "All" and is always kept first, ahead of every real parent type.
         TypeList.Add(-1);
 
@@ -233,24 +233,24 @@ public class PanelDefaultTravelItems : PanelBase
     private void UpdateInventoryItemInfoList(bool resetPos)
     {
         // Pooled lists are recycled at the end, so SetDataList must not keep references to them.
-        var itemInfoList = ListPool<ItemData>.Get();
+        var itemDataList = ListPool<ItemData>.Get();
         var filteredItems = ListPool<ItemInfo>.Get();
 
-        SingletonMonoBehaviour<ItemModel>.Instance.Inventory[InventoryType.Vault].CopyFilteredItemsByTypeTo(m_SelectedInventoryType, m_ItemFilterFunc, itemInfoList);
+        SingletonMonoBehaviour<ItemModel>.Instance.Inventory[InventoryType.Vault].CopyFilteredItemsByTypeTo(m_SelectedInventoryType, m_ItemFilterFunc, itemDataList);
         // Sorting and filtering are skipped when the vault has no matching items, leaving
         // filteredItems empty so the list clears.
-        if (itemInfoList.Count > 0)
+        if (itemDataList.Count > 0)
         {
             var options = SingletonMonoBehaviour<ItemModel>.Instance.Inventory.GetSortOptions(m_VaultSorterKey);
-            ItemSorter.Sort(itemInfoList, options);
+            ItemSorter.Sort(itemDataList, options);
             
-            m_InventoryFilter.Apply(itemInfoList, filteredItems);
+            m_InventoryFilter.Apply(itemDataList, filteredItems);
         }
         
         m_InventoryList.SetDataList(filteredItems);
         m_InventoryList.UpdateList(resetPos);
 
-        ListPool<ItemData>.Recycle(itemInfoList);
+        ListPool<ItemData>.Recycle(itemDataList);
         ListPool<ItemInfo>.Recycle(filteredItems);
     }
 
@@ -290,7 +290,7 @@ public class PanelDefaultTravelItems : PanelBase
 
     private void OnInventoryItemInstantiate(Transform transform)
     {
-        var button = mContainer[transform];
+        var container = mContainer[transform];
 
         // Index and data are looked up when the tooltip opens rather than captured, because
         // dynamic list rows are reused for other data while scrolling.
@@ -310,14 +310,12 @@ public class PanelDefaultTravelItems : PanelBase
             args.Info = infoData;
             args.EnableAltKey = true;
             args.Tips.Add(Singleton<LocalizationManager>.Instance.GetText("1951"));
-            var tooltip = SingletonMonoBehaviour<UIManager>.Instance.OpenUnique(PanelEnum.ItemDetail, args);
-
-            return tooltip;
+            return SingletonMonoBehaviour<UIManager>.Instance.OpenUnique(PanelEnum.ItemDetail, args);
         };
         
-        button["button"].ToolTip.InitFixedPositionPanel(PanelEnum.ItemDetail, openToolTip);
+        container["button"].ToolTip.InitFixedPositionPanel(PanelEnum.ItemDetail, openToolTip);
         
-        button["button"].SetButtonOnClick(() =>
+        container["button"].SetButtonOnClick(() =>
         {
             if (!m_InventoryList.TryGetItemIndex(transform, out int index))
             {
@@ -385,7 +383,7 @@ public class PanelDefaultTravelItems : PanelBase
 
     private void OnDefaultItemInstantiate(Transform transform)
     {
-        var button = mContainer[transform];
+        var container = mContainer[transform];
 
         Func<PanelBase> openToolTip = () =>
         {
@@ -404,13 +402,11 @@ public class PanelDefaultTravelItems : PanelBase
             args.EnableAltKey = true;
             args.Tips.Add(Singleton<LocalizationManager>.Instance.GetText("1954"));
             args.Tips.Add(Singleton<LocalizationManager>.Instance.GetText("1955"));
-            var tooltip = SingletonMonoBehaviour<UIManager>.Instance.OpenUnique(PanelEnum.ItemDetail, args);
-            
-            return tooltip;
+            return SingletonMonoBehaviour<UIManager>.Instance.OpenUnique(PanelEnum.ItemDetail, args);
         };
         
-        button["button"].ToolTip.InitFixedPositionPanel(PanelEnum.ItemDetail, openToolTip);
-        button["button"].SetButtonOnClick(() =>
+        container["button"].ToolTip.InitFixedPositionPanel(PanelEnum.ItemDetail, openToolTip);
+        container["button"].SetButtonOnClick(() =>
         {
             if (!m_DefaultList.TryGetItemIndex(transform, out int index))
             {
@@ -450,7 +446,7 @@ public class PanelDefaultTravelItems : PanelBase
         });
 
         // Right click clears the item's default amount at once, with no amount prompt.
-        button["button"].SetOnRightClick((go, eventData) =>
+        container["button"].SetOnRightClick((go, eventData) =>
         {
             if (!m_DefaultList.TryGetItemIndex(transform, out int index))
             {
