@@ -914,9 +914,9 @@ public class PanelEditorMapOverview : PanelBase
                         continue;
                     }
                     Direction direction = SingletonMonoBehaviour<MapModel>.Instance.mGameData.DirectionArray[exitInfo.Direction];
-                    var container2 = GetLineItem(index++);
-                    RectTransform rt = container2.rectTransform;
-                    int instanceID = container2.transform.GetInstanceID();
+                    var lineContainer = GetLineItem(index++);
+                    RectTransform rt = lineContainer.rectTransform;
+                    int instanceID = lineContainer.transform.GetInstanceID();
                     UILineMap[instanceID] = new KeyValuePair<string, string>(v.Key, exitInfo.RegionID);
                     // The line sits at the midpoint between the two cell centres, half a grid step
                     // along the direction.
@@ -957,9 +957,9 @@ public class PanelEditorMapOverview : PanelBase
                         continue;
                     }
                     Direction direction = SingletonMonoBehaviour<MapModel>.Instance.mGameData.DirectionArray[exitInfo.Direction];
-                    var container2 = GetLineItem(index++);
-                    RectTransform rt = container2.rectTransform;
-                    int instanceID = container2.transform.GetInstanceID();
+                    var lineContainer = GetLineItem(index++);
+                    RectTransform rt = lineContainer.rectTransform;
+                    int instanceID = lineContainer.transform.GetInstanceID();
                     UILineMap[instanceID] = new KeyValuePair<string, string>(v.Key, exitInfo.RegionID);
                     rt.anchoredPosition = new Vector2(localPos.x + direction.x * (RegionWidth + LineLength) * 0.5f,
                         localPos.y + direction.y * (RegionHeight + LineLength) * 0.5f);
