@@ -710,10 +710,10 @@ public class PanelEditorMapOverview : PanelBase
     private void ConnectRegion(int instanceID)
     {
         Mode = EditMode.None;
-        UIRegion curRegion = UIRegionMap[UIIDMap[instanceID]];  // 目标节点
+        UIRegion targetRegion = UIRegionMap[UIIDMap[instanceID]];  // 目标节点
         UIRegion uIRegion = UIRegionMap[EditingKey];    // 当前编辑节点
         RegionInfo curRegionInfo = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(CurMapInfo.ID, uIRegion.RegionID);
-        RegionInfo regionInfo = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(CurMapInfo.ID, curRegion.RegionID);
+        RegionInfo regionInfo = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(CurMapInfo.ID, targetRegion.RegionID);
         Vector2Int v = new Vector2Int(regionInfo.CoordX - curRegionInfo.CoordX, regionInfo.CoordY - curRegionInfo.CoordY);
         curRegionInfo.ExitInfoList.Add(new ExitInfo() {
             Direction = GetDirection(v),
@@ -767,10 +767,10 @@ public class PanelEditorMapOverview : PanelBase
     private void DisconnectRegion(int instanceID)
     {
         Mode = EditMode.None;
-        UIRegion curRegion = UIRegionMap[UIIDMap[instanceID]];  // 目标节点
+        UIRegion targetRegion = UIRegionMap[UIIDMap[instanceID]];  // 目标节点
         UIRegion uIRegion = UIRegionMap[EditingKey];    // 当前编辑节点
         RegionInfo curRegionInfo = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(CurMapInfo.ID, uIRegion.RegionID);
-        RegionInfo regionInfo = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(CurMapInfo.ID, curRegion.RegionID);
+        RegionInfo regionInfo = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(CurMapInfo.ID, targetRegion.RegionID);
         Vector2Int v = new Vector2Int(regionInfo.CoordX - curRegionInfo.CoordX, regionInfo.CoordY - curRegionInfo.CoordY);
         var direction = GetDirection(v);
         for (int i = curRegionInfo.ExitInfoList.Count - 1; i >= 0; --i) {
