@@ -262,8 +262,8 @@ public class PanelEditorMapOverview : PanelBase
             foreach (ExitInfo exitInfo in regionInfo.ExitInfoList) {
                 RegionInfo other = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(exitInfo.LocationID, exitInfo.RegionID);
                 for (int i = other.ExitInfoList.Count - 1; i >= 0; --i) {
-                    var other_one = other.ExitInfoList[i];
-                    if (other_one.RegionID.Equals(uIRegion.RegionID)) {
+                    var otherExit = other.ExitInfoList[i];
+                    if (otherExit.RegionID.Equals(uIRegion.RegionID)) {
                         other.ExitInfoList.RemoveAt(i);
                     }
                 }
@@ -632,8 +632,8 @@ public class PanelEditorMapOverview : PanelBase
         foreach (ExitInfo exitInfo in regionInfo.ExitInfoList) {
             RegionInfo other = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(exitInfo.LocationID, exitInfo.RegionID);
             for (int i = other.ExitInfoList.Count - 1; i >= 0; --i) {
-                var other_one = other.ExitInfoList[i];
-                if (other_one.RegionID.Equals(uIRegion.RegionID)) {
+                var otherExit = other.ExitInfoList[i];
+                if (otherExit.RegionID.Equals(uIRegion.RegionID)) {
                     other.ExitInfoList.RemoveAt(i);
                 }
             }
@@ -822,8 +822,8 @@ public class PanelEditorMapOverview : PanelBase
                     if (exitInfo.LocationID != CurMapInfo.ID || hashSet.Contains(exitInfo.RegionID)) {
                         continue;
                     }
-                    RegionInfo regionInfo_1 = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(exitInfo.LocationID, exitInfo.RegionID);
-                    queue.Enqueue(regionInfo_1.GetCoord());
+                    RegionInfo neighbourInfo = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(exitInfo.LocationID, exitInfo.RegionID);
+                    queue.Enqueue(neighbourInfo.GetCoord());
                 }
                 hashSet.Add(anotherInfo.ID);
             }
