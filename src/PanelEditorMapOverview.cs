@@ -808,8 +808,7 @@ public class PanelEditorMapOverview : PanelBase
         using (QueuePool<Vector2Int>.Block(out var queue))
         using (HashSetPool<string>.Block(out var hashSet)) {
             RegionInfo regionInfo = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(CurMapInfo.ID, uIRegion.RegionID);
-            Vector2Int v = regionInfo.GetCoord();
-            queue.Enqueue(v);
+            queue.Enqueue(regionInfo.GetCoord());
             while (queue.Count > 0) {
                 Vector2Int coord = queue.Dequeue();
                 UIRegion another = UIRegionMap[coord];
