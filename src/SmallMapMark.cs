@@ -116,20 +116,20 @@ public class SmallMapMark : ToolTip, IPointerClickHandler
             case SmallMapMarkType.Bounty:
                 // Each entry becomes a cyan title line, a description line and a blank line; two
                 // bounties give two such blocks.
-                StringBuilder stringBuilder1 = Util.GetStringBuilder();
+                StringBuilder bountyBuilder = Util.GetStringBuilder();
                 foreach (var bountyData in BountyDatas)
                 {
-                    string typeName = Singleton<LocalizationManager>.Instance.FormatTextID(ConstText.BountyTraceTitle, bountyData.TargetName);
+                    string title = Singleton<LocalizationManager>.Instance.FormatTextID(ConstText.BountyTraceTitle, bountyData.TargetName);
                     string desc = bountyData.GetDesc();
-                    stringBuilder1.Append(Singleton<LocalizationManager>.Instance.Format("<color=#00ffff>{0}</color>\n{1}\n\n", typeName, desc));
+                    bountyBuilder.Append(Singleton<LocalizationManager>.Instance.Format("<color=#00ffff>{0}</color>\n{1}\n\n", title, desc));
                 }
-                text = stringBuilder1.ToString();
+                text = bountyBuilder.ToString();
                 // The pooled builder is handed back only after ToString, so its contents are not
                 // needed afterwards.
-                Util.RecycleStringBuiler(stringBuilder1);
+                Util.RecycleStringBuiler(bountyBuilder);
                 break;
             case SmallMapMarkType.RandomQuest:
-                StringBuilder stringBuilder2 = Util.GetStringBuilder();
+                StringBuilder randomQuestBuilder = Util.GetStringBuilder();
                 foreach (var questId in RandomQuestIds)
                 {
                     RandomQuestData questData = RandomQuestModel.Instance.GetQuestData(questId);
@@ -138,23 +138,23 @@ public class SmallMapMark : ToolTip, IPointerClickHandler
                     RandomQuestInfo questInfo = RandomQuestModel.Instance.GetQuestInfo(questData.InfoID);
                     string name = Util.MatchAndFormatRandomQuestText(questInfo.GetTraceTitle(), questData);
                     string desc = RandomQuestModel.Instance.GetTraceDesc(questData);
-                    stringBuilder2.Append(Singleton<LocalizationManager>.Instance.Format("<color=#00ffff>{0}</color>\n{1}\n\n", name, desc));
+                    randomQuestBuilder.Append(Singleton<LocalizationManager>.Instance.Format("<color=#00ffff>{0}</color>\n{1}\n\n", name, desc));
                 }
-                text = stringBuilder2.ToString();
-                Util.RecycleStringBuiler(stringBuilder2);
+                text = randomQuestBuilder.ToString();
+                Util.RecycleStringBuiler(randomQuestBuilder);
                 break;
             case SmallMapMarkType.Quest:
-                StringBuilder stringBuilder3 = Util.GetStringBuilder();
+                StringBuilder questBuilder = Util.GetStringBuilder();
                 foreach (var questId in QuestIds)
                 {
                     QuestData questData = QuestModel.Instance.GetQuestData(questId);
                     QuestInfo questInfo = QuestModel.Instance.GetQuestInfo(questId);
                     string name = questInfo.GetName();
                     string desc = Util.ReplaceVariable(questInfo.GetStageText(questData.Stage, "Desc"));
-                    stringBuilder3.Append(Singleton<LocalizationManager>.Instance.Format("<color=#00ffff>{0}</color>\n{1}\n\n", name, desc));
+                    questBuilder.Append(Singleton<LocalizationManager>.Instance.Format("<color=#00ffff>{0}</color>\n{1}\n\n", name, desc));
                 }
-                text = stringBuilder3.ToString();
-                Util.RecycleStringBuiler(stringBuilder3);
+                text = questBuilder.ToString();
+                Util.RecycleStringBuiler(questBuilder);
                 break;
             case SmallMapMarkType.Exit:
                 // Exit text names the map of the region the mark sits on, found through the same
