@@ -262,8 +262,8 @@ public class PanelEditorMapOverview : PanelBase
             foreach (ExitInfo exitInfo in regionInfo.ExitInfoList) {
                 RegionInfo other = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(exitInfo.LocationID, exitInfo.RegionID);
                 for (int i = other.ExitInfoList.Count - 1; i >= 0; --i) {
-                    var other_one = other.ExitInfoList[i];
-                    if (other_one.RegionID.Equals(uIRegion.RegionID)) {
+                    var otherExit = other.ExitInfoList[i];
+                    if (otherExit.RegionID.Equals(uIRegion.RegionID)) {
                         other.ExitInfoList.RemoveAt(i);
                     }
                 }
@@ -632,8 +632,8 @@ public class PanelEditorMapOverview : PanelBase
         foreach (ExitInfo exitInfo in regionInfo.ExitInfoList) {
             RegionInfo other = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(exitInfo.LocationID, exitInfo.RegionID);
             for (int i = other.ExitInfoList.Count - 1; i >= 0; --i) {
-                var other_one = other.ExitInfoList[i];
-                if (other_one.RegionID.Equals(uIRegion.RegionID)) {
+                var otherExit = other.ExitInfoList[i];
+                if (otherExit.RegionID.Equals(uIRegion.RegionID)) {
                     other.ExitInfoList.RemoveAt(i);
                 }
             }
@@ -710,10 +710,10 @@ public class PanelEditorMapOverview : PanelBase
     private void ConnectRegion(int instanceID)
     {
         Mode = EditMode.None;
-        UIRegion curRegion = UIRegionMap[UIIDMap[instanceID]];  // 目标节点
+        UIRegion targetRegion = UIRegionMap[UIIDMap[instanceID]];  // 目标节点
         UIRegion uIRegion = UIRegionMap[EditingKey];    // 当前编辑节点
         RegionInfo curRegionInfo = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(CurMapInfo.ID, uIRegion.RegionID);
-        RegionInfo regionInfo = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(CurMapInfo.ID, curRegion.RegionID);
+        RegionInfo regionInfo = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(CurMapInfo.ID, targetRegion.RegionID);
         Vector2Int v = new Vector2Int(regionInfo.CoordX - curRegionInfo.CoordX, regionInfo.CoordY - curRegionInfo.CoordY);
         curRegionInfo.ExitInfoList.Add(new ExitInfo() {
             Direction = GetDirection(v),
@@ -767,10 +767,10 @@ public class PanelEditorMapOverview : PanelBase
     private void DisconnectRegion(int instanceID)
     {
         Mode = EditMode.None;
-        UIRegion curRegion = UIRegionMap[UIIDMap[instanceID]];  // 目标节点
+        UIRegion targetRegion = UIRegionMap[UIIDMap[instanceID]];  // 目标节点
         UIRegion uIRegion = UIRegionMap[EditingKey];    // 当前编辑节点
         RegionInfo curRegionInfo = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(CurMapInfo.ID, uIRegion.RegionID);
-        RegionInfo regionInfo = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(CurMapInfo.ID, curRegion.RegionID);
+        RegionInfo regionInfo = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(CurMapInfo.ID, targetRegion.RegionID);
         Vector2Int v = new Vector2Int(regionInfo.CoordX - curRegionInfo.CoordX, regionInfo.CoordY - curRegionInfo.CoordY);
         var direction = GetDirection(v);
         for (int i = curRegionInfo.ExitInfoList.Count - 1; i >= 0; --i) {
@@ -808,8 +808,7 @@ public class PanelEditorMapOverview : PanelBase
         using (QueuePool<Vector2Int>.Block(out var queue))
         using (HashSetPool<string>.Block(out var hashSet)) {
             RegionInfo regionInfo = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(CurMapInfo.ID, uIRegion.RegionID);
-            Vector2Int v = regionInfo.GetCoord();
-            queue.Enqueue(v);
+            queue.Enqueue(regionInfo.GetCoord());
             while (queue.Count > 0) {
                 Vector2Int coord = queue.Dequeue();
                 UIRegion another = UIRegionMap[coord];
@@ -822,8 +821,8 @@ public class PanelEditorMapOverview : PanelBase
                     if (exitInfo.LocationID != CurMapInfo.ID || hashSet.Contains(exitInfo.RegionID)) {
                         continue;
                     }
-                    RegionInfo regionInfo_1 = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(exitInfo.LocationID, exitInfo.RegionID);
-                    queue.Enqueue(regionInfo_1.GetCoord());
+                    RegionInfo neighbourInfo = SingletonMonoBehaviour<MapModel>.Instance.GetRegionInfo(exitInfo.LocationID, exitInfo.RegionID);
+                    queue.Enqueue(neighbourInfo.GetCoord());
                 }
                 hashSet.Add(anotherInfo.ID);
             }
@@ -914,9 +913,9 @@ public class PanelEditorMapOverview : PanelBase
                         continue;
                     }
                     Direction direction = SingletonMonoBehaviour<MapModel>.Instance.mGameData.DirectionArray[exitInfo.Direction];
-                    var container2 = GetLineItem(index++);
-                    RectTransform rt = container2.rectTransform;
-                    int instanceID = container2.transform.GetInstanceID();
+                    var lineContainer = GetLineItem(index++);
+                    RectTransform rt = lineContainer.rectTransform;
+                    int instanceID = lineContainer.transform.GetInstanceID();
                     UILineMap[instanceID] = new KeyValuePair<string, string>(v.Key, exitInfo.RegionID);
                     // The line sits at the midpoint between the two cell centres, half a grid step
                     // along the direction.
@@ -957,9 +956,9 @@ public class PanelEditorMapOverview : PanelBase
                         continue;
                     }
                     Direction direction = SingletonMonoBehaviour<MapModel>.Instance.mGameData.DirectionArray[exitInfo.Direction];
-                    var container2 = GetLineItem(index++);
-                    RectTransform rt = container2.rectTransform;
-                    int instanceID = container2.transform.GetInstanceID();
+                    var lineContainer = GetLineItem(index++);
+                    RectTransform rt = lineContainer.rectTransform;
+                    int instanceID = lineContainer.transform.GetInstanceID();
                     UILineMap[instanceID] = new KeyValuePair<string, string>(v.Key, exitInfo.RegionID);
                     rt.anchoredPosition = new Vector2(localPos.x + direction.x * (RegionWidth + LineLength) * 0.5f,
                         localPos.y + direction.y * (RegionHeight + LineLength) * 0.5f);
