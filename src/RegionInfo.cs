@@ -85,14 +85,14 @@ public class RegionInfo
 		var exitInfo = GetExitInfo(direction);
 		if (exitInfo == null)
 			return null;
-		bool flag = SingletonMonoBehaviour<MapModel>.Instance.HasMapFlag(exitInfo.Flag);
+		bool flagSet = SingletonMonoBehaviour<MapModel>.Instance.HasMapFlag(exitInfo.Flag);
 		switch (exitInfo.Type)
 		{
 			case ExitType.PassDependsFlag:
 			case ExitType.ShowDependsFlag:
-				return flag ? exitInfo : null;
+				return flagSet ? exitInfo : null;
 			case ExitType.HideDependsFlag:
-				return flag ? null : exitInfo;
+				return flagSet ? null : exitInfo;
 			default:
 				return exitInfo;
 		}
