@@ -12,22 +12,10 @@ public enum CustomFunctionType{
     GetCacheGlobalObj = 0,
     [System.ComponentModel.Description("已缓存的局部数据")]
     GetCacheObj = 1,
-    /// <summary>
-    /// This label is the same as the one on CacheGlobalObj (21). A label is not unique, so anything
-    /// that maps a label back to a member must decide which one to pick.
-    /// </summary>
     [System.ComponentModel.Description("已缓存的局部数据（文本ID）")]
     GetCacheObjWithStringKey = 2,
-    /// <summary>
-    /// The same label appears again on CacheObj (22), so a label alone cannot tell the condition
-    /// from the action.
-    /// </summary>
     [System.ComponentModel.Description("获取计时标记剩余时间")]
     GetCountdownFlagValue = 3,
-    /// <summary>
-    /// Shares its label with CacheObjWithStringKey (23). Only the name and the number tell the two
-    /// apart.
-    /// </summary>
     [System.ComponentModel.Description("获取游戏难度")]
     GetGameLevel = 4,
     [System.ComponentModel.Description("当前存档游戏版本号")]
@@ -44,10 +32,22 @@ public enum CustomFunctionType{
     AndCondition = 8,
     [System.ComponentModel.Description("条件比较")]
     BooleanComparison = 9,
+    /// <summary>
+    /// This label is the same as the one on CacheGlobalObj (21). A label is not unique, so anything
+    /// that maps a label back to a member must decide which one to pick.
+    /// </summary>
     [System.ComponentModel.Description("缓存全局数据")]
     CacheGlobalObjCondition = 10,
+    /// <summary>
+    /// The same label appears again on CacheObj (22), so a label alone cannot tell the condition
+    /// from the action.
+    /// </summary>
     [System.ComponentModel.Description("缓存局部数据")]
     CacheObjCondition = 11,
+    /// <summary>
+    /// Shares its label with CacheObjWithStringKey (23). Only the name and the number tell the two
+    /// apart.
+    /// </summary>
     [System.ComponentModel.Description("缓存局部数据（文本ID）")]
     CacheObjConditionWithStringKey = 12,
     [System.ComponentModel.Description("检查计时标记")]

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 
 /// <summary>
-/// Values have gaps (15, 25, 28, 31, 41), and some members are pinned after them; implicit values
+/// Values have gaps (15, 25, 28, 31), and some members are pinned after them; implicit values
 /// count on from the last pinned one, so adding a member mid-run shifts the ones that follow.
 /// </summary>
 public enum GeneralInteractionType
@@ -88,7 +88,7 @@ public enum GeneralInteractionType
 	Invite,
 
 	/// <summary>
-	/// Breakup is pinned at 42, which leaves 41 unused after Invite at 40.
+	/// Breakup is pinned at 42, right after Invite at 41.
 	/// </summary>
 	[Description("分手断情")]
 	Breakup = 42,

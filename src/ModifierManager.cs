@@ -21,9 +21,5 @@ public class ModifierManager
 
 	//根据模板为key，实例为value存储Buff实例
 	Dictionary<string, HashSet<int>> templateToInstances = new Dictionary<string, HashSet<int>>();
-	/// <summary>
-	/// Instance IDs are grouped per template key, for lookup of all instances made from one
-	/// template.
-	/// </summary>
 	List<int> instanceIDList = new List<int>();
 }

@@ -265,8 +265,8 @@ public class PanelEntityDetail : PanelBase
             //处理装备信息
             var equipmentMap = chr.EquipMap;
             // The mask appears for a human whose equipment map is missing or has no entry under
-            // the Socal (clothes) slot.
-            if (chr.IsHuman() && (equipmentMap == null || equipmentMap.ContainsKey((int)SkillCategory.Socal) == false))
+            // the Body (clothes) slot.
+            if (chr.IsHuman() && (equipmentMap == null || equipmentMap.ContainsKey((int)EquipmentPosition.Body) == false))
             {
                 mContainer["NoClothMask"].Active = true;
                 mContainer["NoClothMask"].TextMeshProUGUI.text = Singleton<LocalizationManager>.Instance.FormatTextID(ConstText.NoClothText, personText);

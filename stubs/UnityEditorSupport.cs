@@ -13,7 +13,7 @@ namespace UnityEngine
 		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
 	}
 
-	public static class ObjectInstanceID
+	public static class RectTransformExtensions
 	{
 		/// <summary>Bottom-left, top-left, top-right, bottom-right of the rect around its position.</summary>
 		public static void GetWorldCorners(this RectTransform rt, Vector3[] corners)

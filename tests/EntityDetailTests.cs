@@ -72,7 +72,7 @@ public class EntityDetailTests : System.IDisposable
 		string Tip(int row)
 		{
 			var tip = panel.mContainer[panel.mInteractionList.GetItem(row)]["Tips"];
-			return tip.Active ? Text(tip.ToolTip.GetComponent<ToolTip>() is ToolTip t ? Hover(t) : null, "Text") : null;
+			return tip.Active ? Text(Hover(tip.ToolTip), "Text") : null;
 		}
 		var (seen, all) = SocialContactModel.Instance.GetPursuePointsForLeader(mLeader, mMonk);
 		Assert.Equal(new[] { null, "消耗体力5\n", "需要包子\n", "打听消息", "追求对方（" + seen + "/" + all + "）", "需要声望100", "消耗体力50\n·<indent=1em>积德行善</indent>" },
